@@ -1,0 +1,10 @@
+namespace BLASTPlanSystem.Analysis
+{
+	public enum HookupResult
+	{
+		OK,
+		Duplicate,
+		Loop,
+		Error
+	}
+}
