@@ -1551,6 +1551,12 @@ namespace BLASTPlanSystem.Properties {
             }
         }
         
+        internal static string CommandStartupInitialFileLoad {
+            get {
+                return ResourceManager.GetString("CommandStartupInitialFileLoad", resourceCulture);
+            }
+        }
+        
         internal static string CommandVibrationAnalysisCalculate {
             get {
                 return ResourceManager.GetString("CommandVibrationAnalysisCalculate", resourceCulture);
