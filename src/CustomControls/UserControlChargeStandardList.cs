@@ -23,7 +23,6 @@ using VectorDraw.Professional.vdCollections;
 using BLASTPlanSystem.ChargeStandard;
 using BLASTPlanSystem.DrawingObjects;
 using BLASTPlanSystem.Datasets;
-using BLASTPlanSystem.Datasets.DSChargeStandardTableAdapters;
 using BLASTPlanSystem.Globals;
 using BLASTPlanSystem.Database;
 using VectorDraw.Professional.Constants;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Drawing;
-using BLASTPlanSystem.Datasets.DSHolePatternTableAdapters;
 using System.IO;
 using System.Security.Cryptography;
 using System.Reflection;
