@@ -19,6 +19,7 @@ namespace BLASTPlanControls.Docking
         private DockState mLastDocked = DockState.DockLeft;
         private bool mIsHidden = true;
         private string mTabText;
+        private Rectangle mFloatBounds;
 
         public DockContent()
         {
@@ -41,7 +42,16 @@ namespace BLASTPlanControls.Docking
         public DockState ShowHint { get; set; }
         public DockPanel DockPanel { get { return mDockPanel; } }
         public DockPane Pane { get { return mPane; } }
-        internal Rectangle FloatBounds { get; set; }
+        internal Rectangle FloatBounds
+        {
+            get { return mFloatWindow != null ? mFloatWindow.Bounds : mFloatBounds; }
+            set
+            {
+                mFloatBounds = value;
+                if (mFloatWindow != null && !value.IsEmpty)
+                    mFloatWindow.Bounds = value;
+            }
+        }
         internal string PersistString { get { return GetPersistString(); } }
 
         public bool IsHidden
@@ -138,7 +148,7 @@ namespace BLASTPlanControls.Docking
             {
                 if (mFloatWindow == null)
                 {
-                    Rectangle bounds = FloatBounds;
+                    Rectangle bounds = mFloatBounds;
                     if (bounds.IsEmpty)
                     {
                         Form main = mDockPanel.FindForm();
@@ -151,7 +161,7 @@ namespace BLASTPlanControls.Docking
             }
             else if (mFloatWindow != null)
             {
-                FloatBounds = mFloatWindow.Bounds;
+                mFloatBounds = mFloatWindow.Bounds;
                 mFloatWindow.Controls.Remove(mPane);
                 mFloatWindow.Dispose();
                 mFloatWindow = null;
