@@ -40,8 +40,7 @@ namespace BLASTPlanControls.Docking
         public DockAreas DockAreas { get; set; }
         public bool HideOnClose { get; set; }
         public DockState ShowHint { get; set; }
-        public DockPanel DockPanel { get { return mDockPanel; } }
-        public DockPane Pane { get { return mPane; } }
+        internal DockPane Pane { get { return mPane; } }
         internal Rectangle FloatBounds
         {
             get { return mFloatWindow != null ? mFloatWindow.Bounds : mFloatBounds; }
