@@ -24,7 +24,10 @@ namespace VectorDraw.Geometry
         public void RemoveAll() { Clear(); }
         public DoubleArray Clone() { return new DoubleArray(this); }
     }
+}
 
+namespace VectorDraw.Professional.vdCollections
+{
     [Serializable]
     public class StringArray : List<string>
     {

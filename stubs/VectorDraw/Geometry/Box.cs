@@ -11,6 +11,7 @@ namespace VectorDraw.Geometry
 
         public Box() { }
         public Box(gPoint a, gPoint b) { AddPoint(a); AddPoint(b); }
+        public Box(Box b) { AddBox(b); }
 
         public bool IsEmpty { get { return mMin == null; } }
         public gPoint Min { get { return mMin == null ? new gPoint() : mMin.Clone(); } }
@@ -39,6 +40,21 @@ namespace VectorDraw.Geometry
         }
         public void AddPoints(IEnumerable<gPoint> pts) { foreach (gPoint p in pts) AddPoint(p); }
         public void AddBox(Box b) { if (b != null && !b.IsEmpty) { AddPoint(b.mMin); AddPoint(b.mMax); } }
+
+        /// <summary>Grows the box by w on every side.</summary>
+        public void AddWidth(double w)
+        {
+            if (IsEmpty) return;
+            mMin.x -= w; mMin.y -= w; mMin.z -= w; mMax.x += w; mMax.y += w; mMax.z += w;
+        }
+
+        /// <summary>Replaces the box by the box of its transformed corners.</summary>
+        public void TransformBy(Matrix mat)
+        {
+            if (IsEmpty) return;
+            Box b = mat.Transform(this);
+            mMin = b.mMin; mMax = b.mMax;
+        }
 
         public bool PointInBox(gPoint p)
         {

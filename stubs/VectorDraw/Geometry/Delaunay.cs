@@ -27,6 +27,7 @@ namespace VectorDraw.Geometry
     public class gTriangles : List<gTriangle>
     {
         public void RemoveItem(gTriangle t) { Remove(t); }
+        public void RemoveAll() { Clear(); }
         public void AddItem(gTriangle t) { Add(t); }
     }
 

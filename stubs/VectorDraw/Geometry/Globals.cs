@@ -14,6 +14,7 @@ namespace VectorDraw.Geometry
         public static double RadiansToDegrees(double rad) { return rad * 180.0 / Math.PI; }
 
         public static bool AreEqual(double a, double b, double eq) { return Math.Abs(a - b) <= eq; }
+        public static bool AreEqual(System.Drawing.Point a, System.Drawing.Point b, int eq) { return Math.Abs(a.X - b.X) <= eq && Math.Abs(a.Y - b.Y) <= eq; }
 
         /// <summary>Angle in [0, 2PI).</summary>
         public static double FixAngle(double a)
@@ -26,6 +27,9 @@ namespace VectorDraw.Geometry
 
         /// <summary>Angle (radians, [0,2PI)) of the direction from p1 to p2 in XY.</summary>
         public static double GetAngle(gPoint p1, gPoint p2) { return FixAngle(Math.Atan2(p2.y - p1.y, p2.x - p1.x)); }
+
+        /// <summary>Angle (radians, [0,2PI)) of the direction (dx, dy).</summary>
+        public static double getAngleDir(double dx, double dy) { return FixAngle(Math.Atan2(dy, dx)); }
 
         /// <summary>&gt;0 if p is left of the line p1-p2, &lt;0 right, 0 on it.</summary>
         public static double isLeft(gPoint p1, gPoint p2, gPoint p)

@@ -67,6 +67,19 @@ namespace VectorDraw.Geometry
             r[a, a] = c; r[a, b] = -s; r[b, a] = s; r[b, b] = c;
             Apply(r);
         }
+        /// <summary>Rotation by angle about the axis through the origin (Rodrigues).</summary>
+        public void RotateAboutAxis(Vector axis, double angle)
+        {
+            Vector a = axis.Clone();
+            a.Normalize();
+            double c = Math.Cos(angle), s = Math.Sin(angle), t = 1 - c;
+            double[,] r = Identity();
+            r[0, 0] = t * a.x * a.x + c; r[0, 1] = t * a.x * a.y - s * a.z; r[0, 2] = t * a.x * a.z + s * a.y;
+            r[1, 0] = t * a.x * a.y + s * a.z; r[1, 1] = t * a.y * a.y + c; r[1, 2] = t * a.y * a.z - s * a.x;
+            r[2, 0] = t * a.x * a.z - s * a.y; r[2, 1] = t * a.y * a.z + s * a.x; r[2, 2] = t * a.z * a.z + c;
+            Apply(r);
+        }
+
         public void RotateXMatrix(double angle) { Rotate(1, 2, angle); }
         public void RotateYMatrix(double angle) { Rotate(2, 0, angle); }
         public void RotateZMatrix(double angle) { Rotate(0, 1, angle); }
@@ -117,7 +130,20 @@ namespace VectorDraw.Geometry
             return true;
         }
 
-        public double Determinant { get { return Det(m, 4); } }
+        public double Determinant() { return Det(m, 4); }
+
+        public double A00 { get { return m[0, 0]; } set { m[0, 0] = value; } }
+        public double A01 { get { return m[0, 1]; } set { m[0, 1] = value; } }
+        public double A02 { get { return m[0, 2]; } set { m[0, 2] = value; } }
+        public double A03 { get { return m[0, 3]; } set { m[0, 3] = value; } }
+        public double A10 { get { return m[1, 0]; } set { m[1, 0] = value; } }
+        public double A11 { get { return m[1, 1]; } set { m[1, 1] = value; } }
+        public double A12 { get { return m[1, 2]; } set { m[1, 2] = value; } }
+        public double A13 { get { return m[1, 3]; } set { m[1, 3] = value; } }
+        public double A20 { get { return m[2, 0]; } set { m[2, 0] = value; } }
+        public double A21 { get { return m[2, 1]; } set { m[2, 1] = value; } }
+        public double A22 { get { return m[2, 2]; } set { m[2, 2] = value; } }
+        public double A23 { get { return m[2, 3]; } set { m[2, 3] = value; } }
 
         static double Det(double[,] a, int n)
         {
@@ -181,6 +207,14 @@ namespace VectorDraw.Geometry
                               m[1, 0] * v.x + m[1, 1] * v.y + m[1, 2] * v.z,
                               m[2, 0] * v.x + m[2, 1] * v.y + m[2, 2] * v.z);
         }
+        /// <summary>Transforms the direction in place (no translation), optionally normalized.</summary>
+        public void TransformVector(Vector v, bool normalize)
+        {
+            Vector r = Transform(v);
+            v.x = r.x; v.y = r.y; v.z = r.z;
+            if (normalize) v.Normalize();
+        }
+
         public void Transform(Vertexes verts)
         {
             foreach (Vertex v in verts) { gPoint p = Transform((gPoint)v); v.x = p.x; v.y = p.y; v.z = p.z; }

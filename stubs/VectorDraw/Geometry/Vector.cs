@@ -27,6 +27,7 @@ namespace VectorDraw.Geometry
         public Vector Clone() { return new Vector(x, y, z); }
         public gPoint AsgPoint() { return new gPoint(x, y, z); }
 
+        public static explicit operator gPoint(Vector v) { return new gPoint(v.x, v.y, v.z); }
         public static Vector operator *(Vector v, double d) { return new Vector(v.x * d, v.y * d, v.z * d); }
         public static Vector operator *(double d, Vector v) { return v * d; }
         public static Vector operator +(Vector a, Vector b) { return new Vector(a.x + b.x, a.y + b.y, a.z + b.z); }

@@ -33,6 +33,11 @@ namespace VectorDraw.Geometry
         public void RemoveAll() { Clear(); }
         public Vertexes Clone() { return new Vertexes(this); }
 
+        public void makeClosed()
+        {
+            if (Count > 1 && !(this[0] == this[Count - 1])) Add(new Vertex(this[0]));
+        }
+
         public gPoints AsgPoints()
         {
             gPoints r = new gPoints();

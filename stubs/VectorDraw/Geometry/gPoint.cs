@@ -11,11 +11,14 @@ namespace VectorDraw.Geometry
         public gPoint() { }
         public gPoint(double x, double y) { this.x = x; this.y = y; }
         public gPoint(double x, double y, double z) { this.x = x; this.y = y; this.z = z; }
+        public gPoint(Vector v) { x = v.x; y = v.y; z = v.z; }
         public gPoint(gPoint p) { if (p != null) { x = p.x; y = p.y; z = p.z; } }
 
         public void CopyFrom(gPoint p) { x = p.x; y = p.y; z = p.z; }
         public gPoint Clone() { return new gPoint(x, y, z); }
 
+        public static double Distance2D(gPoint a, gPoint b) { return a.Distance2D(b); }
+        public static double Distance3D(gPoint a, gPoint b) { return a.Distance3D(b); }
         public double Distance2D(gPoint p) { double dx = p.x - x, dy = p.y - y; return Math.Sqrt(dx * dx + dy * dy); }
         public double Distance3D(gPoint p) { double dx = p.x - x, dy = p.y - y, dz = p.z - z; return Math.Sqrt(dx * dx + dy * dy + dz * dz); }
         public double GetAngle(gPoint p) { return Globals.GetAngle(this, p); }

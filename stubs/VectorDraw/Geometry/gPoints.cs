@@ -28,6 +28,28 @@ namespace VectorDraw.Geometry
             return len;
         }
 
+        public void Translate(double dx, double dy, double dz)
+        {
+            foreach (gPoint p in this) { p.x += dx; p.y += dy; p.z += dz; }
+        }
+
+        /// <summary>Repeats the first point at the end if the list is not closed.</summary>
+        public void makeClosed()
+        {
+            if (Count > 1 && !(this[0] == this[Count - 1])) Add(this[0].Clone());
+        }
+
+        /// <summary>Area enclosed by the points in XY.</summary>
+        public double Area() { return Math.Abs(SignedArea()); }
+
+        /// <summary>Signed XY area (positive when counter-clockwise).</summary>
+        public double SignedArea()
+        {
+            double a = 0;
+            for (int i = 0, j = Count - 1; i < Count; j = i++) a += (this[j].x * this[i].y) - (this[i].x * this[j].y);
+            return a / 2;
+        }
+
         public int FindItem(gPoint p, double eq)
         {
             for (int i = 0; i < Count; i++) if (this[i].AreEqual(p, eq)) return i;

@@ -109,19 +109,27 @@ namespace VectorDraw.Professional.vdCollections
         }
 
         public void Transformby(Matrix mat) { foreach (vdFigure f in mItems) f.Transformby(mat); }
+        public bool FindItem(vdFigure fig) { return mItems.Contains(fig); }
+
+        /// <summary>Marks every figure erased (Deleted).</summary>
+        public void EraseAll() { foreach (vdFigure f in mItems.ToArray()) f.Deleted = true; }
         public void Update() { foreach (vdFigure f in mItems) f.Update(); }
     }
 
     /// <summary>A named set of selected figures; selecting does not change the figures' owner.</summary>
     public partial class vdSelection : vdEntities
     {
-        public enum AddItemCheck { Nochecking = 0, RemoveInVisibleEntities = 1 }
+        public enum AddItemCheck { Nochecking = 0, Nochange = 0, RemoveInVisibleEntities = 1 }
 
         public vdSelection() { }
         public vdSelection(string name) { Name = name; }
         public string Name { get; set; } = "";
 
         protected override bool Registers { get { return false; } }
+
+        public void ShowGrips(bool show) { foreach (vdFigure f in mItems) f.ShowGrips = show; }
+        public bool HighLight { set { foreach (vdFigure f in mItems) f.HighLight = value; } }
+        public void Invalidate() { foreach (vdFigure f in mItems) f.Invalidate(); }
 
         public bool AddItem(vdFigure item, bool checkExisting, AddItemCheck check)
         {
@@ -130,6 +138,7 @@ namespace VectorDraw.Professional.vdCollections
             return true;
         }
         public override bool AddItem(vdFigure item) { return AddItem(item, true, AddItemCheck.Nochecking); }
+        public bool AddItem(vdFigure item, bool checkExisting) { return AddItem(item, checkExisting, AddItemCheck.Nochecking); }
     }
 
     public partial class vdLayers : vdCollection<vdLayer>
@@ -170,6 +179,21 @@ namespace VectorDraw.Professional.vdCollections
 
     public partial class vdImages : vdCollection<vdImageDef>
     {
+        /// <summary>The image definition of the file (added once, named by the file name).</summary>
+        public vdImageDef Add(string fileName)
+        {
+            vdImageDef d = FindName(fileName);
+            if (d != null) return d;
+            d = new vdImageDef();
+            d.SetUnRegisterDocument(Document);
+            d.Name = fileName;
+            d.FileName = fileName;
+            if (System.IO.File.Exists(fileName))
+                using (System.IO.MemoryStream ms = new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fileName)))
+                    d.Image = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(ms));
+            AddItem(d);
+            return d;
+        }
         public vdImageDef FindName(string name)
         {
             foreach (vdImageDef l in mItems) if (string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase)) return l;

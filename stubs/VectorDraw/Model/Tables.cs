@@ -101,6 +101,28 @@ namespace VectorDraw.Professional.vdPrimaries
         public vdImageDef() { }
         public string FileName { get; set; } = "";
         public Image Image { get; set; }
+
+        public override void Serialize(Serializer serializer)
+        {
+            base.Serialize(serializer);
+            serializer.Serialize(FileName, "FileName");
+            if (Image == null) return;
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+            {
+                Image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                serializer.Serialize(ms.ToArray(), "ImageData");
+            }
+        }
+
+        public override bool DeSerialize(DeSerializer deserializer, string fieldname, object value)
+        {
+            if (base.DeSerialize(deserializer, fieldname, value)) return true;
+            if (fieldname == "FileName") FileName = (string)value;
+            else if (fieldname == "ImageData")
+                using (System.IO.MemoryStream ms = new System.IO.MemoryStream((byte[])value)) Image = new Bitmap(System.Drawing.Image.FromStream(ms));
+            else return false;
+            return true;
+        }
     }
 }
 

@@ -34,6 +34,11 @@ namespace VectorDraw.Professional.vdObjects
         protected virtual void OnOwnerChanged() { }
 
         public virtual void InitializeProperties() { }
+        public virtual void Dispose() { }
+
+        /// <summary>The object's type name as shown to the user.</summary>
+        [System.ComponentModel.Browsable(false)]
+        public string _TypeName { get { return GetType().Name; } }
         public virtual void setDocumentDefaults() { }
         public virtual void Update() { }
 
@@ -95,6 +100,9 @@ namespace VectorDraw.Professional.vdObjects
         internal void SetHandleValue(ulong value) { mHandle = new vdHandle(value); }
 
         public virtual void MatchProperties(vdPrimary _from, vdDocument thisdocument) { }
+
+        /// <summary>Records a property value for undo (as AddHistory).</summary>
+        public void AddHistoryEx(string propname, object newvalue) { AddHistory(propname, newvalue); }
 
         /// <summary>A copy of this object for the given document, made through Serialize/DeSerialize (no handle yet).</summary>
         public virtual vdPrimary Clone(vdDocument document)

@@ -5,6 +5,7 @@ using System.Drawing;
 namespace VectorDraw.Professional.vdObjects
 {
     [Serializable]
+    [System.ComponentModel.TypeConverter(typeof(vdColorExpandableConverter))]
     public class vdColor
     {
         public enum ColorType { ByLayer, ByBlock, ByColor, ByIndex }
@@ -21,7 +22,7 @@ namespace VectorDraw.Professional.vdObjects
         public Color SystemColor
         {
             get { return Color.FromArgb(mAlpha, mColor.R, mColor.G, mColor.B); }
-            set { mColor = value; mAlpha = value.A; mType = ColorType.ByColor; mIndex = -1; }
+            set { mColor = value; mAlpha = value.A; mType = ColorType.ByColor; mIndex = -1; mFore = mBack = false; }
         }
         public byte AlphaBlending { get { return mAlpha; } set { mAlpha = value; } }
         public short ColorIndex { get { return mIndex; } set { mIndex = value; mType = ColorType.ByIndex; } }
@@ -29,13 +30,19 @@ namespace VectorDraw.Professional.vdObjects
         public bool ByLayer { get { return mType == ColorType.ByLayer; } set { mType = value ? ColorType.ByLayer : ColorType.ByColor; } }
         public bool ByBlock { get { return mType == ColorType.ByBlock; } set { mType = value ? ColorType.ByBlock : ColorType.ByColor; } }
         /// <summary>The colour follows the foreground (white on dark, black on light backgrounds).</summary>
-        public bool IsForGround { get { return mType == ColorType.ByColor && (mColor.ToArgb() & 0xFFFFFF) == 0xFFFFFF || mIndex == 7; } }
-        public bool IsBackGround { get { return mType == ColorType.ByColor && (mColor.ToArgb() & 0xFFFFFF) == 0; } }
+        public bool IsForGround { get { return mFore; } set { mFore = value; if (value) mBack = false; } }
+        /// <summary>The colour follows the background.</summary>
+        public bool IsBackGround { get { return mBack; } set { mBack = value; if (value) mFore = false; } }
+        bool mFore, mBack;
+
+        /// <summary>The palette colour indexes refer to.</summary>
+        public vdPalette Palette { get { return mPalette; } set { mPalette = value; } }
+        [NonSerialized] vdPalette mPalette;
 
         public void CopyFrom(vdColor c)
         {
             if (c == null) return;
-            mColor = c.mColor; mType = c.mType; mIndex = c.mIndex; mAlpha = c.mAlpha;
+            mColor = c.mColor; mType = c.mType; mIndex = c.mIndex; mAlpha = c.mAlpha; mFore = c.mFore; mBack = c.mBack;
         }
         public void FromSystemColor(Color c) { SystemColor = c; }
         public vdColor Clone() { return new vdColor(this); }
@@ -47,5 +54,49 @@ namespace VectorDraw.Professional.vdObjects
         }
         public override int GetHashCode() { return mColor.ToArgb(); }
         public override string ToString() { return mType == ColorType.ByColor ? mColor.Name : mType.ToString(); }
+    }
+}
+
+namespace VectorDraw.Professional.vdObjects
+{
+    /// <summary>The indexed colours (the first are the basic drawing colours).</summary>
+    public class vdPalette : System.Collections.Generic.List<Color>
+    {
+        public vdPalette()
+        {
+            AddRange(new[] { Color.Black, Color.Red, Color.Yellow, Color.Lime, Color.Cyan, Color.Blue, Color.Magenta, Color.White, Color.Gray, Color.LightGray });
+        }
+    }
+
+    /// <summary>Shows a vdColor as its colour name in property grids and combo boxes.</summary>
+    public class vdColorExpandableConverter : System.ComponentModel.ExpandableObjectConverter
+    {
+        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
+        {
+            if (destinationType == typeof(string) && value is vdColor) return value.ToString();
+            return base.ConvertTo(context, culture, value, destinationType);
+        }
+    }
+
+    /// <summary>Edits a vdColor with the colour dialog.</summary>
+    public class vdColorEditor : System.Drawing.Design.UITypeEditor
+    {
+        public override System.Drawing.Design.UITypeEditorEditStyle GetEditStyle(System.ComponentModel.ITypeDescriptorContext context)
+        {
+            return System.Drawing.Design.UITypeEditorEditStyle.Modal;
+        }
+
+        public override object EditValue(System.ComponentModel.ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            vdColor c = value as vdColor;
+            using (System.Windows.Forms.ColorDialog dlg = new System.Windows.Forms.ColorDialog())
+            {
+                if (c != null) dlg.Color = c.SystemColor;
+                if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK) return value;
+                vdColor r = c == null ? new vdColor() : c.Clone();
+                r.SystemColor = dlg.Color;
+                return r;
+            }
+        }
     }
 }

@@ -144,6 +144,26 @@ namespace VectorDraw.Professional.vdObjects
             return true;
         }
 
+        /// <summary>Export to another CAD format (DXF, DWG ...): the stand-in has no such writers and reports failure.</summary>
+        public bool SaveAs(string fileName, object saveOptions, string fileType) { return false; }
+
+        /// <summary>Export of distribution files (other CAD formats): not rebuilt, so it throws.</summary>
+        public void ExportDistributionFiles(ref StringArray files, string folder, string extension, string fileType, bool overwrite)
+        {
+            throw new NotSupportedException("Export to " + fileType + " is not available in this build.");
+        }
+
+        public bool ExplodeCustomObjectsOnSave { get; set; }
+        public bool EnableAutoFocus { get; set; }
+        public bool EnableActiveLayerFrozen { get; set; }
+        public bool EnableToolTips { get; set; } = true;
+        public double GridSpaceX { get; set; } = 1;
+        public double GridSpaceY { get; set; } = 1;
+        public double SnapSpaceX { get; set; } = 1;
+        public double SnapSpaceY { get; set; } = 1;
+        public GridMeasured GridMeasure { get { return ActiveLayOut.GridMeasure; } }
+        public vdLinearUnits lunits { get; } = new vdLinearUnits();
+
         public bool Open(string fileName)
         {
             if (!File.Exists(fileName)) return false;

@@ -37,6 +37,12 @@ namespace VectorDraw.Serialize
         /// <summary>True while a copy is made (Clone): handles are not taken over.</summary>
         public bool IsCopy { get; private set; }
 
+        internal Type FindType(string fullName)
+        {
+            return (Document != null ? Document.Activator : DefaultActivator).FindType(fullName);
+        }
+        static readonly Activator DefaultActivator = new Activator();
+
         /// <summary>The table entry (layer, line type ...) with the handle, in the document being read.</summary>
         public T FindTable<T>(vdHandle handle) where T : vdPrimary
         {

@@ -160,7 +160,7 @@ namespace VectorDraw.Serialize
         static vdBaseObject ReadObject(BinaryReader r, DeSerializer ds)
         {
             string typeName = r.ReadString();
-            Type t = ds.Document.Activator.FindType(typeName);
+            Type t = ds.FindType(typeName);
             if (t == null) throw new SerializationException("Unknown object type " + typeName);
             vdBaseObject obj = (vdBaseObject)System.Activator.CreateInstance(t, true);
             obj.SetUnRegisterDocument(ds.Document);
@@ -197,7 +197,7 @@ namespace VectorDraw.Serialize
                     {
                         string typeName = r.ReadString();
                         long v = r.ReadInt64();
-                        Type t = ds.Document.Activator.FindType(typeName);
+                        Type t = ds.FindType(typeName);
                         if (t == null) throw new SerializationException("Unknown enum type " + typeName);
                         return Enum.ToObject(t, v);
                     }
@@ -236,7 +236,7 @@ namespace VectorDraw.Serialize
             WriteObject(w, obj);
             w.Flush();
             ms.Seek(0, SeekOrigin.Begin);
-            return ReadObject(new BinaryReader(ms, Encoding.UTF8), new DeSerializer(doc ?? new vdDocument(), true));
+            return ReadObject(new BinaryReader(ms, Encoding.UTF8), new DeSerializer(doc, true));
         }
     }
 }
