@@ -24,18 +24,18 @@ namespace VectorDraw.Geometry
     public class Vertexes : List<Vertex>
     {
         public Vertexes() { }
-        public Vertexes(gPoints pts) { foreach (gPoint p in pts) Add(new Vertex(p)); }
-        public Vertexes(Vertexes verts) { foreach (Vertex v in verts) Add(new Vertex(v)); }
+        public Vertexes(gPoints pts) { foreach (gPoint p in pts) base.Add(new Vertex(p)); }
+        public Vertexes(Vertexes verts) { foreach (Vertex v in verts) base.Add(new Vertex(v)); }
 
-        public void Add(gPoint p) { Add(new Vertex(p)); }
-        public void Add(double x, double y, double z, double bulge) { Add(new Vertex(new gPoint(x, y, z), bulge)); }
-        public void AddRange(gPoints pts) { foreach (gPoint p in pts) Add(new Vertex(p)); }
+        public void Add(gPoint p) { base.Add(p as Vertex ?? new Vertex(p)); }
+        public void Add(double x, double y, double z, double bulge) { base.Add(new Vertex(new gPoint(x, y, z), bulge)); }
+        public void AddRange(gPoints pts) { foreach (gPoint p in pts) base.Add(new Vertex(p)); }
         public void RemoveAll() { Clear(); }
         public Vertexes Clone() { return new Vertexes(this); }
 
         public void makeClosed()
         {
-            if (Count > 1 && !(this[0] == this[Count - 1])) Add(new Vertex(this[0]));
+            if (Count > 1 && !(this[0] == this[Count - 1])) base.Add(new Vertex(this[0]));
         }
 
         public gPoints AsgPoints()

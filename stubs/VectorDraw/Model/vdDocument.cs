@@ -50,6 +50,8 @@ namespace VectorDraw.Professional.vdObjects
         /// <summary>Empties the document: one model layout, layer "0", line types and the Standard text style.</summary>
         public void New()
         {
+            // objects of the previous content no longer belong to this document
+            foreach (vdPrimary p in mHandles.Values) if (!ReferenceEquals(p, this)) p.SetUnRegisterDocument(null);
             mUndo.Clear();
             mHandles.Clear();
             mLastHandle = 0;
