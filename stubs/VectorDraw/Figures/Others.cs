@@ -149,7 +149,7 @@ namespace VectorDraw.Professional.vdFigures
                 case "VerJustify": VerJustify = (VdConstVerJust)value; return true;
                 case "AlignmentPoint": AlignmentPoint = (gPoint)value; return true;
                 case "WidthFactor": WidthFactor = (double)value; return true;
-                case "StyleHandle": Style = deserializer.FindTable<vdTextstyle>((vdHandle)value); return true;
+                case "StyleHandle": Style = deserializer.FindTable<vdTextstyle>((vdHandle)value) ?? (deserializer.Document == null ? null : deserializer.Document.TextStyles.Standard); return true;
             }
             return false;
         }

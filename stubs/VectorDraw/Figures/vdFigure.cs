@@ -61,9 +61,32 @@ namespace VectorDraw.Professional.vdPrimaries
             if (f == null) return;
             if (thisdocument != null && Document == null) SetUnRegisterDocument(thisdocument);
             mPenColor = f.mPenColor == null ? null : f.mPenColor.Clone();
-            mLayer = f.mLayer; mLineType = f.mLineType; mLineTypeScale = f.mLineTypeScale;
+            mLayer = MapLayer(f.mLayer, thisdocument ?? Document); mLineType = MapLineType(f.mLineType, thisdocument ?? Document);
+            mLineTypeScale = f.mLineTypeScale;
             mLineWeight = f.mLineWeight; mPenWidth = f.mPenWidth; mVisibility = f.mVisibility;
             mDraw3DFlag = f.mDraw3DFlag; mFadeEffect = f.mFadeEffect; mTransparency = f.mTransparency;
+        }
+
+        /// <summary>The layer of the same name in doc when the layer belongs to another document.</summary>
+        static vdLayer MapLayer(vdLayer l, vdDocument doc)
+        {
+            if (l == null || doc == null || l.Document == null || ReferenceEquals(l.Document, doc)) return l;
+            return doc.Layers.Add(l.Name);
+        }
+
+        static vdLineType MapLineType(vdLineType l, vdDocument doc)
+        {
+            if (l == null || doc == null || l.Document == null || ReferenceEquals(l.Document, doc)) return l;
+            return doc.LineTypes.FindName(l.Name);
+        }
+
+        /// <summary>A copy for the document, on the layer of the same name there.</summary>
+        public override vdPrimary Clone(vdDocument document)
+        {
+            vdFigure copy = (vdFigure)base.Clone(document);
+            copy.mLayer = MapLayer(mLayer, document ?? Document);
+            copy.mLineType = MapLineType(mLineType, document ?? Document);
+            return copy;
         }
 
         public override bool IsTableObjectDependOn(vdPrimary table)
@@ -152,8 +175,8 @@ namespace VectorDraw.Professional.vdPrimaries
             switch (fieldname)
             {
                 case "PenColor": mPenColor = (vdColor)value; return true;
-                case "LayerHandle": mLayer = deserializer.FindTable<vdLayer>((vdHandle)value); return true;
-                case "LineTypeHandle": mLineType = deserializer.FindTable<vdLineType>((vdHandle)value); return true;
+                case "LayerHandle": if (!deserializer.IsCopy) mLayer = deserializer.FindTable<vdLayer>((vdHandle)value); return true;
+                case "LineTypeHandle": if (!deserializer.IsCopy) mLineType = deserializer.FindTable<vdLineType>((vdHandle)value); return true;
                 case "LineTypeScale": mLineTypeScale = (double)value; return true;
                 case "LineWeight": mLineWeight = (VdConstLineWeight)value; return true;
                 case "PenWidth": mPenWidth = (double)value; return true;

@@ -39,7 +39,7 @@ namespace VectorDraw.Professional.vdPrimaries
         /// <summary>Builds the shape's entities in object coordinates.</summary>
         public virtual void FillShapeEntities(ref vdEntities entities) { }
 
-        /// <summary>The entities of the shape (object coordinates), rebuilt on Update.</summary>
+        /// <summary>The entities of the shape (object coordinates), built again after each Update when next needed.</summary>
         public vdEntities ShapeEntities
         {
             get
@@ -54,16 +54,17 @@ namespace VectorDraw.Professional.vdPrimaries
             vdEntities ents = new vdEntities();
             ents.SetUnRegisterDocument(Document);
             mShapeEntities = ents;
-            if (Document != null) Document.UndoHistory.PushEnable(false);
+            if (Document == null) return;
+            Document.UndoHistory.PushEnable(false);
             try { FillShapeEntities(ref ents); }
-            finally { if (Document != null) Document.UndoHistory.PopEnable(); }
+            finally { Document.UndoHistory.PopEnable(); }
             mShapeEntities = ents ?? new vdEntities();
         }
 
         public override void Update()
         {
             base.Update();
-            Rebuild();
+            mShapeEntities = null;
         }
 
         protected internal override void AddBoundPoints(Box box)
