@@ -212,11 +212,6 @@ namespace VectorDraw.Professional.vdFigures
         public gPoint Center { get; set; } = new gPoint();
         public double Width { get; set; }
         public double Height { get; set; }
-        /// <summary>The model area shown: its centre (view coordinates), height and view rotation.</summary>
-        public gPoint ViewCenter { get; set; } = new gPoint();
-        public double ViewSize { get; set; } = 100;
-        public Matrix World2ViewMatrix { get; set; } = new Matrix();
-        public GridMeasured GridMeasure { get; } = new GridMeasured();
 
         protected internal override void AddBoundPoints(Box box)
         {
@@ -232,18 +227,12 @@ namespace VectorDraw.Professional.vdFigures
             serializer.Serialize(Center, "Center");
             serializer.Serialize(Width, "Width");
             serializer.Serialize(Height, "Height");
-            serializer.Serialize(ViewCenter, "ViewCenter");
-            serializer.Serialize(ViewSize, "ViewSize");
-            serializer.Serialize(World2ViewMatrix, "World2ViewMatrix");
         }
 
         public override bool DeSerialize(DeSerializer deserializer, string fieldname, object value)
         {
             if (base.DeSerialize(deserializer, fieldname, value)) return true;
-            if (fieldname == "ViewCenter") ViewCenter = (gPoint)value;
-            else if (fieldname == "ViewSize") ViewSize = (double)value;
-            else if (fieldname == "World2ViewMatrix") World2ViewMatrix = (Matrix)value;
-            else if (fieldname == "Center") Center = (gPoint)value;
+            if (fieldname == "Center") Center = (gPoint)value;
             else if (fieldname == "Width") Width = (double)value;
             else if (fieldname == "Height") Height = (double)value;
             else return false;

@@ -156,14 +156,6 @@ namespace VectorDraw.Professional.vdObjects
         }
 
         public bool ExplodeCustomObjectsOnSave { get; set; }
-        public bool EnableAutoFocus { get; set; }
-        public bool EnableActiveLayerFrozen { get; set; }
-        public bool EnableToolTips { get; set; } = true;
-        public double GridSpaceX { get; set; } = 1;
-        public double GridSpaceY { get; set; } = 1;
-        public double SnapSpaceX { get; set; } = 1;
-        public double SnapSpaceY { get; set; } = 1;
-        public GridMeasured GridMeasure { get { return ActiveLayOut.GridMeasure; } }
         public vdLinearUnits lunits { get; } = new vdLinearUnits();
 
         public bool Open(string fileName)

@@ -23,5 +23,6 @@ namespace VectorDraw.Professional.vdObjects
         public override bool Equals(object obj) { return this == (obj as vdHandle); }
         public override int GetHashCode() { return mValue.GetHashCode(); }
         public override string ToString() { return mValue.ToString("X"); }
+        public string ToStringValue() { return mValue.ToString("X"); }
     }
 }

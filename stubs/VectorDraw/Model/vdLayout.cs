@@ -27,21 +27,10 @@ namespace VectorDraw.Professional.vdPrimaries
         public bool IsModel { get { return Document != null && ReferenceEquals(Document.Model, this); } }
         public Color BkColorEx { get { return mBkColor; } set { mBkColor = value; } }
         public Vector ViewDir { get { return new Vector(0, 0, 1); } }
-        public GridMeasured GridMeasure { get; } = new GridMeasured();
 
         vdPrint mPrinter;
         public vdPrint Printer { get { return mPrinter ?? (mPrinter = new vdPrint(this)); } }
 
-        /// <summary>The first viewport of a paper layout (null in model space).</summary>
-        public VectorDraw.Professional.vdFigures.vdViewport ActiveViewPort
-        {
-            get
-            {
-                foreach (vdFigure f in mEntities)
-                    if (f is VectorDraw.Professional.vdFigures.vdViewport && !f.Deleted) return (VectorDraw.Professional.vdFigures.vdViewport)f;
-                return null;
-            }
-        }
 
         public override void Update() { base.Update(); mEntities.Update(); }
     }
