@@ -47,6 +47,19 @@ namespace VectorDraw.Professional.vdObjects
         public void FromSystemColor(Color c) { SystemColor = c; }
         public vdColor Clone() { return new vdColor(this); }
 
+        internal void Write(System.IO.BinaryWriter w)
+        {
+            w.Write(mColor.ToArgb()); w.Write((int)mType); w.Write(mIndex); w.Write(mAlpha); w.Write(mFore); w.Write(mBack);
+        }
+
+        internal static vdColor Read(System.IO.BinaryReader r)
+        {
+            vdColor c = new vdColor();
+            c.mColor = Color.FromArgb(r.ReadInt32()); c.mType = (ColorType)r.ReadInt32(); c.mIndex = r.ReadInt16();
+            c.mAlpha = r.ReadByte(); c.mFore = r.ReadBoolean(); c.mBack = r.ReadBoolean();
+            return c;
+        }
+
         public override bool Equals(object obj)
         {
             vdColor c = obj as vdColor;

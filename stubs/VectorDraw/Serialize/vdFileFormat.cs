@@ -21,7 +21,8 @@ namespace VectorDraw.Serialize
 
         enum Tag : byte
         {
-            Null, Int, Long, Double, Bool, String, Object, Point, Handle, Binary, Enum, ULong, Short, Byte, Float, Vector
+            Null, Int, Long, Double, Bool, String, Object, Point, Handle, Binary, Enum, ULong, Short, Byte, Float, Vector,
+            Ints, Doubles, Strings, Verts, Color
         }
 
         public static void Write(vdDocument doc, Stream stream)
@@ -101,6 +102,35 @@ namespace VectorDraw.Serialize
                 w.Write((byte)Tag.Vector); w.Write(p.x); w.Write(p.y); w.Write(p.z);
                 return;
             }
+            if (v.GetType() == typeof(Int32Array))
+            {
+                Int32Array a = (Int32Array)v;
+                w.Write((byte)Tag.Ints); w.Write(a.Count);
+                foreach (int i in a) w.Write(i);
+                return;
+            }
+            if (v.GetType() == typeof(DoubleArray))
+            {
+                DoubleArray a = (DoubleArray)v;
+                w.Write((byte)Tag.Doubles); w.Write(a.Count);
+                foreach (double d in a) w.Write(d);
+                return;
+            }
+            if (v.GetType() == typeof(StringArray))
+            {
+                StringArray a = (StringArray)v;
+                w.Write((byte)Tag.Strings); w.Write(a.Count);
+                foreach (string s in a) { w.Write(s != null); if (s != null) w.Write(s); }
+                return;
+            }
+            if (v.GetType() == typeof(Vertexes))
+            {
+                Vertexes a = (Vertexes)v;
+                w.Write((byte)Tag.Verts); w.Write(a.Count);
+                foreach (Vertex x in a) { w.Write(x.x); w.Write(x.y); w.Write(x.z); w.Write(x.Bulge); }
+                return;
+            }
+            if (v.GetType() == typeof(vdColor)) { w.Write((byte)Tag.Color); ((vdColor)v).Write(w); return; }
             if (v is vdHandle) { w.Write((byte)Tag.Handle); w.Write(((vdHandle)v).Value); return; }
             if (v is vdBaseObject) { w.Write((byte)Tag.Object); WriteObject(w, (vdBaseObject)v); return; }
             MemoryStream ms = new MemoryStream();
@@ -192,6 +222,17 @@ namespace VectorDraw.Serialize
                 case Tag.Point: return new gPoint(r.ReadDouble(), r.ReadDouble(), r.ReadDouble());
                 case Tag.Vector: return new Vector(r.ReadDouble(), r.ReadDouble(), r.ReadDouble());
                 case Tag.Handle: return new vdHandle(r.ReadUInt64());
+                case Tag.Ints: { int n = r.ReadInt32(); Int32Array a = new Int32Array(); for (int i = 0; i < n; i++) a.Add(r.ReadInt32()); return a; }
+                case Tag.Doubles: { int n = r.ReadInt32(); DoubleArray a = new DoubleArray(); for (int i = 0; i < n; i++) a.Add(r.ReadDouble()); return a; }
+                case Tag.Strings: { int n = r.ReadInt32(); StringArray a = new StringArray(); for (int i = 0; i < n; i++) a.Add(r.ReadBoolean() ? r.ReadString() : null); return a; }
+                case Tag.Verts:
+                    {
+                        int n = r.ReadInt32();
+                        Vertexes a = new Vertexes();
+                        for (int i = 0; i < n; i++) a.Add(new Vertex(new gPoint(r.ReadDouble(), r.ReadDouble(), r.ReadDouble()), r.ReadDouble()));
+                        return a;
+                    }
+                case Tag.Color: return vdColor.Read(r);
                 case Tag.Object: return ReadObject(r, ds);
                 case Tag.Enum:
                     {
