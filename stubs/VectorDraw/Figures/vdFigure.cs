@@ -15,6 +15,12 @@ namespace VectorDraw.Professional.vdPrimaries
         public enum VisibilityEnum { Visible = 0, visShow = 0, Invisible = 1, visHide = 1 }
         public enum TransparencyMethodEnum { Default = 0, Alpha = 1, Color = 2 }
 
+        /// <summary>The polygon area type as seen from figures (figure code names it where System.Drawing is imported too).</summary>
+        public class Region : VectorDraw.Render.Region
+        {
+            public Region(gPoints points) : base(points) { }
+        }
+
         vdColor mPenColor = new vdColor(System.Drawing.Color.White) { ByLayer = true };
         vdLayer mLayer;
         vdLineType mLineType;

@@ -70,7 +70,7 @@ namespace VectorDraw.Professional.vdObjects
             object old;
             try { old = pi.GetValue(obj, null); }
             catch { mDoc.IsModified = true; return; }
-            if (old is ICloneable) old = ((ICloneable)old).Clone();
+            old = CopyValue(old);
             bool cancel = false;
             if (OnStore != null) OnStore(mDoc, false, obj, propName, newValue, ref cancel);
             if (cancel) return;
@@ -82,6 +82,20 @@ namespace VectorDraw.Professional.vdObjects
         }
 
         internal event vdDocument.UndoStoreValueEventHandler OnStore;
+
+        /// <summary>A copy of a value the program may change in place later (points, vectors, lists, colours).</summary>
+        static object CopyValue(object v)
+        {
+            if (v is VectorDraw.Geometry.Vertexes) return new VectorDraw.Geometry.Vertexes((VectorDraw.Geometry.Vertexes)v);
+            if (v is VectorDraw.Geometry.gPoint) return ((VectorDraw.Geometry.gPoint)v).Clone();
+            if (v is VectorDraw.Geometry.Vector) return ((VectorDraw.Geometry.Vector)v).Clone();
+            if (v is VectorDraw.Geometry.gPoints) return ((VectorDraw.Geometry.gPoints)v).Clone();
+            if (v is VectorDraw.Geometry.Int32Array) return ((VectorDraw.Geometry.Int32Array)v).Clone();
+            if (v is VectorDraw.Geometry.DoubleArray) return ((VectorDraw.Geometry.DoubleArray)v).Clone();
+            if (v is vdColor) return ((vdColor)v).Clone();
+            if (v is ICloneable) return ((ICloneable)v).Clone();
+            return v;
+        }
 
         static PropertyInfo FindProperty(Type t, string name)
         {
