@@ -46,5 +46,7 @@ namespace VectorDraw.Generics
     {
         public void AddItem(T item) { Add(item); }
         public void RemoveAll() { Clear(); }
+        public void InsertAt(int index, T item) { Insert(index, item); }
+        public void RemoveLast() { if (Count > 0) RemoveAt(Count - 1); }
     }
 }

@@ -188,9 +188,7 @@ namespace VectorDraw.Professional.vdCollections
             d.SetUnRegisterDocument(Document);
             d.Name = fileName;
             d.FileName = fileName;
-            if (System.IO.File.Exists(fileName))
-                using (System.IO.MemoryStream ms = new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fileName)))
-                    d.Image = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(ms));
+            d.Image.SelectImage(fileName);
             AddItem(d);
             return d;
         }

@@ -100,13 +100,15 @@ namespace VectorDraw.Professional.vdPrimaries
     {
         public vdImageDef() { }
         public string FileName { get; set; } = "";
-        public Image Image { get; set; }
+        /// <summary>The picture of the definition.</summary>
+        public vdImageData Image { get { return mImage; } set { mImage = value ?? new vdImageData(); } }
+        vdImageData mImage = new vdImageData();
 
         public override void Serialize(Serializer serializer)
         {
             base.Serialize(serializer);
             serializer.Serialize(FileName, "FileName");
-            if (Image == null) return;
+            if (Image.GetBitmap() == null) return;
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
             {
                 Image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
@@ -119,7 +121,7 @@ namespace VectorDraw.Professional.vdPrimaries
             if (base.DeSerialize(deserializer, fieldname, value)) return true;
             if (fieldname == "FileName") FileName = (string)value;
             else if (fieldname == "ImageData")
-                using (System.IO.MemoryStream ms = new System.IO.MemoryStream((byte[])value)) Image = new Bitmap(System.Drawing.Image.FromStream(ms));
+                using (System.IO.MemoryStream ms = new System.IO.MemoryStream((byte[])value)) Image.SetBitmap(new Bitmap(System.Drawing.Image.FromStream(ms)));
             else return false;
             return true;
         }
@@ -128,6 +130,37 @@ namespace VectorDraw.Professional.vdPrimaries
 
 namespace VectorDraw.Professional.vdObjects
 {
+    /// <summary>The bitmap of an image definition.</summary>
+    public class vdImageData
+    {
+        Bitmap mBitmap;
+
+        public Bitmap GetBitmap() { return mBitmap; }
+        public Image GetBitmapImage(bool copy) { return mBitmap == null ? null : copy ? new Bitmap(mBitmap) : mBitmap; }
+        internal void SetBitmap(Bitmap b) { mBitmap = b; }
+
+        public static implicit operator vdImageData(Image image)
+        {
+            vdImageData d = new vdImageData();
+            if (image != null) d.mBitmap = new Bitmap(image);
+            return d;
+        }
+
+        /// <summary>Loads the picture from the file (the file is not kept open).</summary>
+        public bool SelectImage(string fileName)
+        {
+            if (!System.IO.File.Exists(fileName)) return false;
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fileName)))
+                mBitmap = new Bitmap(System.Drawing.Image.FromStream(ms));
+            return true;
+        }
+
+        public void Save(System.IO.Stream stream, System.Drawing.Imaging.ImageFormat format)
+        {
+            if (mBitmap != null) mBitmap.Save(stream, format);
+        }
+    }
+
     /// <summary>Fill settings of a figure.</summary>
     public partial class vdHatchProperties : vdBaseObject
     {

@@ -112,36 +112,40 @@ namespace VectorDraw.Professional.vdObjects
     }
 }
 
-namespace VectorDraw.Render.RenderFormats
+namespace VectorDraw.Render
 {
-    /// <summary>PDF output format.</summary>
-    public class PdfRender
+    /// <summary>Output formats of the printer render.</summary>
+    public static class RenderFormats
     {
-        /// <summary>Writes a PDF with one blank page per size (points).</summary>
-        internal static void WritePages(string fileName, IList<SizeF> pages)
+        /// <summary>PDF output format.</summary>
+        public class PdfRender
         {
-            List<string> objs = new List<string>();
-            StringBuilder kids = new StringBuilder();
-            for (int i = 0; i < pages.Count; i++) kids.Append(3 + i).Append(" 0 R ");
-            objs.Add("<< /Type /Catalog /Pages 2 0 R >>");
-            objs.Add("<< /Type /Pages /Kids [" + kids + "] /Count " + pages.Count + " >>");
-            foreach (SizeF s in pages)
-                objs.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 {0:0.##} {1:0.##}] >>", s.Width, s.Height));
-            using (FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+            /// <summary>Writes a PDF with one blank page per size (points).</summary>
+            internal static void WritePages(string fileName, IList<SizeF> pages)
             {
-                StringBuilder sb = new StringBuilder("%PDF-1.4\n");
-                List<int> offsets = new List<int>();
-                for (int i = 0; i < objs.Count; i++)
+                List<string> objs = new List<string>();
+                StringBuilder kids = new StringBuilder();
+                for (int i = 0; i < pages.Count; i++) kids.Append(3 + i).Append(" 0 R ");
+                objs.Add("<< /Type /Catalog /Pages 2 0 R >>");
+                objs.Add("<< /Type /Pages /Kids [" + kids + "] /Count " + pages.Count + " >>");
+                foreach (SizeF s in pages)
+                    objs.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture, "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 {0:0.##} {1:0.##}] >>", s.Width, s.Height));
+                using (FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.Write))
                 {
-                    offsets.Add(sb.Length);
-                    sb.Append(i + 1).Append(" 0 obj\n").Append(objs[i]).Append("\nendobj\n");
+                    StringBuilder sb = new StringBuilder("%PDF-1.4\n");
+                    List<int> offsets = new List<int>();
+                    for (int i = 0; i < objs.Count; i++)
+                    {
+                        offsets.Add(sb.Length);
+                        sb.Append(i + 1).Append(" 0 obj\n").Append(objs[i]).Append("\nendobj\n");
+                    }
+                    int xref = sb.Length;
+                    sb.Append("xref\n0 ").Append(objs.Count + 1).Append("\n0000000000 65535 f \n");
+                    foreach (int o in offsets) sb.Append(o.ToString("D10")).Append(" 00000 n \n");
+                    sb.Append("trailer\n<< /Size ").Append(objs.Count + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
+                    byte[] b = Encoding.ASCII.GetBytes(sb.ToString());
+                    fs.Write(b, 0, b.Length);
                 }
-                int xref = sb.Length;
-                sb.Append("xref\n0 ").Append(objs.Count + 1).Append("\n0000000000 65535 f \n");
-                foreach (int o in offsets) sb.Append(o.ToString("D10")).Append(" 00000 n \n");
-                sb.Append("trailer\n<< /Size ").Append(objs.Count + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
-                byte[] b = Encoding.ASCII.GetBytes(sb.ToString());
-                fs.Write(b, 0, b.Length);
             }
         }
     }
