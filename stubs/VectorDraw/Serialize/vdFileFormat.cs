@@ -2,6 +2,7 @@
 // A document is written as its tables and layouts, each object as its type name and the named fields its own
 // Serialize wrote; every value keeps its exact type (int, long, double, bool, string, enums, gPoint, vdHandle,
 // nested objects ...). Reading creates each object and hands the fields back through DeSerialize.
+// Relations stored as handles are bound again by the objects' own Update, which the program calls after opening.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -168,7 +169,6 @@ namespace VectorDraw.Serialize
                 ulong active = r.ReadUInt64();
                 doc.ActiveLayer = doc.FindFromHandle(new vdHandle(active), typeof(vdLayer)) as vdLayer ?? (doc.Layers.Count > 0 ? doc.Layers[0] : doc.Layers.Add("0"));
                 if (doc.LastHandle < last) doc.LastHandle = last;
-                doc.Update();
             }
             finally { doc.UndoHistory.PopEnable(); }
             doc.UndoHistory.Clear();
