@@ -48,7 +48,7 @@ namespace VectorDraw.Geometry
 
             Box b = new Box();
             b.AddPoints(pts);
-            double dm = Math.Max(b.Width, b.Height) * 20 + 1;
+            double dm = Math.Max(b.Width, b.Height) * 1000 + 1;
             gPoint mid = b.MidPoint;
             gPoint s1 = new gPoint(mid.x - dm, mid.y - dm), s2 = new gPoint(mid.x + dm, mid.y - dm), s3 = new gPoint(mid.x, mid.y + dm);
             List<gTriangle> tris = new List<gTriangle>();
@@ -60,10 +60,7 @@ namespace VectorDraw.Geometry
             {
                 List<gTriangle> bad = new List<gTriangle>();
                 foreach (gTriangle t in tris)
-                {
-                    double dx = p.x - t.cx, dy = p.y - t.cy;
-                    if (dx * dx + dy * dy < t.r2) bad.Add(t);
-                }
+                    if (InCircle(t, p, s1, s2, s3)) bad.Add(t);
                 // boundary edges of the cavity: edges not shared by two bad triangles
                 List<gPoint[]> edges = new List<gPoint[]>();
                 foreach (gTriangle t in bad)
@@ -94,6 +91,29 @@ namespace VectorDraw.Geometry
         }
 
         static bool IsSuper(gPoint p, gPoint a, gPoint b, gPoint c) { return ReferenceEquals(p, a) || ReferenceEquals(p, b) || ReferenceEquals(p, c); }
+
+        /// <summary>
+        /// True if p is inside the triangle's circumcircle. A triangle with one corner of the enclosing triangle is treated
+        /// as if that corner were infinitely far: its circle becomes the half-plane beyond its real edge.
+        /// </summary>
+        static bool InCircle(gTriangle t, gPoint p, gPoint s1, gPoint s2, gPoint s3)
+        {
+            bool g1 = IsSuper(t.P1, s1, s2, s3), g2 = IsSuper(t.P2, s1, s2, s3), g3 = IsSuper(t.P3, s1, s2, s3);
+            if ((g1 ? 1 : 0) + (g2 ? 1 : 0) + (g3 ? 1 : 0) == 1)
+            {
+                gPoint a = g1 ? t.P2 : g2 ? t.P3 : t.P1, b = g1 ? t.P3 : g2 ? t.P1 : t.P2, g = g1 ? t.P1 : g2 ? t.P2 : t.P3;
+                double side = Globals.isLeft(a, b, p), gs = Globals.isLeft(a, b, g);
+                double tol = 1e-12 * (Math.Abs(b.x - a.x) + Math.Abs(b.y - a.y)) * (Math.Abs(p.x - a.x) + Math.Abs(p.y - a.y) + 1);
+                if (Math.Abs(side) <= tol)
+                {
+                    double dx = b.x - a.x, dy = b.y - a.y, u = ((p.x - a.x) * dx + (p.y - a.y) * dy) / (dx * dx + dy * dy);
+                    return u > 0 && u < 1;
+                }
+                return side > 0 == gs > 0;
+            }
+            double ex = p.x - t.cx, ey = p.y - t.cy;
+            return ex * ex + ey * ey < t.r2;
+        }
     }
 }
 
