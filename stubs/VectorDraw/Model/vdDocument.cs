@@ -118,7 +118,7 @@ namespace VectorDraw.Professional.vdObjects
 
         internal void RaiseAfterModifyObject(object obj, string propName)
         {
-            IsModified = true;
+            if (mUndo.Enabled) IsModified = true;
             if (OnAfterModifyObject != null) OnAfterModifyObject(obj, propName);
         }
 

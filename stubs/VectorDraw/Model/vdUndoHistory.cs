@@ -50,10 +50,11 @@ namespace VectorDraw.Professional.vdObjects
         }
         public void StoreUndoGroup(bool begin) { StoreUndoGroup(begin, ""); }
 
+        /// <summary>Records a change; changes made while recording is off do not mark the document modified.</summary>
         void Add(Entry e)
         {
-            mDoc.IsModified = true;
             if (!Enabled) return;
+            mDoc.IsModified = true;
             mRedo.Clear();
             if (mGroup != null) mGroup.Add(e);
             else mUndo.Add(new List<Entry> { e });
@@ -64,12 +65,13 @@ namespace VectorDraw.Professional.vdObjects
 
         internal void StoreProperty(object obj, string propName, object newValue)
         {
-            if (!Enabled || obj == null) { mDoc.IsModified = true; return; }
+            if (!Enabled || obj == null) return;
+            mDoc.IsModified = true;
             PropertyInfo pi = FindProperty(obj.GetType(), propName);
-            if (pi == null || !pi.CanRead || pi.GetIndexParameters().Length > 0) { mDoc.IsModified = true; return; }
+            if (pi == null || !pi.CanRead || pi.GetIndexParameters().Length > 0) return;
             object old;
             try { old = pi.GetValue(obj, null); }
-            catch { mDoc.IsModified = true; return; }
+            catch { return; }
             old = CopyValue(old);
             bool cancel = false;
             if (OnStore != null) OnStore(mDoc, false, obj, propName, newValue, ref cancel);
