@@ -145,7 +145,7 @@ namespace VectorDraw.Professional.vdCollections
     {
         public vdLayer FindName(string name)
         {
-            foreach (vdLayer l in mItems) if (string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase)) return l;
+            foreach (vdLayer l in mItems) if (!l.Deleted && string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase)) return l;
             return null;
         }
         public vdLayer Add(string name)

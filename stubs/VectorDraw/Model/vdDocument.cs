@@ -96,6 +96,9 @@ namespace VectorDraw.Professional.vdObjects
         /// <summary>Removes from every collection the objects marked Deleted.</summary>
         public void ClearEraseItems()
         {
+            mLayouts.RemoveDeleted();
+            mLayers.RemoveDeleted();
+            mImages.RemoveDeleted();
             foreach (vdLayout l in mLayouts) l.Entities.RemoveDeleted();
             mModel.Entities.RemoveDeleted();
             List<ulong> gone = new List<ulong>();

@@ -43,7 +43,7 @@ namespace VectorDraw.Professional.vdCollections
         public VectorDraw.Professional.vdPrimaries.vdLayout FindName(string name)
         {
             foreach (VectorDraw.Professional.vdPrimaries.vdLayout l in mItems)
-                if (string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase)) return l;
+                if (!l.Deleted && string.Equals(l.Name, name, StringComparison.OrdinalIgnoreCase)) return l;
             return null;
         }
         public VectorDraw.Professional.vdPrimaries.vdLayout Add(string name)
