@@ -11,7 +11,7 @@ namespace VectorDraw.Professional.vdCollections
     /// <summary>An ordered list of document objects; adding registers them (handle, owner, document).</summary>
     public partial class vdCollection<T> : vdBaseObject, IEnumerable<T> where T : vdBaseObject
     {
-        protected readonly List<T> mItems = new List<T>();
+        protected readonly ItemList<T> mItems = new ItemList<T>();
 
         public int Count { get { return mItems.Count; } }
         public T this[int index] { get { return mItems[index]; } set { mItems[index] = value; } }
@@ -72,11 +72,15 @@ namespace VectorDraw.Professional.vdCollections
         public void Clear() { mItems.Clear(); }
         public bool Contains(T item) { return mItems.Contains(item); }
         public int IndexOf(T item) { return mItems.IndexOf(item); }
-        public T[] ToArray() { return mItems.ToArray(); }
+        public T[] ToArray() { T[] a = new T[mItems.Count]; mItems.CopyTo(a, 0); return a; }
         public T Last { get { return mItems.Count == 0 ? null : mItems[mItems.Count - 1]; } }
 
         /// <summary>Removes the items marked Deleted.</summary>
-        public void RemoveDeleted() { mItems.RemoveAll(i => i is vdPrimary && ((vdPrimary)(object)i).Deleted); }
+        public void RemoveDeleted()
+        {
+            for (int i = mItems.Count - 1; i >= 0; i--)
+                if (mItems[i] is vdPrimary && ((vdPrimary)(object)mItems[i]).Deleted) mItems.RemoveAt(i);
+        }
     }
 
     /// <summary>A list of figures (a layout's entities, a shape's entities, an exploded set ...).</summary>
@@ -112,7 +116,7 @@ namespace VectorDraw.Professional.vdCollections
         public bool FindItem(vdFigure fig) { return mItems.Contains(fig); }
 
         /// <summary>Marks every figure erased (Deleted).</summary>
-        public void EraseAll() { foreach (vdFigure f in mItems.ToArray()) f.Deleted = true; }
+        public void EraseAll() { foreach (vdFigure f in ToArray()) f.Deleted = true; }
         public void Update() { foreach (vdFigure f in mItems) f.Update(); }
     }
 
@@ -216,6 +220,33 @@ namespace VectorDraw.Professional.vdCollections
             AddItem(s);
             return s;
         }
+    }
+
+    /// <summary>An ordered list that knows its members at once (adding many figures stays fast).</summary>
+    public class ItemList<T> : System.Collections.ObjectModel.Collection<T> where T : class
+    {
+        readonly Dictionary<T, int> mCount = new Dictionary<T, int>(new RefComparer());
+
+        class RefComparer : IEqualityComparer<T>
+        {
+            public bool Equals(T a, T b) { return ReferenceEquals(a, b); }
+            public int GetHashCode(T o) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o); }
+        }
+
+        public new bool Contains(T item) { return item != null && mCount.ContainsKey(item); }
+
+        void Count(T item, int d)
+        {
+            if (item == null) return;
+            int n;
+            mCount.TryGetValue(item, out n);
+            if (n + d <= 0) mCount.Remove(item); else mCount[item] = n + d;
+        }
+
+        protected override void InsertItem(int index, T item) { base.InsertItem(index, item); Count(item, 1); }
+        protected override void RemoveItem(int index) { Count(this[index], -1); base.RemoveItem(index); }
+        protected override void SetItem(int index, T item) { Count(this[index], -1); base.SetItem(index, item); Count(item, 1); }
+        protected override void ClearItems() { base.ClearItems(); mCount.Clear(); }
     }
 
     /// <summary>Extended (user) properties of an object.</summary>
