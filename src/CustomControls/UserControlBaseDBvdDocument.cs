@@ -321,7 +321,7 @@ namespace BLASTPlanSystem.CustomControls
             vdScrollableControlBase.BaseControl.MouseMoveAfter += new MouseMoveAfterEventHandler(BaseControl_MouseMoveAfter);
             vdScrollableControlBase.BaseControl.vdDragDrop += new DragDropEventHandler(BaseControl_vdDragDrop);
             vdScrollableControlBase.BaseControl.vdDragOver += new DragOverEventHandler(BaseControl_vdDragOver);
-            vdScrollableControlBase.BaseControl.vdPaint += new PaintEventHandler(BaseControl_vdPaint);
+            vdScrollableControlBase.BaseControl.vdPaint += new VectorDraw.Professional.Control.PaintEventHandler(BaseControl_vdPaint);
             vdScrollableControlBase.BaseControl.vdMouseDoubleClick += new MouseDoubleClickEventHandler(BaseControl_vdMouseDoubleClick);
 
 
@@ -349,7 +349,7 @@ namespace BLASTPlanSystem.CustomControls
             vdScrollableControlBase.BaseControl.MouseMoveAfter -= new MouseMoveAfterEventHandler(BaseControl_MouseMoveAfter);
             vdScrollableControlBase.BaseControl.vdDragDrop -= new DragDropEventHandler(BaseControl_vdDragDrop);
             vdScrollableControlBase.BaseControl.vdDragOver -= new DragOverEventHandler(BaseControl_vdDragOver);
-            vdScrollableControlBase.BaseControl.vdPaint -= new PaintEventHandler(BaseControl_vdPaint);
+            vdScrollableControlBase.BaseControl.vdPaint -= new VectorDraw.Professional.Control.PaintEventHandler(BaseControl_vdPaint);
             vdScrollableControlBase.BaseControl.vdMouseDoubleClick -= new MouseDoubleClickEventHandler(BaseControl_vdMouseDoubleClick);
 
             if (vdScrollableControlBase.BaseControl.ActiveDocument != null)

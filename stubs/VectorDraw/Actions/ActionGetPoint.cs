@@ -51,3 +51,11 @@ namespace VectorDraw.Actions
         public override bool HideRubberLine { get { return false; } }
     }
 }
+
+namespace VectorDraw.Actions
+{
+    /// <summary>Asks for the second corner of a selection window from a first corner.</summary>
+    public class ActionGetRectFromPointSelectDCS : ActionGetRefPoint
+    {
+    }
+}

@@ -403,7 +403,12 @@ namespace VectorDraw.Professional.ActionUtilities
             }
             gPoint p = doc.CommandAction.Ask("Image insertion point:", null);
             if (p == null) return;
-            vdImageDef def = doc.Images.FindName(System.IO.Path.GetFileName(file)) ?? doc.Images.Add(file);
+            vdImageDef def = doc.Images.FindName(System.IO.Path.GetFileName(file));
+            if (def == null)
+            {
+                def = new vdImageDef { Name = System.IO.Path.GetFileName(file), FileName = file, Image = System.Drawing.Image.FromFile(file) };
+                doc.Images.AddItem(def);
+            }
             NewFigure(doc, new vdImage { ImageDefinition = def, InsertionPoint = p });
         }
 
