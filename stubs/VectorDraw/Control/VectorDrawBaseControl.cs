@@ -1,7 +1,10 @@
 // Stand-in for VectorDraw (a CAD system that can't be had here): the drawing control. It hosts the active document and
-// raises the events the program handles; it paints nothing (no renderer is rebuilt here).
+// raises the events the program handles; it paints nothing (no renderer is rebuilt here). A left click while a request
+// for input waits gives the point under the cursor; Esc cancels the request.
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
+using VectorDraw.Actions;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
@@ -86,6 +89,11 @@ namespace VectorDraw.Professional.Control
             LastActive = this;
             bool cancel = false;
             if (vdMouseDown != null) vdMouseDown(e, ref cancel);
+            if (!cancel && e.Button == MouseButtons.Left && mDocument != null && mDocument.OpenLoopsCount > 0)
+            {
+                VectorDraw.Geometry.gPoint p = mDocument.CursorPos(e.Location);
+                ActionInput.Type(p.x.ToString("R", CultureInfo.InvariantCulture) + "," + p.y.ToString("R", CultureInfo.InvariantCulture));
+            }
         }
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -106,6 +114,7 @@ namespace VectorDraw.Professional.Control
             base.OnKeyDown(e);
             bool cancel = false;
             if (vdKeyDown != null) vdKeyDown(e, ref cancel);
+            if (!cancel && e.KeyCode == Keys.Escape && ActionInput.Busy) ActionInput.Type(null);
         }
 
         protected override void OnDragDrop(DragEventArgs e)
