@@ -50,6 +50,8 @@ namespace VectorDraw.Professional.vdObjects
         /// <summary>Empties the document: one model layout, layer "0", line types and the Standard text style.</summary>
         public void New()
         {
+            // objects of the previous content no longer belong to this document
+            foreach (vdPrimary p in mHandles.Values) if (!ReferenceEquals(p, this)) p.SetUnRegisterDocument(null);
             mUndo.Clear();
             mHandles.Clear();
             mLastHandle = 0;
@@ -143,6 +145,18 @@ namespace VectorDraw.Professional.vdObjects
             IsModified = false;
             return true;
         }
+
+        /// <summary>Export to another CAD format (DXF, DWG ...): the stand-in has no such writers and reports failure.</summary>
+        public bool SaveAs(string fileName, object saveOptions, string fileType) { return false; }
+
+        /// <summary>Export of distribution files (other CAD formats): not rebuilt, so it throws.</summary>
+        public void ExportDistributionFiles(ref StringArray files, string folder, string extension, string fileType, bool overwrite)
+        {
+            throw new NotSupportedException("Export to " + fileType + " is not available in this build.");
+        }
+
+        public bool ExplodeCustomObjectsOnSave { get; set; }
+        public vdLinearUnits lunits { get; } = new vdLinearUnits();
 
         public bool Open(string fileName)
         {

@@ -28,6 +28,10 @@ namespace VectorDraw.Professional.vdPrimaries
         public Color BkColorEx { get { return mBkColor; } set { mBkColor = value; } }
         public Vector ViewDir { get { return new Vector(0, 0, 1); } }
 
+        vdPrint mPrinter;
+        public vdPrint Printer { get { return mPrinter ?? (mPrinter = new vdPrint(this)); } }
+
+
         public override void Update() { base.Update(); mEntities.Update(); }
     }
 }
