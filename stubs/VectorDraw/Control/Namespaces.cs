@@ -17,6 +17,7 @@ namespace VectorDraw.Professional.ActionCollection { internal static class UiNam
 namespace VectorDraw.Actions.Utilities { internal static class UiNamespace { } }
 namespace VectorDraw.Actions.dvActionBar { internal static class UiNamespace { } }
 namespace vdCommandLine { internal static class UiNamespace { } }
+namespace vdGrips { internal static class UiNamespace { } }
 namespace VectorDraw.Professional.vdUIToolControls { internal static class UiNamespace { } }
 namespace VectorDraw.Professional.vdTools { internal static class UiNamespace { } }
 namespace VectorDraw.Professional.ObjectSnaps { internal static class UiNamespace { } }

@@ -88,3 +88,44 @@ namespace VectorDraw.Professional.Dialogs
         }
     }
 }
+
+namespace VectorDraw.Professional.Dialogs
+{
+    /// <summary>Colour choice for a vdColor: a swatch, a button opening the system colour dialog, OK and Cancel.</summary>
+    public class frmColor : Form
+    {
+        readonly vdColor mColor;
+        readonly Panel mSwatch = new Panel { Dock = DockStyle.Fill };
+
+        public frmColor(vdColor color, bool showByLayerByBlock)
+        {
+            mColor = color;
+            Text = "Colour";
+            Size = new Size(260, 180);
+            MinimizeBox = MaximizeBox = false;
+            mSwatch.BackColor = color.SystemColor;
+            Button choose = new Button { Text = "Colour...", Dock = DockStyle.Top };
+            choose.Click += delegate
+            {
+                using (ColorDialog d = new ColorDialog { Color = mSwatch.BackColor, FullOpen = true })
+                    if (d.ShowDialog(this) == DialogResult.OK) mSwatch.BackColor = d.Color;
+            };
+            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 32 };
+            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
+            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+            buttons.Controls.Add(cancel);
+            buttons.Controls.Add(ok);
+            Controls.Add(mSwatch);
+            Controls.Add(choose);
+            Controls.Add(buttons);
+            AcceptButton = ok;
+            CancelButton = cancel;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK) mColor.SystemColor = mSwatch.BackColor;
+            base.OnFormClosed(e);
+        }
+    }
+}
