@@ -66,7 +66,7 @@ namespace VectorDraw.Professional.vdCommandLine
 
         public TextBox History { get { return mHistory; } }
         public TextBox UserText { get { return mUserText; } }
-        /// <summary>Whether keys typed in the drawing are passed to the command line (kept for the designer).</summary>
+        /// <summary>Whether characters typed in the drawing go to the command line's entry.</summary>
         public bool ProcessKeyMessages { get; set; }
 
         /// <summary>The document commands act on; without one, the document of the active drawing window.</summary>
@@ -210,6 +210,15 @@ namespace VectorDraw.Professional.vdCommandLine
         {
             string prompt = sCurrent != null ? sCurrent.mPrompt.Text : "";
             Write((prompt.Length > 0 ? prompt + " " : "") + text);
+        }
+
+        /// <summary>A character typed in the drawing: it starts the entry when ProcessKeyMessages is set.</summary>
+        internal static bool TakeKey(char c)
+        {
+            if (sCurrent == null || sCurrent.IsDisposed || !sCurrent.ProcessKeyMessages) return false;
+            sCurrent.mUserText.Focus();
+            sCurrent.mUserText.AppendText(c.ToString());
+            return true;
         }
 
         internal static void SetPrompt(string prompt)

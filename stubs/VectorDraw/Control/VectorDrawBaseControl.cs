@@ -87,6 +87,7 @@ namespace VectorDraw.Professional.Control
         {
             base.OnMouseDown(e);
             LastActive = this;
+            TrackCursor(e);
             bool cancel = false;
             if (vdMouseDown != null) vdMouseDown(e, ref cancel);
             if (!cancel && e.Button == MouseButtons.Left && mDocument != null && mDocument.OpenLoopsCount > 0)
@@ -103,10 +104,28 @@ namespace VectorDraw.Professional.Control
             if (vdMouseDoubleClick != null) vdMouseDoubleClick(e, ref cancel);
         }
 
+        /// <summary>The running action follows the cursor (a waiting point request previews the position).</summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
+            TrackCursor(e);
             if (MouseMoveAfter != null) MouseMoveAfter(e);
+        }
+
+        void TrackCursor(MouseEventArgs e)
+        {
+            if (mDocument == null) return;
+            VectorDraw.Geometry.gPoint p = mDocument.CursorPos(e.Location);
+            BaseAction action = mDocument.ActiveLayOut.OverAllActiveAction;
+            action.MouseMove(e, p, p);
+            if (action is ActionGetPoint && action.IsStarted && !action.IsFinished) action.MoveTo(p);
+        }
+
+        /// <summary>Typed characters go to the command line when it takes the drawing's keys.</summary>
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            if (!char.IsControl(e.KeyChar)) e.Handled = VectorDraw.Professional.vdCommandLine.vdCommandLine.TakeKey(e.KeyChar);
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
