@@ -30,6 +30,7 @@ namespace VectorDraw.Professional.Control
     public class VectorDrawBaseControl : UserControl
     {
         vdDocument mDocument;
+        System.Windows.Forms.Control mPreviousControl;
 
         /// <summary>The drawing control used last (focused or given a document).</summary>
         internal static VectorDrawBaseControl LastActive;
@@ -68,6 +69,7 @@ namespace VectorDraw.Professional.Control
             mDocument = document;
             if (mDocument != null)
             {
+                mPreviousControl = mDocument.ActionControl;
                 mDocument.ActionControl = this;
                 if (InitializeDocument != null) InitializeDocument(mDocument);
             }
@@ -79,6 +81,15 @@ namespace VectorDraw.Professional.Control
         {
             base.OnHandleCreated(e);
             if (mDocument != null && InitializeDocument != null) InitializeDocument(mDocument);
+        }
+
+        /// <summary>A document shown here for a while goes back to the control that showed it before.</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && mDocument != null && ReferenceEquals(mDocument.ActionControl, this))
+                mDocument.ActionControl = mPreviousControl != null && !mPreviousControl.IsDisposed ? mPreviousControl : null;
+            if (disposing && ReferenceEquals(LastActive, this)) LastActive = null;
+            base.Dispose(disposing);
         }
 
         protected override void OnGotFocus(System.EventArgs e) { base.OnGotFocus(e); LastActive = this; }
