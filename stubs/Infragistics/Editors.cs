@@ -30,6 +30,11 @@ namespace Infragistics.Win.UltraWinEditors
             Maximum = decimal.MaxValue;
         }
 
+        public void SelectAll()
+        {
+            Select(0, Text.Length);
+        }
+
         public object MinValue { get; set; }
         public object MaxValue { get; set; }
         public string NullText { get; set; }

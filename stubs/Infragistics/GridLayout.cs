@@ -47,6 +47,7 @@ namespace Infragistics.Win.UltraWinGrid
         public AllowAddNew AllowAddNew { get; set; }
         public AllowColMoving AllowColMoving { get; set; }
         public AllowColSwapping AllowColSwapping { get; set; }
+        public AllowColSizing AllowColSizing { get; set; }
         public DefaultableBoolean AllowDelete { get; set; }
         public AllowGroupMoving AllowGroupMoving { get; set; }
         public AllowMultiCellOperation AllowMultiCellOperations { get; set; }
@@ -383,6 +384,8 @@ namespace Infragistics.Win.UltraWinGrid
             Key = key;
             mHeader.Enabled = true;
         }
+        /// <summary>An unbound column (its values live in the grid's cells).</summary>
+        public UltraGridColumn(string key, int index) : this(key) { }
         public UltraGridColumn(string key, int index, string valueListKey) : this(key)
         {
             mValueListKey = valueListKey;
