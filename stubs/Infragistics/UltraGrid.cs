@@ -34,7 +34,8 @@ namespace Infragistics.Win.UltraWinGrid
         private Dictionary<UltraGridBand, List<UltraGridColumn>> mShown = new Dictionary<UltraGridBand, List<UltraGridColumn>>();
         private Dictionary<UltraGridColumn, List<ValueListItem>> mItems = new Dictionary<UltraGridColumn, List<ValueListItem>>();
         private int mSuppress;
-        private bool mInitializing, mPosted, mStructureDirty, mBeginEditPending, mSettingPosition, mToggled;
+        private bool mInitializing, mPosted, mStructureDirty, mBeginEditPending, mSettingPosition, mToggled, mSelectionPosted;
+        private ContextMenuStrip mListMenu;
         private Point mDragStart;
         private bool mDragArmed;
 
@@ -91,8 +92,11 @@ namespace Infragistics.Win.UltraWinGrid
             mView.MouseUp += delegate (object s, MouseEventArgs e) { mDragArmed = false; OnMouseUp(e); };
             mView.EditingControlShowing += delegate (object s, DataGridViewEditingControlShowingEventArgs e)
             {
-                e.Control.KeyUp -= Editor_KeyUp;
-                e.Control.KeyUp += Editor_KeyUp;
+                if (e.Control != null)
+                {
+                    e.Control.KeyUp -= Editor_KeyUp;
+                    e.Control.KeyUp += Editor_KeyUp;
+                }
             };
             mView.Leave += delegate { if (mActiveRow != null && mActiveRow.mEditing) mActiveRow.Update(); };
         }
@@ -496,6 +500,8 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal void SelectRow(UltraGridRow row, bool selected)
         {
+            // Code's selection wins over a user's change not yet taken over.
+            mSelectionPosted = false;
             if (row.mSelected == selected)
             {
                 return;
@@ -630,6 +636,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             if (parent != null)
             {
+                parent.ExpandAncestors();
                 parent.Expanded = true;
             }
             UltraGridRow row = rows.RowOf(item);
@@ -847,16 +854,7 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     UltraGridCell cell = row.Cells[shown[slot]];
                     Type type = cell.Column.DataType;
-                    if (Items(cell.Column) != null)
-                    {
-                        DataGridViewComboBoxCell combo = new DataGridViewComboBoxCell();
-                        combo.DataSource = Items(cell.Column);
-                        combo.ValueMember = "DataValue";
-                        combo.DisplayMember = "DisplayText";
-                        combo.FlatStyle = FlatStyle.Flat;
-                        viewCell = combo;
-                    }
-                    else if (type == typeof(bool))
+                    if (type == typeof(bool) && Items(cell.Column) == null)
                     {
                         viewCell = new DataGridViewCheckBoxCell();
                     }
@@ -869,7 +867,8 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         viewCell = new DataGridViewTextBoxCell();
                     }
-                    if (!(viewCell is DataGridViewTextBoxCell || viewCell is DataGridViewComboBoxCell) || type == typeof(Color))
+                    // Check boxes, images, colours and value lists are changed by the grid's own handlers.
+                    if (!(viewCell is DataGridViewTextBoxCell) || type == typeof(Color) || Items(cell.Column) != null)
                     {
                         fixedCells.Add(viewCell);
                     }
@@ -893,12 +892,12 @@ namespace Infragistics.Win.UltraWinGrid
         private void FillCell(DataGridViewCell viewCell, UltraGridCell cell)
         {
             object value = cell.Value;
-            if (viewCell is DataGridViewComboBoxCell)
+            if (Items(cell.Column) != null)
             {
-                object shown = null;
+                string shown = FormatValue(value);
                 foreach (ValueListItem item in Items(cell.Column))
                 {
-                    if (object.Equals(item.DataValue, value)) shown = item.DataValue;
+                    if (object.Equals(item.DataValue, value)) shown = item.DisplayText;
                 }
                 viewCell.Value = shown;
             }
@@ -977,6 +976,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         private void ApplyState()
         {
+            SyncSelection();
             mSuppress++;
             try
             {
@@ -1089,12 +1089,9 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 return;
             }
+            // Moving to another row commits the row left (when the view did not already, on RowValidating).
+            SetActiveRow(row);
             mActiveCell = CellAt(current.RowIndex, current.ColumnIndex);
-            if (row != mActiveRow)
-            {
-                mActiveRow = row;
-                SyncPosition();
-            }
         }
 
         private void View_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
@@ -1128,14 +1125,6 @@ namespace Infragistics.Win.UltraWinGrid
             string text = Convert.ToString(formatted, CultureInfo.CurrentCulture) ?? "";
             Type type = cell.Column.DataType;
             value = null;
-            if (viewCell is DataGridViewComboBoxCell)
-            {
-                foreach (ValueListItem item in Items(cell.Column))
-                {
-                    if (item.DisplayText == text) value = item.DataValue;
-                }
-                return value != null;
-            }
             if (type == typeof(string) || type == typeof(object))
             {
                 value = text;
@@ -1183,10 +1172,21 @@ namespace Infragistics.Win.UltraWinGrid
 
         private void View_SelectionChanged(object sender, EventArgs e)
         {
-            if (mSuppress > 0)
+            // The view clears and then selects: the model follows once, after the click.
+            if (mSuppress == 0 && !mSelectionPosted)
+            {
+                mSelectionPosted = true;
+                Later(SyncSelection);
+            }
+        }
+
+        private void SyncSelection()
+        {
+            if (!mSelectionPosted)
             {
                 return;
             }
+            mSelectionPosted = false;
             List<UltraGridRow> now = new List<UltraGridRow>();
             foreach (DataGridViewRow viewRow in mView.SelectedRows)
             {
@@ -1245,12 +1245,41 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 return;
             }
+            if (Items(cell.Column) != null)
+            {
+                if (CanEdit(cell))
+                {
+                    ShowList(cell, viewCell);
+                }
+                return;
+            }
             CellClickAction click = cell.Column.CellClickAction != CellClickAction.Default ? cell.Column.CellClickAction : cell.Band.CellClickActionValue;
             if (click != CellClickAction.RowSelect && click != CellClickAction.CellSelect && !viewCell.ReadOnly
                 && CanEdit(cell) && !mView.IsCurrentCellInEditMode)
             {
                 mView.BeginEdit(true);
             }
+        }
+
+        /// <summary>Offers the items of a value-list column below the cell; picking one updates the cell.</summary>
+        private void ShowList(UltraGridCell cell, DataGridViewCell viewCell)
+        {
+            if (mListMenu != null)
+            {
+                mListMenu.Dispose();
+            }
+            mListMenu = new ContextMenuStrip();
+            foreach (ValueListItem item in Items(cell.Column))
+            {
+                ToolStripItem choice = mListMenu.Items.Add(item.DisplayText);
+                choice.Tag = item.DataValue;
+                choice.Click += delegate (object s, EventArgs e)
+                {
+                    if (UserUpdate(cell, ((ToolStripItem)s).Tag) && viewCell.DataGridView != null) FillCell(viewCell, cell);
+                };
+            }
+            Rectangle bounds = mView.GetCellDisplayRectangle(viewCell.ColumnIndex, viewCell.RowIndex, false);
+            mListMenu.Show(mView, new Point(bounds.Left, bounds.Bottom));
         }
 
         private void View_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
