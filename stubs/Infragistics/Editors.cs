@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinMaskedEdit
 {
-    public enum MaskMode { Raw, IncludeLiterals }
+    public enum MaskMode { Raw }
     public enum MaskedEditTabNavigation { NextControl, NextItem }
 }
 

@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinGrid
     public enum RowSizing { Default, Fixed }
     public enum ScrollBounds { Default, ScrollToFill }
     public enum ScrollStyle { Default, Immediate }
-    public enum SelectType { Default, None, Single, Extended, ExtendedAutoDrag }
+    public enum SelectType { Default, None, Single, ExtendedAutoDrag }
     public enum SortIndicator { None, Disabled, Ascending, Descending }
     public enum SummaryDisplayAreas { Default, None }
     public enum ViewStyle { Default, SingleBand }
@@ -171,18 +171,6 @@ namespace Infragistics.Win.UltraWinGrid
 
         public int Count { get { return mList.Count; } }
         public UltraGridBand this[int index] { get { return mList[index]; } }
-        public UltraGridBand this[string key]
-        {
-            get
-            {
-                UltraGridBand band = Find(key);
-                if (band == null)
-                {
-                    throw new ArgumentException("No band with key " + key);
-                }
-                return band;
-            }
-        }
         internal UltraGridBand Find(string key)
         {
             return mList.Find(b => string.Equals(b.Key, key, StringComparison.OrdinalIgnoreCase));
@@ -347,7 +335,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             return mList.Find(c => string.Equals(c.Key, key, StringComparison.OrdinalIgnoreCase));
         }
-        public bool Exists(string key) { return Find(key) != null; }
+        internal bool Exists(string key) { return Find(key) != null; }
 
         public void AddRange(object[] columns)
         {
@@ -399,7 +387,6 @@ namespace Infragistics.Win.UltraWinGrid
 
         public string Key { get; set; }
         public ColumnHeader Header { get { return mHeader; } }
-        public UltraGridBand Band { get { return mBand; } }
         public bool Hidden { get; set; }
         public int Width { get; set; }
         public object DefaultCellValue { get; set; }

@@ -244,9 +244,7 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridRow ParentRow { get { return mOwner.mParentRow; } }
         public CellsCollection Cells { get { return mCells; } }
         public ChildBandsCollection ChildBands { get { return mChildBands; } }
-        public object ListObject { get { return mItem; } }
         public bool IsAddRow { get { return mAddRow; } }
-        public bool DataChanged { get { return mEditing; } }
         public int Index { get { mOwner.Sync(); return mIndex; } }
 
         public bool Hidden
@@ -328,7 +326,7 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>Drops the row's pending changes (an add row disappears).</summary>
-        public void CancelUpdate()
+        internal void CancelUpdate()
         {
             if (mEditing)
             {
@@ -360,8 +358,7 @@ namespace Infragistics.Win.UltraWinGrid
         internal CellsCollection(UltraGridRow row) { mRow = row; }
 
         public UltraGridCell this[string key] { get { return this[mRow.Band.Columns[key]]; } }
-        public UltraGridCell this[int index] { get { return this[mRow.Band.Columns[index]]; } }
-        public UltraGridCell this[UltraGridColumn column]
+        internal UltraGridCell this[UltraGridColumn column]
         {
             get
             {
@@ -387,7 +384,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public UltraGridRow Row { get; private set; }
         public UltraGridColumn Column { get; private set; }
-        public UltraGridBand Band { get { return Row.Band; } }
+        internal UltraGridBand Band { get { return Row.Band; } }
 
         public Activation Activation
         {
@@ -412,8 +409,6 @@ namespace Infragistics.Win.UltraWinGrid
                 Row.mOwner.mGrid.ScheduleView(true);
             }
         }
-
-        public string Text { get { return UltraGrid.FormatValue(Value); } }
 
         public bool Selected
         {

@@ -60,23 +60,25 @@ namespace Infragistics.Win.Misc
         public Size ExpandedSize
         {
             get { return mExpandedSize; }
-            set { mExpandedSize = value; if (mExpanded) Size = value; }
+            set { mExpandedSize = value; Fold(); }
         }
 
         public bool Expanded
         {
             get { return mExpanded; }
-            set
+            set { mExpanded = value; Fold(); }
+        }
+
+        /// <summary>Shows the panel at the expanded size, or only the caption.</summary>
+        private void Fold()
+        {
+            if (!mExpandedSize.IsEmpty)
             {
-                mExpanded = value;
-                if (!mExpandedSize.IsEmpty)
-                {
-                    Size = value ? mExpandedSize : new Size(mExpandedSize.Width, Font.Height + 8);
-                }
-                foreach (Control child in Controls)
-                {
-                    child.Visible = value;
-                }
+                Size = mExpanded ? mExpandedSize : new Size(mExpandedSize.Width, Font.Height + 8);
+            }
+            foreach (Control child in Controls)
+            {
+                child.Visible = mExpanded;
             }
         }
 

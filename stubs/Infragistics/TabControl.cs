@@ -15,13 +15,10 @@ namespace Infragistics.Win.UltraWinTabControl
     public class UltraTab
     {
         private UltraTabPageControl mTabPage;
-        internal UltraTabControl mControl;
 
         public string Key { get; set; }
         public string Text { get; set; }
         public string ForceApplyResources { get; set; }
-        public UltraTabControl TabControl { get { return mControl; } }
-        public int Index { get { return mControl == null ? -1 : mControl.Tabs.IndexOf(this); } }
 
         public UltraTabPageControl TabPage
         {
@@ -38,16 +35,10 @@ namespace Infragistics.Win.UltraWinTabControl
 
         public int Count { get { return mList.Count; } }
         public UltraTab this[int index] { get { return mList[index]; } }
-        public UltraTab this[string key] { get { return mList.Find(t => t.Key == key); } }
-        public int IndexOf(UltraTab tab) { return mList.IndexOf(tab); }
 
         public void AddRange(UltraTab[] tabs)
         {
-            foreach (UltraTab tab in tabs)
-            {
-                tab.mControl = mControl;
-                mList.Add(tab);
-            }
+            mList.AddRange(tabs);
             mControl.TabsChanged();
         }
 
@@ -70,8 +61,6 @@ namespace Infragistics.Win.UltraWinTabControl
         private FlowLayoutPanel mHeaders = new FlowLayoutPanel();
         private UltraTab mSelected;
         private UltraTabControlStyle mStyle;
-
-        public event EventHandler SelectedTabChanged;
 
         public UltraTabControl()
         {
@@ -122,7 +111,6 @@ namespace Infragistics.Win.UltraWinTabControl
                 {
                     ((RadioButton)header).Checked = header.Tag == value;
                 }
-                if (SelectedTabChanged != null) SelectedTabChanged(this, EventArgs.Empty);
             }
         }
 
