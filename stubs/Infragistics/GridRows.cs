@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinGrid
             // that made the edit has finished (rows are walked by index while they are being shifted).
             if (e.ListChangedType == ListChangedType.ItemMoved)
             {
-                mGrid.Later(delegate { mDirty = true; });
+                mGrid.Later(delegate { mDirty = true; mGrid.ScheduleView(true); });
             }
             else if (e.ListChangedType != ListChangedType.ItemChanged)
             {

@@ -797,13 +797,17 @@ namespace Infragistics.Win.UltraWinGrid
                 mView.RowHeadersVisible = selectors;
                 mView.ColumnHeadersVisible = rootBand == null || rootBand.ColHeadersVisible;
                 while (mView.Columns.Count > slots) mView.Columns.RemoveAt(mView.Columns.Count - 1);
-                while (mView.Columns.Count < slots) mView.Columns.Add(new DataGridViewTextBoxColumn { SortMode = DataGridViewColumnSortMode.NotSortable });
                 List<UltraGridColumn> rootShown = rootBand == null ? new List<UltraGridColumn>() : mShown[rootBand];
                 for (int slot = 0; slot < slots; slot++)
                 {
                     UltraGridColumn column = slot < rootShown.Count ? rootShown[slot] : null;
+                    if (slot == mView.Columns.Count)
+                    {
+                        // A new column takes the designer's width; later the user's width stays.
+                        mView.Columns.Add(new DataGridViewTextBoxColumn { SortMode = DataGridViewColumnSortMode.NotSortable,
+                            Width = column != null && column.Width > 0 ? column.Width : 100 });
+                    }
                     mView.Columns[slot].HeaderText = column == null ? "" : column.CaptionText;
-                    mView.Columns[slot].Width = column != null && column.Width > 0 ? column.Width : 100;
                 }
                 List<DataGridViewCell> fixedCells = new List<DataGridViewCell>();
                 DataGridViewRow[] viewRows = new DataGridViewRow[mLines.Count];
@@ -818,7 +822,7 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 if (first >= 0 && first < mView.Rows.Count)
                 {
-                    mView.FirstDisplayedScrollingRowIndex = first;
+                    try { mView.FirstDisplayedScrollingRowIndex = first; } catch (InvalidOperationException) { }
                 }
             }
             finally
