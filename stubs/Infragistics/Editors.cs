@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinEditors
 
     public class UltraNumericEditor : NumericUpDown
     {
-        private object mValue = 0;
+        private double mNumber;
         private NumericType mNumericType;
         private string mFormatString;
         private string mMaskInput;
@@ -46,7 +46,7 @@ namespace Infragistics.Win.UltraWinEditors
         public NumericType NumericType
         {
             get { return mNumericType; }
-            set { mNumericType = value; Value = mValue; ShowDecimals(); }
+            set { mNumericType = value; ShowDecimals(); }
         }
 
         /// <summary>A .NET number format such as "##0.0"; its decimals are the decimals shown.</summary>
@@ -66,19 +66,22 @@ namespace Infragistics.Win.UltraWinEditors
         /// <summary>The value, boxed as int or double after the NumericType.</summary>
         public new object Value
         {
-            get { return mValue; }
+            get
+            {
+                // Text the user is still typing counts, as in the editor it replaces.
+                if (UserEdit)
+                {
+                    ValidateEditText();
+                }
+                return Box(mNumber);
+            }
             set
             {
-                double number = 0;
-                if (value != null && !(value is DBNull))
-                {
-                    number = Convert.ToDouble(value, CultureInfo.InvariantCulture);
-                }
-                mValue = Box(number);
+                mNumber = value == null || value is DBNull ? 0 : Convert.ToDouble(value, CultureInfo.InvariantCulture);
                 mSetting = true;
                 try
                 {
-                    base.Value = ToDecimal(number);
+                    base.Value = ToDecimal(mNumber);
                 }
                 finally
                 {
