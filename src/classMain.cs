@@ -15,17 +15,17 @@ namespace BLASTPlanSystem
 
             if (BLASTPlanSystem.Misc.SingleInstanceApplicationManager<System.Diagnostics.Process>.InitialiseApplication())
             {
-                    BLASTPlanSystem.Globals.GlobalSettingsManager.GlobalSettings = BLASTPlanSystem.Globals.GlobalSettingsManager.LoadGlobalSettings();
-                    BLASTPlanSystem.Globals.GlobalDefines.LoadInstalledProductDefinitions();
-                    BLASTPlanSystem.Globals.GlobalDefines.LoadInstalledQuickViewWindowKADIndexFiles();
+                    BLASTPlanSystem.Startup.classProgramStartup.SetLanguage();
                     Application.EnableVisualStyles();
                     Application.SetCompatibleTextRenderingDefault(false);
-                    if (BLASTPlanSystem.Globals.GlobalSettingsManager.GlobalSettings.DebugCount != 0)
+                    string fileNameForStartup;
+                    bool csvImport;
+                    BLASTPlanSystem.Forms.formStartupSplashPanel splashPanel = new BLASTPlanSystem.Forms.formStartupSplashPanel();
+                    splashPanel.Show();
+                    if (BLASTPlanSystem.Startup.classProgramStartup.DoSystemStartup(BLASTPlanSystem.Globals.GlobalDefines.eOEMVersion.None, splashPanel, new BLASTPlanSystem.Forms.formAbout(), out fileNameForStartup, out csvImport))
                     {
-                        System.Diagnostics.Trace.WriteLine("DebugCount is not zero = " + BLASTPlanSystem.Globals.GlobalSettingsManager.GlobalSettings.DebugCount.ToString());
-                        System.Diagnostics.Trace.Flush();
+                        Application.Run(new BLASTPlanSystem.Forms.formBLASTPlanMain_Basic(fileNameForStartup, csvImport));
                     }
-                    Application.Run(new BLASTPlanSystem.Forms.formBLASTPlanMain());
             }
         }
 

@@ -321,7 +321,7 @@ namespace BLASTPlanSystem.Forms
                   {
                       StartupSplashScreenManager.HideStartupSplashPanel();
                       DocResult = DrillPatternImport.GetBLASTPLANFormatDocumentType(mInitialFile);
-                      if (DocResult != null && DocResult != GlobalDefines.eDocumentType.eNoValueSet)
+                      if (DocResult != null && DocResult != GlobalDefines.eDocumentType.None)
                           dtype = DocResult.Value;
                   }
                   if (dtype == BLASTPlanSystem.Globals.GlobalDefines.eDocumentType.SurfaceNonElectric)

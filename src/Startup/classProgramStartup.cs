@@ -14,8 +14,6 @@ using BLASTPlanSystem.ChargeStandard;
 using Infragistics.Win.UltraWinEditors;
 using System.Threading;
 using System.Globalization;
-using BLASTPlanSystem.Controls.UltraGridDataHelper;
-using BLASTPlanSystem.Quaronex.Forms;
 using BLASTPlanSystem.Globals;
 
 namespace BLASTPlanSystem.Startup
