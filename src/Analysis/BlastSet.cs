@@ -221,7 +221,7 @@ namespace BLASTPlanSystem.Analysis
                                 i = 0;
                                 for (i = 0; i < hole.DeckArrayFiringTime.Count; i++)
                                 {
-                                    if (hole.DeckArrayTypes[i] == GlobalDefines.eBlastDeckArrayTypes.CHARGE || hole.DeckArrayTypes[i] == GlobalDefines.eBlastDeckArrayTypes.PRIMER)
+                                    if (hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk || hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                                     {
                                         if (hole.DeckArrayFiringTime[i] == 10000000)
                                         {
@@ -231,7 +231,7 @@ namespace BLASTPlanSystem.Analysis
                                             int j = i - 1;
                                             for (; j >= 0; j--)
                                             {
-                                                if (hole.DeckArrayTypes[i] == GlobalDefines.eBlastDeckArrayTypes.CHARGE || hole.DeckArrayTypes[i] == GlobalDefines.eBlastDeckArrayTypes.PRIMER)
+                                                if (hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk || hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                                                 {
                                                     if (hole.DeckArrayFiringTime[j] < 10000000)
                                                     {
@@ -244,7 +244,7 @@ namespace BLASTPlanSystem.Analysis
                                             j = i + 1;
                                             for (; j < hole.DeckArrayFiringTime.Count; j++)
                                             {
-                                                if (hole.DeckArrayTypes[i] == GlobalDefines.eBlastDeckArrayTypes.CHARGE || hole.DeckArrayTypes[i] == GlobalDefines.eBlastDeckArrayTypes.PRIMER)
+                                                if (hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk || hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                                                 {
                                                     if (hole.DeckArrayFiringTime[j] < 10000000)
                                                     {
@@ -657,8 +657,8 @@ namespace BLASTPlanSystem.Analysis
                 int numCharges = 0;
                 for(int indexCharges = 0; indexCharges < hole.DeckArrayTypes.Count;indexCharges++)
                 {
-                    if (hole.DeckArrayTypes[indexCharges] == GlobalDefines.eBlastDeckArrayTypes.CHARGE ||
-                        hole.DeckArrayTypes[indexCharges] == GlobalDefines.eBlastDeckArrayTypes.PRIMER)
+                    if (hole.DeckArrayTypes[indexCharges] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk ||
+                        hole.DeckArrayTypes[indexCharges] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                     {
                         numCharges++;
                     }
@@ -691,8 +691,8 @@ namespace BLASTPlanSystem.Analysis
                     double currentLength = 0.0;
                     for (int indexCharges = 0; indexCharges < hole.DeckArrayTypes.Count; indexCharges++)
                     {
-                        if (hole.DeckArrayTypes[indexCharges] == GlobalDefines.eBlastDeckArrayTypes.CHARGE ||
-                            hole.DeckArrayTypes[indexCharges] == GlobalDefines.eBlastDeckArrayTypes.PRIMER)
+                        if (hole.DeckArrayTypes[indexCharges] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk ||
+                            hole.DeckArrayTypes[indexCharges] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                         {
                             //gets middle point on deck to get relative position of each charge
                             gPoint pt = new gPoint();
@@ -718,8 +718,8 @@ namespace BLASTPlanSystem.Analysis
                                 int i = indexCharges - 1;
                                 for (; i >= 0; i--)
                                 {
-                                    if (hole.DeckArrayTypes[i] == GlobalDefines.eBlastDeckArrayTypes.CHARGE || 
-                                        hole.DeckArrayTypes[i] == GlobalDefines.eBlastDeckArrayTypes.PRIMER)
+                                    if (hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk || 
+                                        hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                                     {
                                         lowestFiringDetonatorIndex = GetLowestFiringDetonatorIndexForDeck(hole, i);
                                         if (lowestFiringDetonatorIndex >= 0)
@@ -738,8 +738,8 @@ namespace BLASTPlanSystem.Analysis
                                 {
                                     for (i = indexCharges + 1; i < hole.DeckArrayTypes.Count; i++)
                                     {
-                                        if (hole.DeckArrayTypes[i] == GlobalDefines.eBlastDeckArrayTypes.CHARGE ||
-                                            hole.DeckArrayTypes[i] == GlobalDefines.eBlastDeckArrayTypes.PRIMER)
+                                        if (hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk ||
+                                            hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                                         {
                                             lowestFiringDetonatorIndex = GetLowestFiringDetonatorIndexForDeck(hole, i);
                                             if (lowestFiringDetonatorIndex >= 0)

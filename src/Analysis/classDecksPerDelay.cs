@@ -299,8 +299,8 @@ namespace BLASTPlanSystem.Analysis
                         {
                             for (int i = 0; i < hole.DeckArrayTypes.Count; i++)
                             {
-                                if ((hole.DeckArrayTypes[i] == (int)eElementType.ExplosivesCharge) ||
-                                    (hole.DeckArrayTypes[i] == (int)eElementType.InertStemCharge))
+                                if ((hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk) ||
+                                    (hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged))
                                 {
                                     if (hole.DeckArrayFiringTime[i] >= 0)
                                     {

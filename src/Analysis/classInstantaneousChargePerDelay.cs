@@ -248,7 +248,7 @@ namespace BLASTPlanSystem.Analysis
                             {
                                 for (int d = 0; d < hole.DeckArrayTypes.Count; d++)
                                 {
-                                    if (hole.DeckArrayTypes[d] == (int)eDeckArrayDataTypes.ElectronicsAndLeadBi || hole.DeckArrayTypes[d] == (int)eDeckArrayDataTypes.NonElectronics)
+                                    if (hole.DeckArrayTypes[d] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk || hole.DeckArrayTypes[d] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                                     {
                                         if (hole.DeckArrayFiringTime[d] >= 0)
                                             decksList.Add(new classDecksPerDelayDeckInstanceData(hole, d));

@@ -109,8 +109,8 @@ namespace BLASTPlanSystem.ChargeStandard
                 DSChargeStandard.ZTimingZoneRow newZTimingZone = dataset.ZTimingZone.NewZTimingZoneRow();
                 newZTimingZone.ID = 0;
                 newZTimingZone.ZTimingZoneName = "Z Timing Zone 1";
-                newZTimingZone.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired];
-                newZTimingZone.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired].ToArgb();
+                newZTimingZone.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole];
+                newZTimingZone.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole].ToArgb();
                 dataset.ZTimingZone.Rows.Add(newZTimingZone);
             }
             else
@@ -121,8 +121,8 @@ namespace BLASTPlanSystem.ChargeStandard
                     DSChargeStandard.ZTimingZoneRow currZTimingZoneRow = (DSChargeStandard.ZTimingZoneRow)currZTimingZoneDataRow;
                     if (currZTimingZoneRow.IsDeckFiredColourNull() || currZTimingZoneRow.IsDeckFiredColourRGBNull())
                     {
-                        currZTimingZoneRow.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired];
-                        currZTimingZoneRow.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired].ToArgb();
+                        currZTimingZoneRow.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole];
+                        currZTimingZoneRow.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole].ToArgb();
                     }
                 }
             }
@@ -138,8 +138,8 @@ namespace BLASTPlanSystem.ChargeStandard
                 {
                     if (currZTimingZoneRow.IsDeckFiredColourNull() || currZTimingZoneRow.IsDeckFiredColourRGBNull())
                     {
-                        currZTimingZoneRow.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired];
-                        currZTimingZoneRow.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired].ToArgb();
+                        currZTimingZoneRow.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole];
+                        currZTimingZoneRow.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole].ToArgb();
                     }
                     currZTimingZoneRow.DeckFiredColour = Color.FromArgb(currZTimingZoneRow.DeckFiredColourRGB);
                 }
@@ -161,8 +161,8 @@ namespace BLASTPlanSystem.ChargeStandard
                 {
                     if (currZTimingZoneRow.IsDeckFiredColourNull() || currZTimingZoneRow.IsDeckFiredColourRGBNull())
                     {
-                        currZTimingZoneRow.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired];
-                        currZTimingZoneRow.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired].ToArgb();
+                        currZTimingZoneRow.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole];
+                        currZTimingZoneRow.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole].ToArgb();
                     }
                 }
                 chargeStandardDataset.WriteXml(fileName, XmlWriteMode.WriteSchema);
@@ -189,8 +189,8 @@ namespace BLASTPlanSystem.ChargeStandard
                 {
                     if (currZTimingZoneRow.IsDeckFiredColourNull() || currZTimingZoneRow.IsDeckFiredColourRGBNull())
                     {
-                        currZTimingZoneRow.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired];
-                        currZTimingZoneRow.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired].ToArgb();
+                        currZTimingZoneRow.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole];
+                        currZTimingZoneRow.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole].ToArgb();
                     }
                     currZTimingZoneRow.DeckFiredColour = Color.FromArgb(currZTimingZoneRow.DeckFiredColourRGB);
                 }
@@ -208,8 +208,8 @@ namespace BLASTPlanSystem.ChargeStandard
             {
                 if (currZTimingZoneRow.IsDeckFiredColourNull() || currZTimingZoneRow.IsDeckFiredColourRGBNull())
                 {
-                    currZTimingZoneRow.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired];
-                    currZTimingZoneRow.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)bpHole.eTimingState.Fired].ToArgb();
+                    currZTimingZoneRow.DeckFiredColour = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole];
+                    currZTimingZoneRow.DeckFiredColourRGB = bpHole.HoleTrackChargedFillTimingStateColor[(int)eHoleTimingState.Hole].ToArgb();
                 }
             }
 

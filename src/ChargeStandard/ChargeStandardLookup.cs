@@ -756,8 +756,8 @@ namespace BLASTPlanSystem.ChargeStandard
                 if (row.IsDeckFiredColourNull() || row.IsDeckFiredColourRGBNull())
                 {
                     // Default to the charged state
-                    row.DeckFiredColour = BLASTPlanSystem.DrawingObjects.bpHole.HoleTrackChargedFillTimingStateColor[(int)BLASTPlanSystem.DrawingObjects.bpHole.eHoleTrackTimingState.Charged];
-                    row.DeckFiredColourRGB = BLASTPlanSystem.DrawingObjects.bpHole.HoleTrackChargedFillTimingStateColor[(int)BLASTPlanSystem.DrawingObjects.bpHole.eHoleTrackTimingState.Charged].ToArgb();
+                    row.DeckFiredColour = BLASTPlanSystem.DrawingObjects.bpHole.HoleTrackChargedFillTimingStateColor[(int)BLASTPlanSystem.DrawingObjects.eHoleTimingState.Hole];
+                    row.DeckFiredColourRGB = BLASTPlanSystem.DrawingObjects.bpHole.HoleTrackChargedFillTimingStateColor[(int)BLASTPlanSystem.DrawingObjects.eHoleTimingState.Hole].ToArgb();
                 }
                 lkpTzName.TZFiredColour = System.Drawing.Color.FromArgb(row.DeckFiredColourRGB);
                 mZTimingZonesList.Add(lkpTzName);

@@ -73,7 +73,7 @@ namespace BLASTPlanSystem.Commands
                 }
                 finally
                 {
-                    GlobalSettings.ActiveDocumentSettings.DocumentSettings.BlastSets.RefreshBlastSetsList(doc);
+                    Globals.ActiveDocumentSettings.DocumentSettings.BlastSets.RefreshBlastSetsList(doc);
                     doc.Redraw(true);
                     doc.UndoHistory.StoreUndoGroup(false);
                 }
@@ -139,7 +139,7 @@ namespace BLASTPlanSystem.Commands
                 }
                 finally
                 {
-                    GlobalSettings.ActiveDocumentSettings.DocumentSettings.BlastSets.RefreshBlastSetsList(doc);
+                    Globals.ActiveDocumentSettings.DocumentSettings.BlastSets.RefreshBlastSetsList(doc);
                     doc.Redraw(true);
                     doc.UndoHistory.StoreUndoGroup(false);
                 }
@@ -153,17 +153,17 @@ namespace BLASTPlanSystem.Commands
             {
 
                 using (formProductSelect frmSelectProduct = new formProductSelect(false,
-                    GlobalSettings.ActiveDocumentSettings.DocumentSettings.LastProductRangeIdSelected,
-                    GlobalSettings.ActiveDocumentSettings.DocumentSettings.LastProductTypeIdSelected,
-                    GlobalSettings.ActiveDocumentSettings.DocumentSettings.LastProductIdSelected,
+                    Globals.ActiveDocumentSettings.DocumentSettings.LastProductRangeIdSelected,
+                    Globals.ActiveDocumentSettings.DocumentSettings.LastProductTypeIdSelected,
+                    Globals.ActiveDocumentSettings.DocumentSettings.LastProductIdSelected,
                     null,
                     true))
                 {
                     while (frmSelectProduct.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
-                        GlobalSettings.ActiveDocumentSettings.DocumentSettings.LastProductRangeIdSelected = frmSelectProduct.ProductRangeId;
-                        GlobalSettings.ActiveDocumentSettings.DocumentSettings.LastProductTypeIdSelected = frmSelectProduct.ProductTypeId;
-                        GlobalSettings.ActiveDocumentSettings.DocumentSettings.LastProductIdSelected = frmSelectProduct.ProductId;
+                        Globals.ActiveDocumentSettings.DocumentSettings.LastProductRangeIdSelected = frmSelectProduct.ProductRangeId;
+                        Globals.ActiveDocumentSettings.DocumentSettings.LastProductTypeIdSelected = frmSelectProduct.ProductTypeId;
+                        Globals.ActiveDocumentSettings.DocumentSettings.LastProductIdSelected = frmSelectProduct.ProductId;
 
                         DSProduct.ProductRow[] selectedProductRange = (DSProduct.ProductRow[])Datasets.GlobalDataSets.ProductData.Product.Select(
                                 "ProductRangeId = '" + (frmSelectProduct.ProductRangeId ?? String.Empty).Replace("'", "''") + "' AND ProductTypeId = '" + (frmSelectProduct.ProductTypeId ?? String.Empty).Replace("'", "''") + "'",
@@ -181,7 +181,7 @@ namespace BLASTPlanSystem.Commands
                               if(!hole.ChargeStandardInUse)
                               {
                                 UpdateHoleProduct(hole, action.CurrentProduct);
-                                GlobalSettings.ActiveDocumentSettings.DocumentSettings.BlastSets.RefreshBlastSetsList(doc);
+                                Globals.ActiveDocumentSettings.DocumentSettings.BlastSets.RefreshBlastSetsList(doc);
                                 doc.Redraw(true);
                               }
                               else

@@ -608,7 +608,7 @@ namespace BLASTPlanSystem.Commands
                         int rowItems = 0;
                         for (int i = 0; i < holeFigure.DeckArrayExplosiveMassQ.Count; i++)
                         {
-                            if (holeFigure.DeckArrayTypes[i] == (int)GlobalDefines.eDeckArrayType.ChargeDeckId || holeFigure.DeckArrayTypes[i] == (int)GlobalDefines.eDeckArrayType.AirDeckId)
+                            if (holeFigure.DeckArrayTypes[i] == (int)ChargeStandardGlobals.eDeckType.ExplosiveBulk || holeFigure.DeckArrayTypes[i] == (int)ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                             {
                                 if (deckArrayItemCount <= rowItems)
                                 {

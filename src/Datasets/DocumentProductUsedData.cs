@@ -90,12 +90,12 @@ namespace BLASTPlanSystem.Datasets
             {
 
                 // Parent Range Row
-                DSProduct.ProductRangeRow range = BLASTPlanSystem.GlobalDataSets.ProductData.ProductRange.FindByProductRangeId(pr.ProductRangeId);
+                DSProduct.ProductRangeRow range = GlobalDataSets.ProductData.ProductRange.FindByProductRangeId(pr.ProductRangeId);
                 if (range != null)
                 {
 
                     // Pareent Type Row
-                    DSProduct.ProductTypeRow type = BLASTPlanSystem.GlobalDataSets.ProductData.ProductType.FindByProductRangeIdProductTypeId(pr.ProductRangeId, pr.ProductTypeId);
+                    DSProduct.ProductTypeRow type = GlobalDataSets.ProductData.ProductType.FindByProductRangeIdProductTypeId(pr.ProductRangeId, pr.ProductTypeId);
                     if (type != null)
                     {
                         // Add Range
@@ -192,27 +192,27 @@ namespace BLASTPlanSystem.Datasets
                     foreach (DSProduct.ProductRangeRow rangeRow in ds.ProductRange.Rows)
                     {
                         // add a range row
-                        if ((BLASTPlanSystem.GlobalDataSets.ProductData.ProductRange.FindByProductRangeId(rangeRow.ProductRangeId)) == null)
+                        if ((GlobalDataSets.ProductData.ProductRange.FindByProductRangeId(rangeRow.ProductRangeId)) == null)
                         {
-                            CustomDataRows.Add(BLASTPlanSystem.GlobalDataSets.CustomProductData.ProductRange.LoadDataRow(rangeRow.ItemArray, LoadOption.OverwriteChanges));
+                            CustomDataRows.Add(GlobalDataSets.CustomProductData.ProductRange.LoadDataRow(rangeRow.ItemArray, LoadOption.OverwriteChanges));
                         }
 
                         foreach (System.Data.DataRow typeRow in rangeRow.GetChildRows("ProductRange_ProductType"))
                         {
                             DSProduct.ProductTypeRow type = (DSProduct.ProductTypeRow)typeRow;
                             // add a type row
-                            if ((BLASTPlanSystem.GlobalDataSets.ProductData.ProductType.FindByProductRangeIdProductTypeId(type.ProductRangeId, type.ProductTypeId)) == null)
+                            if ((GlobalDataSets.ProductData.ProductType.FindByProductRangeIdProductTypeId(type.ProductRangeId, type.ProductTypeId)) == null)
                             {
-                                CustomDataRows.Add(BLASTPlanSystem.GlobalDataSets.CustomProductData.ProductType.LoadDataRow(type.ItemArray, LoadOption.OverwriteChanges));
+                                CustomDataRows.Add(GlobalDataSets.CustomProductData.ProductType.LoadDataRow(type.ItemArray, LoadOption.OverwriteChanges));
                             }
 
                             // add a fixed length
                             foreach (System.Data.DataRow lenRow in type.GetChildRows("ProductType_ProductTypeLengths"))
                             {
                                 DSProduct.ProductTypeLengthsRow fixLen = (DSProduct.ProductTypeLengthsRow)lenRow;
-                                if ((BLASTPlanSystem.GlobalDataSets.ProductData.ProductTypeLengths.FindByProductRangeIdProductTypeIdLength(fixLen.ProductRangeId, fixLen.ProductTypeId, fixLen.Length)) == null)
+                                if ((GlobalDataSets.ProductData.ProductTypeLengths.FindByProductRangeIdProductTypeIdLength(fixLen.ProductRangeId, fixLen.ProductTypeId, fixLen.Length)) == null)
                                 {
-                                    CustomDataRows.Add(BLASTPlanSystem.GlobalDataSets.CustomProductData.ProductTypeLengths.LoadDataRow(fixLen.ItemArray, LoadOption.OverwriteChanges));
+                                    CustomDataRows.Add(GlobalDataSets.CustomProductData.ProductTypeLengths.LoadDataRow(fixLen.ItemArray, LoadOption.OverwriteChanges));
                                 }
                             }
 
@@ -220,18 +220,18 @@ namespace BLASTPlanSystem.Datasets
                             {
                                 DSProduct.ProductRow prod = (DSProduct.ProductRow)prodRow;
                                 // add a prod row
-                                if (BLASTPlanSystem.GlobalDataSets.ProductData.Product.FindByProductRangeIdProductTypeIdProductId(prod.ProductRangeId, prod.ProductTypeId, prod.ProductId) == null)
+                                if (GlobalDataSets.ProductData.Product.FindByProductRangeIdProductTypeIdProductId(prod.ProductRangeId, prod.ProductTypeId, prod.ProductId) == null)
                                 {
-                                    CustomDataRows.Add(BLASTPlanSystem.GlobalDataSets.CustomProductData.Product.LoadDataRow(prod.ItemArray, LoadOption.OverwriteChanges));
+                                    CustomDataRows.Add(GlobalDataSets.CustomProductData.Product.LoadDataRow(prod.ItemArray, LoadOption.OverwriteChanges));
                                 }
 
                                 // add a length
                                 foreach (System.Data.DataRow prodLenRow in prod.GetChildRows("Product_ProductLengthEnabled"))
                                 {
                                     DSProduct.ProductLengthEnabledRow prodLen = (DSProduct.ProductLengthEnabledRow)prodLenRow;
-                                    if ((BLASTPlanSystem.GlobalDataSets.ProductData.ProductLengthEnabled.FindByProductRangeIdProductTypeIdProductIdLength(prodLen.ProductRangeId, prodLen.ProductTypeId, prodLen.ProductId, prodLen.Length)) == null)
+                                    if ((GlobalDataSets.ProductData.ProductLengthEnabled.FindByProductRangeIdProductTypeIdProductIdLength(prodLen.ProductRangeId, prodLen.ProductTypeId, prodLen.ProductId, prodLen.Length)) == null)
                                     {
-                                        CustomDataRows.Add(BLASTPlanSystem.GlobalDataSets.CustomProductData.ProductLengthEnabled.LoadDataRow(prodLen.ItemArray, LoadOption.OverwriteChanges));
+                                        CustomDataRows.Add(GlobalDataSets.CustomProductData.ProductLengthEnabled.LoadDataRow(prodLen.ItemArray, LoadOption.OverwriteChanges));
                                     }
                                 }
                             }
@@ -241,7 +241,7 @@ namespace BLASTPlanSystem.Datasets
                     if (CustomDataRows.Count > 0)
                     {
                         // Enforce a product reload and document reload
-                        BLASTPlanSystem.GlobalDataSets.ReloadProductData();
+                        GlobalDataSets.ReloadProductData();
 
                         // This all looks evil, but is actually the only way to get hole Tie and Product..
 

@@ -21,7 +21,7 @@ namespace BLASTPlanSystem.DrawingObjects
         }
 
         [Browsable(false)]
-        public override GlobalDefines.eHoleIconType IconType
+        public override eHoleIconType IconType
         {
             get { return base.IconType; }
             set { base.IconType = value; }
@@ -35,7 +35,7 @@ namespace BLASTPlanSystem.DrawingObjects
         }
 
         [Browsable(false)]
-        public override GlobalDefines.eHoleDropType HoleDropType
+        public override eHoleDropType HoleDropType
         {
             get { return base.HoleDropType; }
             set { base.HoleDropType = value; }

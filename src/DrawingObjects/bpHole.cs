@@ -3923,8 +3923,8 @@ namespace BLASTPlanSystem.DrawingObjects
                             break;
                         }
                     }
-                    else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.Air &&
-                             mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.WaterPackaged)
+                    else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertAir &&
+                             mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertGasBag)
                     {
                         break;
                     }
@@ -3942,8 +3942,8 @@ namespace BLASTPlanSystem.DrawingObjects
                                 break;
                             }
                         }
-                        else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.Air &&
-                                 mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.WaterPackaged)
+                        else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertAir &&
+                                 mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertGasBag)
                         {
                             break;
                         }
@@ -3980,8 +3980,8 @@ namespace BLASTPlanSystem.DrawingObjects
                                 break;
                             }
                         }
-                        else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.Air &&
-                                 mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.WaterPackaged)
+                        else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertAir &&
+                                 mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertGasBag)
                         {
                             break;
                         }
@@ -3999,8 +3999,8 @@ namespace BLASTPlanSystem.DrawingObjects
                                     break;
                                 }
                             }
-                            else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.Air &&
-                                     mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.WaterPackaged)
+                            else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertAir &&
+                                     mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertGasBag)
                             {
                                 break;
                             }

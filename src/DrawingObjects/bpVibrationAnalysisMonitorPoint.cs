@@ -1289,8 +1289,8 @@ namespace BLASTPlanSystem.DrawingObjects
                                 double distance = 0;
                                 for (int deckIndex = 0; deckIndex < objHole.DeckArrayLengths.Count; deckIndex++)
                                 {
-                                    if (objHole.DeckArrayTypes[deckIndex] == (int)BLASTPlanSystem.Globals.GlobalDefines.LoadingDeckType.ExplosiveDeck ||
-                                        objHole.DeckArrayTypes[deckIndex] == (int)BLASTPlanSystem.Globals.GlobalDefines.LoadingDeckType.CrumpComp3Deck)
+                                    if (objHole.DeckArrayTypes[deckIndex] == (int)BLASTPlanSystem.ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk ||
+                                        objHole.DeckArrayTypes[deckIndex] == (int)BLASTPlanSystem.ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                                     {
                                         DeckPPVCalc deckPPVCalc = new DeckPPVCalc(objHole, deckIndex, this, distance);
                                         if (deckPPVCalc.DeckArrivalTime < minTimeInProject)

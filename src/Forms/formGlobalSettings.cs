@@ -1043,7 +1043,7 @@ namespace BLASTPlanSystem.Forms
 				ultraNumericEditorDefaultContourInterval.Value = GlobalSettingsManager.GlobalSettings.DefaultContourInterval;
 				ultraNumericEditorVibrationScaleFactorC.Value = GlobalSettingsManager.GlobalSettings.DefaultVibrationWeightedScalingFactorC;
 
-				if (GlobalSettingsManager.GlobalSettings.DefaultHoleDropType == (int)GlobalDefines.eHoleDropType.Dip)
+				if (GlobalSettingsManager.GlobalSettings.DefaultHoleDropType == (int)DrawingObjects.eHoleDropType.Dip)
 				{
 					radioButtonDropDip.Checked = true;
 					radioButtonDropAngle.Checked = false;
@@ -1184,11 +1184,11 @@ namespace BLASTPlanSystem.Forms
 
 			if (radioButtonDropDip.Checked == true)
 			{
-				GlobalSettingsManager.GlobalSettings.DefaultHoleDropType = (int)GlobalDefines.eHoleDropType.Dip;
+				GlobalSettingsManager.GlobalSettings.DefaultHoleDropType = (int)DrawingObjects.eHoleDropType.Dip;
 			}
 			else
 			{
-				GlobalSettingsManager.GlobalSettings.DefaultHoleDropType = (int)GlobalDefines.eHoleDropType.Angle;
+				GlobalSettingsManager.GlobalSettings.DefaultHoleDropType = (int)DrawingObjects.eHoleDropType.Angle;
 			}
 
 			if (radioButtonMouseWheelZoomIn.Checked == true)

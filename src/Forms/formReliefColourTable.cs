@@ -143,7 +143,7 @@ namespace BLASTPlanSystem.Forms
                 // 12.34 gives "< 12.3 ms/m". Other methods use whole numbers and make the last
                 // band open-ended: limits 5, 10 and 15 in feet give "< 5 ms/ft", "< 10 ms/ft" and
                 // ">= 15 ms/ft".
-                if (mDocSettings.ContourOrReliefGrid.GriddingMethod == classContourAndReliefCalculate.eContourGriddingMethod.EnhancedMinimumCurvature 
+                if (mDocSettings.ContourOrReliefGrid.GriddingMethod == classContourAndReliefCalculate.eContourGriddingMethod.Precision 
                     || mDocSettings.ContourOrReliefGrid.GriddingMethod == classContourAndReliefCalculate.eContourGriddingMethod.Standard)
                 {
                     butt.Text = string.Format("< {0} {1}", mDocSettings.ContourOrReliefGrid.ReliefValues[idx].Value.ToString("###0.0"), qty);

@@ -2633,11 +2633,11 @@ namespace BLASTPlanSystem.Misc
 
                         if (deckOrder == 0)
                         {
-                            chargeStandardLengthRuleDeckRow.DeckPositionReferenceType = (Int32)Globals.GlobalDefines.eDeckPositionReferenceType.CollarPosition;
+                            chargeStandardLengthRuleDeckRow.DeckPositionReferenceType = (Int32)ChargeStandard.ChargeStandardGlobals.eDeckPositionReferenceType.HoleCollar;
                         }
                         else
                         {
-                            chargeStandardLengthRuleDeckRow.DeckPositionReferenceType = (Int32)Globals.GlobalDefines.eDeckPositionReferenceType.PreviousDeckEnd;
+                            chargeStandardLengthRuleDeckRow.DeckPositionReferenceType = (Int32)ChargeStandard.ChargeStandardGlobals.eDeckPositionReferenceType.DeckPreviousUpperPoint;
                         }
 
                         chargeStandardLengthRuleDeckRow.DeckType = holeDeckRow.DeckType;
@@ -2670,7 +2670,7 @@ namespace BLASTPlanSystem.Misc
                                 chargeStandardLengthRuleDeckPrimerRow.CSLRDID = chargeStandardLengthRuleDeckRow.CSLRDID;
                                 chargeStandardLengthRuleDeckPrimerRow.CSLRDPID = nextRuleDeckPrimerId;
 
-                                chargeStandardLengthRuleDeckPrimerRow.PrimerPositionReferenceType = (Int32)Globals.GlobalDefines.ePrimerPositionReferenceType.DeckStart;
+                                chargeStandardLengthRuleDeckPrimerRow.PrimerPositionReferenceType = (Int32)ChargeStandard.ChargeStandardGlobals.ePrimerPositionReferenceType.DeckLower;
 
                                 if (deckPrimerRow.PrimerPosition < 0)
                                 {
