@@ -14,13 +14,13 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
+using VectorDraw.Render;
 using VectorDraw.Serialize;
 
 namespace BLASTPlanSystem.DrawingObjects
@@ -39,10 +39,10 @@ namespace BLASTPlanSystem.DrawingObjects
         public const double ED_RELIEF_SEGMENT_TEXT_HEIGHT = 1.0;
         public const double ED_RELIEF_SEGMENT_ARROW_LENGTH = 4.0;
 
-        public static Color ED_RELIEF_SEGMENT_COLOUR = Color.Cyan;
-        public static Color ED_RELIEF_SEGMENT_CONTROLLING_COLOUR = Color.Yellow;
-        public static Color ED_RELIEF_SEGMENT_UP_AREA_COLOUR = Color.Lime;
-        public static Color ED_RELIEF_SEGMENT_DOWN_AREA_COLOUR = Color.Orange;
+        public static System.Drawing.Color ED_RELIEF_SEGMENT_COLOUR = System.Drawing.Color.Cyan;
+        public static System.Drawing.Color ED_RELIEF_SEGMENT_CONTROLLING_COLOUR = System.Drawing.Color.Yellow;
+        public static System.Drawing.Color ED_RELIEF_SEGMENT_UP_AREA_COLOUR = System.Drawing.Color.Lime;
+        public static System.Drawing.Color ED_RELIEF_SEGMENT_DOWN_AREA_COLOUR = System.Drawing.Color.Orange;
 
         private int mBaseVertexPointIndexStart = 0;
         private int mBaseVertexPointIndexEnd = 1;
@@ -317,7 +317,7 @@ namespace BLASTPlanSystem.DrawingObjects
             double angle = start.GetAngle(end);
             // the up side is on the left of the segment
             double reliefAngle = angle + (mReliefDirection == eReliefDirection.Up ? Math.PI / 2.0 : -Math.PI / 2.0);
-            Color colour = mIsControllingRelief ? ED_RELIEF_SEGMENT_CONTROLLING_COLOUR : ED_RELIEF_SEGMENT_COLOUR;
+            System.Drawing.Color colour = mIsControllingRelief ? ED_RELIEF_SEGMENT_CONTROLLING_COLOUR : ED_RELIEF_SEGMENT_COLOUR;
             start.z = z;
             end.z = z;
             mid.z = z;
@@ -359,7 +359,7 @@ namespace BLASTPlanSystem.DrawingObjects
             }
         }
 
-        private vdPolyline GetSidePolyline(bool up, double z, Color colour)
+        private vdPolyline GetSidePolyline(bool up, double z, System.Drawing.Color colour)
         {
             vdPolyline polyline = new vdPolyline();
             polyline.MatchProperties(this, Document);
