@@ -4,10 +4,10 @@
  * value (ms per unit of distance) and relief direction; one segment of the contour is the controlling
  * relief, from which the contour derives the others' values through the bisectors.
  * The segment's area is split by the contour into an "up" side (left of the contour's direction) and
- * a "down" side, each bounded by the rays along the bisectors at the segment's ends (square to the
- * segment at the contour's ends). The holes lying in each side are timed by their distance from the
- * segment's line times the relief value: the rock is relieved towards ReliefDirection, so the holes
- * on that side fire before the line and those on the other side after it.
+ * a "down" side, each bounded by the rays along the bisectors at the segment's inner ends (and by
+ * the contour's extension beyond the contour's own ends). The holes lying in each side are timed by
+ * their distance from the segment's line times the relief value: the rock is relieved towards
+ * ReliefDirection, so the holes on that side fire before the line and those on the other side after.
  * It draws the segment, its relief value, an arrow in the relief direction and, on request, the
  * up and down areas.
  */
@@ -249,11 +249,13 @@ namespace BLASTPlanSystem.DrawingObjects
         }
 
         /// <summary>
-        /// The direction (angle) of the up side's edge at a vertex of the segment: along the bisector
-        /// there, on the left of the contour's direction; square to the segment at the contour's ends.
+        /// The direction (angle) of the side's edge at an inner vertex of the contour: along the bisector
+        /// there, the up side on the left of the contour's direction (square to the segment if the
+        /// vertex has no bisector).
         /// </summary>
-        private double GetUpEdgeAngle(int vertexIndex)
+        private double GetBiSectorEdgeAngle(int vertexIndex, bool up)
         {
+            double side = up ? 0.0 : Math.PI;
             bpEDCalcContourLineBiSector biSector = null;
             foreach (bpEDCalcContourLineBiSector item in mMasterContourLine.BiSectorList)
             {
@@ -263,9 +265,9 @@ namespace BLASTPlanSystem.DrawingObjects
                     break;
                 }
             }
-            if (biSector == null || vertexIndex <= 0 || vertexIndex >= mMasterContourLine.VertexList.Count - 1)
+            if (biSector == null)
             {
-                return GetVertexPoint(mBaseVertexPointIndexStart).GetAngle(GetVertexPoint(mBaseVertexPointIndexEnd)) + Math.PI / 2.0;
+                return GetVertexPoint(mBaseVertexPointIndexStart).GetAngle(GetVertexPoint(mBaseVertexPointIndexEnd)) + Math.PI / 2.0 + side;
             }
 
             biSector.CalculatePositions();
@@ -279,21 +281,41 @@ namespace BLASTPlanSystem.DrawingObjects
             {
                 angle += Math.PI;
             }
-            return angle;
+            return angle + side;
         }
 
         /// <summary>
-        /// The area of the up (or down) side of the segment.
+        /// The area of the up (or down) side of the segment: between the segment, the bisectors at its
+        /// inner vertices and, at the ends of the contour, the contour's extension.
         /// </summary>
         private gPoints GetSidePolygon(bool up)
         {
-            double side = up ? 0.0 : Math.PI;
             gPoint start = GetVertexPoint(mBaseVertexPointIndexStart);
             gPoint end = GetVertexPoint(mBaseVertexPointIndexEnd);
+            double along = start.GetAngle(end);
+            double normal = along + (up ? Math.PI / 2.0 : -Math.PI / 2.0);
             gPoints polygon = new gPoints();
             polygon.Add(start);
-            polygon.Add(start.Polar(GetUpEdgeAngle(mBaseVertexPointIndexStart) + side, ED_RELIEF_SEGMENT_AREA_EXTENT));
-            polygon.Add(end.Polar(GetUpEdgeAngle(mBaseVertexPointIndexEnd) + side, ED_RELIEF_SEGMENT_AREA_EXTENT));
+            if (mBaseVertexPointIndexStart == 0)
+            {
+                gPoint back = start.Polar(along + Math.PI, ED_RELIEF_SEGMENT_AREA_EXTENT);
+                polygon.Add(back);
+                polygon.Add(back.Polar(normal, ED_RELIEF_SEGMENT_AREA_EXTENT));
+            }
+            else
+            {
+                polygon.Add(start.Polar(GetBiSectorEdgeAngle(mBaseVertexPointIndexStart, up), ED_RELIEF_SEGMENT_AREA_EXTENT));
+            }
+            if (mBaseVertexPointIndexEnd == mMasterContourLine.VertexList.Count - 1)
+            {
+                gPoint ahead = end.Polar(along, ED_RELIEF_SEGMENT_AREA_EXTENT);
+                polygon.Add(ahead.Polar(normal, ED_RELIEF_SEGMENT_AREA_EXTENT));
+                polygon.Add(ahead);
+            }
+            else
+            {
+                polygon.Add(end.Polar(GetBiSectorEdgeAngle(mBaseVertexPointIndexEnd, up), ED_RELIEF_SEGMENT_AREA_EXTENT));
+            }
             polygon.Add(end);
             return polygon;
         }
