@@ -14,7 +14,6 @@ using VectorDraw.Professional.Actions;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdCollections;
-using VectorDraw.Professional.Interfaces;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.Constants;
 using BLASTPlanSystem.DrawingObjects;

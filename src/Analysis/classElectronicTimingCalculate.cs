@@ -11,7 +11,6 @@ namespace BLASTPlanSystem.Analysis
     using BLASTPlanSystem;
     using BLASTPlanSystem.ChargeStandard;
     using BLASTPlanSystem.Commands;
-    using BLASTPlanSystem.DataObjects;
     using BLASTPlanSystem.Datasets;
     using BLASTPlanSystem.DrawingObjects;
     using BLASTPlanSystem.Forms;

@@ -8,7 +8,6 @@ using VectorDraw.Professional.vdCollections;
 
 using BLASTPlanSystem.Globals;
 using BLASTPlanSystem.Misc;
-using BLASTPlanSystem.Documents;
 using BLASTPlanSystem.DrawingObjects;
 using BLASTPlanSystem.Forms;
 

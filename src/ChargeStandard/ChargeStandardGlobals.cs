@@ -12,7 +12,6 @@ using VectorDraw.Serialize;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
-using VectorDraw.Professional.Printing;
 using VectorDraw.Professional.ActionUtilities.ADComplementary;
 
 namespace BLASTPlanSystem.ChargeStandard

@@ -4,7 +4,6 @@ using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Geometry;
 using VectorDraw.Generics;
-using VectorDraw.Professional.vdPrinting;
 using System.Windows.Forms;
 using BLASTPlanSystem.DrawingObjects;
 

@@ -11,7 +11,6 @@ using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional.Utilities;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.Memory;

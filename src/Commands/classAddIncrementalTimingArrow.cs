@@ -22,7 +22,6 @@
     using VectorDraw.Professional.Constants;
     using VectorDraw.Render;
     using VectorDraw.Geometry;
-    using VectorDraw.Professional.vdPaths;
     using VectorDraw.Professional.Threading;
     using BLASTPlanSystem.Globals;
     using BLASTPlanSystem.DrawingObjects;

@@ -4,7 +4,6 @@ using BLASTPlanSystem.Misc;
 using BLASTPlanSystem.DrawingObjects;
 using BLASTPlanSystem.Forms;
 using BLASTPlanSystem.Analysis;
-using BLASTPlanSystem.Report;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Actions;
@@ -12,12 +11,10 @@ using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.Constants;
 using BLASTPlanSystem.Globals;
-using BLASTPlanSystem.DataXML;
 using System.Windows.Forms;
 using BLASTPlanSystem.Menus;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
-using VectorDraw.Professional.utilities;
 using System.Drawing;
 
 namespace BLASTPlanSystem.Commands

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 
 using VectorDraw.Geometry;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional.PenTables;
 using VectorDraw.Professional.vdFigures;
-using VectorDraw.Professional.vdLinetypes;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdCollections;

@@ -5,7 +5,6 @@ using VectorDraw.Professional.ControlEx;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdDialogs;
 using BLASTPlanSystem.Globals;
-using VectorDraw.Professional.Printing;
 using System.Windows.Forms.Design;
 using VectorDraw.Actions;
 using vdGrips;
@@ -16,13 +15,9 @@ using VectorDraw.Professional.vdPrimaries;
 using BLASTPlanSystem.DrawingObjects;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.Components;
-using BasicDataEntities;
-using BestPracticesCheck;
-using TalrerixLetsPrimDesign;
 using BLASTPlanSystem.CustomControls;
 using System.Xml.Schema;
 using VectorDraw.Actions.dvActionBar;
-using BLASTPlanSystem.WinSurveyTools;
 
 
 namespace BLASTPlanSystem.CustomControls

@@ -14,7 +14,6 @@ using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
-using VectorDraw.Professional.BaseObjects;
 using VectorDraw.WinMessages;
 using VectorDraw.Serialize;
 

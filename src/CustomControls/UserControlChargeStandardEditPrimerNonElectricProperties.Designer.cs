@@ -4,7 +4,6 @@ namespace BLASTPlanSystem.CustomControls
     using System.Windows.Forms;
     using Globals;
     using DrawingObjects;
-    using Utilities;
 
     public class UserControlChargeStandardEditPrimerNonElectricProperties : UserControl
     {

@@ -9,8 +9,6 @@ using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdFigures;
 
 using BLASTPlanSystem.Globals;
-using BLASTPlanSystem.Actions;
-using BLASTPlanSystem.GenericPropertiesUtilities;
 
 namespace BLASTPlanSystem.DrawingObjects
 {

@@ -8,7 +8,6 @@ using VectorDraw.Serialize;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.Memory;
-using VectorDraw.Professional.vdLinetypes;
 using VectorDraw.Professional.ObjectSnaping;
 using VectorDraw.Professional.Actions;
 using BLASTPlanSystem.Misc;

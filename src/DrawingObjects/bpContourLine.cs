@@ -5,7 +5,6 @@ using System.Drawing;
 
 using VectorDraw.Geometry;
 using VectorDraw.Serialize;
-using VectorDraw.Professional.PrimaryObjects;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;

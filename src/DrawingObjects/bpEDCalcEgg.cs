@@ -12,14 +12,9 @@ using VectorDraw.Professional.vdCommandLine;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Render;
 using VectorDraw.Professional.Constants;
-using VectorDraw.Professional.Utilities;
 
 using BLASTPlanSystem.Misc;
 using BLASTPlanSystem.Globals;
-using BLASTPlanSystem.PropertyGridControls;
-using BLASTPlanSystem.Systems.About.Dialogs;
-using BLASTPlanSystem.Drawing;
-using BLASTPlanSystem.DrawingObjects.XProperties;
 using BLASTPlanSystem.Reports;
 
 namespace BLASTPlanSystem.DrawingObjects

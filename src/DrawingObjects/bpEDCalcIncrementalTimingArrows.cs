@@ -7,7 +7,6 @@ using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Serialize;
-using BLASTPlanSystem.Controls;
 using BLASTPlanSystem.Globals;
 using BLASTPlanSystem.Misc;
 using System.ComponentModel;

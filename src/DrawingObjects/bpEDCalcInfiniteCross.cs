@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Geometry;
 using System.ComponentModel;
-using VectorDraw.Professional.TelegrafMath;
 using VectorDraw.Professional.vdCollections;
 using System.Xml.Serialization;
 using VectorDraw.Serialize;

@@ -11,7 +11,6 @@ using System.ComponentModel;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdCollections;
 using BLASTPlanSystem.Misc;
-using VectorDraw.Professional.vdPlotSettings;
 
 namespace BLASTPlanSystem.DrawingObjects
 {

@@ -17,7 +17,6 @@ using VectorDraw.Professional.vdFigures;
 using BLASTPlanSystem.Analysis;
 using BLASTPlanSystem.ChargeStandard;
 using BLASTPlanSystem.Globals;
-using BLASTPlanSystem.Menu;
 using BLASTPlanSystem.Misc;
 using BLASTPlanSystem.Datasets;
 using BLASTPlanSystem.Licensing;

@@ -15,7 +15,6 @@ using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.ObjectSnaps;
 using VectorDraw.Professional.GlobalSnaps;
 using VectorDraw.Professional.dSnapTypes;
-using VectorDraw.Professional.WrapperBase;
 using vdCommandLine;
 
 using BLASTPlanSystem.Globals;

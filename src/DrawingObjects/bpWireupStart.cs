@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using BLASTPlanSystem.CustomControls;
-using BLASTPlanSystem.HistoryModification;
 using BLASTPlanSystem.Misc;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
@@ -15,7 +14,6 @@ using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 using VectorDraw.Serialize;
-using VectorDraw.Professional.Utilities;
 using BLASTPlanSystem.Globals;
 
 namespace BLASTPlanSystem.DrawingObjects

@@ -10,12 +10,7 @@ using VectorDraw.Serialize;
 using VectorDraw.Render;
 using System.ComponentModel;
 using System.Collections.Generic;
-using BasicDataEntities;
-using BestPracticesCheck;
 using BLASTPlanSystem.Globals;
-using VectorDraw.Professional.dvWConnections;
-using BLASTPlanSystem.WinSurveyTools;
-using TalrerixLetsPrimDesign;
 using System.Windows.Forms;
 
 

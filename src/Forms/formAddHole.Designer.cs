@@ -8,17 +8,14 @@ using System.Drawing;
 using Microsoft.Win32;
 using System.Collections.Specialized;  //string collection
 
-using Infragistics.Util;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
 
 
-using VectorDraw.Professional.CADDataStructure;
 using VectorDraw.Professional.Control;
 using VectorDraw.Professional.ControlCollection;
-using VectorDraw.Professional.Dxf;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Geometry;
@@ -28,12 +25,9 @@ using VectorDraw;
 using VectorDraw.Actions;
 using VectorDraw.Render;
 
-using WinReportCharts;
 using BLASTPlanSystem.Misc;
 using BLASTPlanSystem.DrawingObjects;
-using BLASTPlanSystem.DatasetUI;
 using BLASTPlanSystem.Globals;
-using BLASTPlanSystem.Calcs;
 
 namespace BLASTPlanSystem.Forms
 {

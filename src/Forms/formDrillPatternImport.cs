@@ -9,10 +9,8 @@ using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using BLASTPlanSystem.Globals;
-using BLASTPlanSystem.DrawLead;
 using Infragistics.Win.UltraWinGrid;
 using BLASTPlanControls;
-using BLASTPlanSystem.SurpacInterface;
 using BLASTPlanSystem.Misc;
 using System.IO;
 

@@ -14,7 +14,6 @@ namespace BLASTPlanSystem.Forms
 	using BLASTPlanSystem.Menus;
     using VectorDraw.Professional.vdCollections;
     using BLASTPlanSystem.CustomControls;
-    using BLASTPlanSystem.ReportManagement;
     using System.Collections.Generic;
 
     public class formElectronicTimingCalculate : formBaseAnalysisObjectForm

@@ -13,12 +13,10 @@
 using System;
 using BLASTPlanSystem.Globals;
 using BLASTPlanSystem.DrawingObjects;
-using BLASTPlanSystem.Controls;
 using System.Windows.Forms;
 using System.Drawing;
 using BLASTPlanSystem.CustomControls;
 using BLASTPlanControls.Docking;
-using BLASTPlanSystem.Widgets;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;

@@ -9,7 +9,6 @@ using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 using VectorDraw.Serialize;
-using BLASTPlanSystem.Lists.ListItems;
 using BLASTPlanSystem.Forms;
 
 namespace BLASTPlanSystem.Globals

@@ -10,7 +10,6 @@ using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
-using VectorDraw.Errors;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.Control;
 using System.Runtime.Serialization.Formatters.Soap;

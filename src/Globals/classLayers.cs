@@ -4,7 +4,6 @@ namespace BLASTPlanSystem.Globals
 
 	using VectorDraw.Professional.vdPrimaries;
 	using VectorDraw.Professional.vdObjects;
-	using VectorDraw.Professional.vdDrawingFileTools;
 
 	public static class classLayers
 	{

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using VectorDraw.Geometry;
-using VectorDraw.Professional.PenTables;
 using VectorDraw.Professional.vdObjects;
-using VectorDraw.Professional.vdDimStyle;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 

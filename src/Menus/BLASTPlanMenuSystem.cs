@@ -17,9 +17,7 @@ using VectorDraw.Serialize;
 
 using BLASTPlanSystem.Commands;
 using BLASTPlanSystem.Misc;
-using BLASTPlanSystem.IO;
 using BLASTPlanSystem.Forms;
-using BLASTPlanSystem.Dialogs;
 using BLASTPlanSystem.Globals;
 using BLASTPlanSystem.Licensing;
 

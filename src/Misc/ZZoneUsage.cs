@@ -11,7 +11,6 @@ using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Render;
 using VectorDraw.Actions;
 
-using BLASTPlanSystem.Analysis.SurfaceDelay;
 using BLASTPlanSystem.Misc;
 
 using BLASTPlanSystem.DrawingObjects;

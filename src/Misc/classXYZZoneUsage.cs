@@ -12,7 +12,6 @@ using VectorDraw.Actions;
 
 using BLASTPlanSystem;
 using BLASTPlanSystem.Analysis;
-using BLASTPlanSystem.Analysis.SurfaceDelay;
 
 using BLASTPlanSystem.DrawingObjects;
 

@@ -22,7 +22,6 @@ using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdFigures;
-using VectorDraw.Professional.ApplicationServices;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Geometry;
 
