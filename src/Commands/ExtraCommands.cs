@@ -11,7 +11,6 @@ using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional.Utilities;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.Memory;
@@ -608,7 +607,7 @@ namespace BLASTPlanSystem.Commands
                         int rowItems = 0;
                         for (int i = 0; i < holeFigure.DeckArrayExplosiveMassQ.Count; i++)
                         {
-                            if (holeFigure.DeckArrayTypes[i] == (int)GlobalDefines.eDeckArrayType.ChargeDeckId || holeFigure.DeckArrayTypes[i] == (int)GlobalDefines.eDeckArrayType.AirDeckId)
+                            if (holeFigure.DeckArrayTypes[i] == (int)ChargeStandardGlobals.eDeckType.ExplosiveBulk || holeFigure.DeckArrayTypes[i] == (int)ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                             {
                                 if (deckArrayItemCount <= rowItems)
                                 {
