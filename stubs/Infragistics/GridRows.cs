@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinGrid
         internal IEnumerable<UltraGridChildBand> Shown()
         {
             UltraGridBand band = mRow.Band;
-            if (band.mTable == null)
+            if (band.mTable == null || band.mLayout.ViewStyle == ViewStyle.SingleBand)
             {
                 yield break;
             }

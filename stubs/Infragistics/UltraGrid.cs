@@ -791,6 +791,10 @@ namespace Infragistics.Win.UltraWinGrid
                     : selectors ? DataGridViewSelectionMode.RowHeaderSelect : DataGridViewSelectionMode.CellSelect;
                 SelectType select = rootBand == null ? layout.SelectTypeRow : rootBand.SelectTypeRowValue;
                 int first = mView.FirstDisplayedScrollingRowIndex;
+                // Leaving the current cell and the selection before the rows go keeps the view's
+                // state valid (Mono keeps both by row index).
+                try { mView.CurrentCell = null; } catch (InvalidOperationException) { }
+                mView.ClearSelection();
                 mView.Rows.Clear();
                 if (mView.SelectionMode != mode) mView.SelectionMode = mode;
                 mView.MultiSelect = select != SelectType.Single && select != SelectType.None && layout.MaxSelectedRows != 1;
@@ -834,7 +838,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         private bool HasExpander(UltraGridRow row)
         {
-            if (!row.Band.ShowsExpansion || row.Band.mTable == null)
+            if (!row.Band.ShowsExpansion || row.Band.mTable == null || mLayout.ViewStyle == ViewStyle.SingleBand)
             {
                 return false;
             }
@@ -997,12 +1001,14 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         mView.CurrentCell = target;
                     }
-                    catch (InvalidOperationException)
+                    catch (Exception)
                     {
+                        // Refused by the view (a cell it can't leave; Mono also fails to scroll a view with no height).
                     }
                 }
-                foreach (DataGridViewRow viewRow in mView.Rows)
+                for (int index = 0; index < mView.Rows.Count; index++)
                 {
+                    DataGridViewRow viewRow = mView.Rows[index];
                     bool selected = ((UltraGridRow)viewRow.Tag).mSelected;
                     if (viewRow.Selected != selected) viewRow.Selected = selected;
                 }
@@ -1010,7 +1016,7 @@ namespace Infragistics.Win.UltraWinGrid
                 mScrollTo = null;
                 if (line >= 0 && !mView.Rows[line].Displayed)
                 {
-                    try { mView.FirstDisplayedScrollingRowIndex = line; } catch (InvalidOperationException) { }
+                    try { mView.FirstDisplayedScrollingRowIndex = line; } catch (Exception) { }
                 }
             }
             finally
@@ -1026,6 +1032,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 AllowAddNew allow = band.AllowAddNewValue;
                 bool shown = band.mTable != null && allow != AllowAddNew.No && allow != AllowAddNew.Default
+                    && (band.ParentBand == null || mLayout.ViewStyle != ViewStyle.SingleBand)
                     && (!mLayout.AddNewBox.Hidden || allow == AllowAddNew.TemplateOnBottomWithTabRepeat);
                 for (UltraGridBand up = band; shown && up != null; up = up.ParentBand)
                 {
