@@ -676,6 +676,11 @@ namespace BLASTPlanSystem.Forms
 
         private void timerWaitForAck_Tick(object sender, EventArgs e)
         {
+            if (serialPortComms.IsOpen && serialPortComms.BytesToRead > 0)
+            {   // Mono never raises DataReceived: take the reply here, on the form's thread
+                serialPortComms_DataReceived(serialPortComms, null);
+                return;
+            }
             if (mState == CommsState.DetDataSent)
             {
                 // Timeout waiting for verification

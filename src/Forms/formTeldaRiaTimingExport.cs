@@ -32,7 +32,7 @@ namespace BLASTPlanSystem.Forms
             None = 0,
             PlanTransfer = 0x1,
             DetonatorTransfer = 0x2,
-            HoleDescriptorTransfer = 0x3,
+            HoleDescriptorTransfer = 0x4,
         }
 
         private enum eCurrentCommandStatus
@@ -1262,7 +1262,7 @@ namespace BLASTPlanSystem.Forms
             //initial 2 for plan TIR and final "detonators complete + holes complete"
             pbProgress.Maximum = 
                 (int)Math.Ceiling(mSequences.DetonatorCount / 20d) 
-                + (int)Math.Ceiling(mSequences.HoleCount / 20d) 
+                + (int)Math.Ceiling(mSequences.DetonatorCount / 20d) 
                 + 2;
             pbProgress.Value = 0;
         }
