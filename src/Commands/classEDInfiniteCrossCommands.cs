@@ -54,7 +54,7 @@ namespace BLASTPlanSystem.Commands
                     .GetHolesListForXYZZonesViaStandardSelections(xyzZonesUsedOn, zZonesUsedOn, ref mPickColors, true, false);
 
                 Vertexes myVertexes = classConvexHull.GetConvexHullVertexListFromHolesSelection(
-                        docSettings.Document, selCrossSel, mPickColors);
+                        docSettings.Document, selCrossSel, mPickColors, false, 0, true, 0.5, null);
 
                 if (myVertexes != null)
                 {
