@@ -82,21 +82,27 @@ namespace VectorDraw.Serialize
         }
     }
 
+    /// <summary>Property-grid category given by a key of the interface texts (GlobalizedDictionary).</summary>
     [AttributeUsage(AttributeTargets.All)]
     public class GlobalizedCategoryAttribute : System.ComponentModel.CategoryAttribute
     {
         public GlobalizedCategoryAttribute(string key) : base(key) { }
+        protected override string GetLocalizedString(string value) { return GlobalizedDictionary.Translate(value); }
     }
 
+    /// <summary>Property-grid name given by a key of the interface texts.</summary>
     [AttributeUsage(AttributeTargets.All)]
     public class GlobalizedDisplayNameAttribute : System.ComponentModel.DisplayNameAttribute
     {
         public GlobalizedDisplayNameAttribute(string key) : base(key) { }
+        public override string DisplayName { get { return GlobalizedDictionary.Translate(DisplayNameValue); } }
     }
 
+    /// <summary>Property-grid description given by a key of the interface texts.</summary>
     [AttributeUsage(AttributeTargets.All)]
     public class GlobalizedDescriptionAttribute : System.ComponentModel.DescriptionAttribute
     {
         public GlobalizedDescriptionAttribute(string key) : base(key) { }
+        public override string Description { get { return GlobalizedDictionary.Translate(DescriptionValue); } }
     }
 }
