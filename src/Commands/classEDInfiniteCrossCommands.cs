@@ -3,9 +3,7 @@ using System.Windows.Forms;
 
 using VectorDraw.Geometry;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional.PenTables;
 using VectorDraw.Professional.vdFigures;
-using VectorDraw.Professional.vdLinetypes;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdCollections;
@@ -56,7 +54,7 @@ namespace BLASTPlanSystem.Commands
                     .GetHolesListForXYZZonesViaStandardSelections(xyzZonesUsedOn, zZonesUsedOn, ref mPickColors, true, false);
 
                 Vertexes myVertexes = classConvexHull.GetConvexHullVertexListFromHolesSelection(
-                        docSettings.Document, selCrossSel, mPickColors);
+                        docSettings.Document, selCrossSel, mPickColors, false, 0, true, 0.5, null);
 
                 if (myVertexes != null)
                 {
