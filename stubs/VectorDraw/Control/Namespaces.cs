@@ -16,7 +16,13 @@ namespace VectorDraw.Professional.ActionUtilities.ADComplementary { internal sta
 namespace VectorDraw.Professional.ActionCollection { internal static class UiNamespace { } }
 namespace VectorDraw.Actions.Utilities { internal static class UiNamespace { } }
 namespace VectorDraw.Actions.dvActionBar { internal static class UiNamespace { } }
-namespace vdCommandLine { internal static class UiNamespace { } }
+namespace vdCommandLine
+{
+    public static class MathHelpers
+    {
+        public static double DegreesToRadians(double degrees) { return VectorDraw.Geometry.Globals.DegreesToRadians(degrees); }
+    }
+}
 namespace vdGrips { internal static class UiNamespace { } }
 namespace VectorDraw.Professional.vdUIToolControls { internal static class UiNamespace { } }
 namespace VectorDraw.Professional.vdTools { internal static class UiNamespace { } }
