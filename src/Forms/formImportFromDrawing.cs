@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using VectorDraw.Professional.Components;
@@ -9,7 +10,7 @@ using BLASTPlanSystem.Globals;
 namespace BLASTPlanSystem.Forms
 {
     /// <summary>
-    /// Opens another drawing file and, on OK, copies its model entities into the document on the
+    /// Opens another drawing file and, on OK, copies its model figures into the document on the
     /// Imported layer (one undo step). A file that cannot be opened or holds nothing is refused.
     /// </summary>
     public partial class formImportFromDrawing : Form
@@ -17,6 +18,7 @@ namespace BLASTPlanSystem.Forms
         private vdDocument mDoc = null;
         private string mFileName = null;
         private vdDocumentComponent mImportComponent = null;
+        private List<vdFigure> mFiguresToImport = new List<vdFigure>();
 
         public formImportFromDrawing(vdDocument doc, string fileName)
         {
@@ -38,13 +40,25 @@ namespace BLASTPlanSystem.Forms
             {
                 opened = false;
             }
-            if (!opened || mImportComponent.Document.Model.Entities.Count == 0)
+            if (opened)
+            {
+                // Only plain drawing figures are taken: the program's own objects (holes, ties ...) would
+                // join the blast design instead of lying under it.
+                foreach (vdFigure figure in mImportComponent.Document.Model.Entities)
+                {
+                    if (!figure.Deleted && figure.GetType().Assembly != typeof(formImportFromDrawing).Assembly)
+                    {
+                        mFiguresToImport.Add(figure);
+                    }
+                }
+            }
+            if (mFiguresToImport.Count == 0)
             {
                 MessageBox.Show(Properties.Resources.ImportFromDrawingImportFileNotValid, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 DialogResult = DialogResult.Cancel;
                 return;
             }
-            labelObjects.Text = string.Format(labelObjects.Text, mImportComponent.Document.Model.Entities.Count);
+            labelObjects.Text = string.Format(labelObjects.Text, mFiguresToImport.Count);
         }
 
         private void buttonImport_Click(object sender, EventArgs e)
@@ -53,18 +67,15 @@ namespace BLASTPlanSystem.Forms
             mDoc.UndoHistory.StoreUndoGroup(true, "ImportFromDrawing");
             try
             {
-                foreach (vdFigure figure in mImportComponent.Document.Model.Entities)
+                foreach (vdFigure figure in mFiguresToImport)
                 {
-                    if (!figure.Deleted)
+                    vdFigure importedFigure = (vdFigure)figure.Clone(mDoc);
+                    importedFigure.MatchProperties(figure, mDoc);
+                    if (importedLayer != null)
                     {
-                        vdFigure importedFigure = (vdFigure)figure.Clone(mDoc);
-                        importedFigure.MatchProperties(figure, mDoc);
-                        if (importedLayer != null)
-                        {
-                            importedFigure.Layer = importedLayer;
-                        }
-                        mDoc.Model.Entities.AddItem(importedFigure);
+                        importedFigure.Layer = importedLayer;
                     }
+                    mDoc.Model.Entities.AddItem(importedFigure);
                 }
             }
             finally
