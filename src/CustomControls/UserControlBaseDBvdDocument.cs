@@ -14,7 +14,6 @@ using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
-using VectorDraw.Professional.BaseObjects;
 using VectorDraw.WinMessages;
 using VectorDraw.Serialize;
 
@@ -321,7 +320,7 @@ namespace BLASTPlanSystem.CustomControls
             vdScrollableControlBase.BaseControl.MouseMoveAfter += new MouseMoveAfterEventHandler(BaseControl_MouseMoveAfter);
             vdScrollableControlBase.BaseControl.vdDragDrop += new DragDropEventHandler(BaseControl_vdDragDrop);
             vdScrollableControlBase.BaseControl.vdDragOver += new DragOverEventHandler(BaseControl_vdDragOver);
-            vdScrollableControlBase.BaseControl.vdPaint += new PaintEventHandler(BaseControl_vdPaint);
+            vdScrollableControlBase.BaseControl.vdPaint += new VectorDraw.Professional.Control.PaintEventHandler(BaseControl_vdPaint);
             vdScrollableControlBase.BaseControl.vdMouseDoubleClick += new MouseDoubleClickEventHandler(BaseControl_vdMouseDoubleClick);
 
 
@@ -349,7 +348,7 @@ namespace BLASTPlanSystem.CustomControls
             vdScrollableControlBase.BaseControl.MouseMoveAfter -= new MouseMoveAfterEventHandler(BaseControl_MouseMoveAfter);
             vdScrollableControlBase.BaseControl.vdDragDrop -= new DragDropEventHandler(BaseControl_vdDragDrop);
             vdScrollableControlBase.BaseControl.vdDragOver -= new DragOverEventHandler(BaseControl_vdDragOver);
-            vdScrollableControlBase.BaseControl.vdPaint -= new PaintEventHandler(BaseControl_vdPaint);
+            vdScrollableControlBase.BaseControl.vdPaint -= new VectorDraw.Professional.Control.PaintEventHandler(BaseControl_vdPaint);
             vdScrollableControlBase.BaseControl.vdMouseDoubleClick -= new MouseDoubleClickEventHandler(BaseControl_vdMouseDoubleClick);
 
             if (vdScrollableControlBase.BaseControl.ActiveDocument != null)

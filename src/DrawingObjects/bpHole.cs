@@ -17,7 +17,6 @@ using VectorDraw.Professional.vdFigures;
 using BLASTPlanSystem.Analysis;
 using BLASTPlanSystem.ChargeStandard;
 using BLASTPlanSystem.Globals;
-using BLASTPlanSystem.Menu;
 using BLASTPlanSystem.Misc;
 using BLASTPlanSystem.Datasets;
 using BLASTPlanSystem.Licensing;
@@ -3923,8 +3922,8 @@ namespace BLASTPlanSystem.DrawingObjects
                             break;
                         }
                     }
-                    else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.Air &&
-                             mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.WaterPackaged)
+                    else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertAir &&
+                             mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertGasBag)
                     {
                         break;
                     }
@@ -3942,8 +3941,8 @@ namespace BLASTPlanSystem.DrawingObjects
                                 break;
                             }
                         }
-                        else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.Air &&
-                                 mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.WaterPackaged)
+                        else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertAir &&
+                                 mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertGasBag)
                         {
                             break;
                         }
@@ -3980,8 +3979,8 @@ namespace BLASTPlanSystem.DrawingObjects
                                 break;
                             }
                         }
-                        else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.Air &&
-                                 mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.WaterPackaged)
+                        else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertAir &&
+                                 mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertGasBag)
                         {
                             break;
                         }
@@ -3999,8 +3998,8 @@ namespace BLASTPlanSystem.DrawingObjects
                                     break;
                                 }
                             }
-                            else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.Air &&
-                                     mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.WaterPackaged)
+                            else if (mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertAir &&
+                                     mDeckArrayTypes[i] != (int)ChargeStandardGlobals.eDeckType.InertGasBag)
                             {
                                 break;
                             }
