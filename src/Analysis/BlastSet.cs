@@ -231,7 +231,7 @@ namespace BLASTPlanSystem.Analysis
                                             int j = i - 1;
                                             for (; j >= 0; j--)
                                             {
-                                                if (hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk || hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
+                                                if (hole.DeckArrayTypes[j] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk || hole.DeckArrayTypes[j] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                                                 {
                                                     if (hole.DeckArrayFiringTime[j] < 10000000)
                                                     {
@@ -244,7 +244,7 @@ namespace BLASTPlanSystem.Analysis
                                             j = i + 1;
                                             for (; j < hole.DeckArrayFiringTime.Count; j++)
                                             {
-                                                if (hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk || hole.DeckArrayTypes[i] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
+                                                if (hole.DeckArrayTypes[j] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk || hole.DeckArrayTypes[j] == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged)
                                                 {
                                                     if (hole.DeckArrayFiringTime[j] < 10000000)
                                                     {

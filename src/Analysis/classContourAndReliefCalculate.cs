@@ -785,7 +785,7 @@ namespace BLASTPlanSystem.Analysis
                 else
                 {
                     // When working in feet I have to convert between units
-                    return ActiveDocumentSettings.DocumentSettings.LargestHoleRadius * 2.0 * mPointScaleFactor * (ActiveDocumentSettings.DocumentSettings.ContourDistanceFilterFactor * GlobalDefines.CONVERT_M_TO_FEET);
+                    return ActiveDocumentSettings.DocumentSettings.LargestHoleRadius * 2.0 * mPointScaleFactor * (ActiveDocumentSettings.DocumentSettings.ContourDistanceFilterFactor * GlobalDefines.CONVERT_FT_TO_METRE);
                 }
             }
             else
@@ -798,7 +798,7 @@ namespace BLASTPlanSystem.Analysis
                 else
                 {
                     // When working in feet I have to convert between units
-                    return ActiveDocumentSettings.DocumentSettings.LargestHoleRadius * 2.0 * mPointScaleFactor * (ActiveDocumentSettings.DocumentSettings.ReliefDistanceFilterFactor * GlobalDefines.CONVERT_M_TO_FEET);
+                    return ActiveDocumentSettings.DocumentSettings.LargestHoleRadius * 2.0 * mPointScaleFactor * (ActiveDocumentSettings.DocumentSettings.ReliefDistanceFilterFactor * GlobalDefines.CONVERT_FT_TO_METRE);
                 }
             }
         }

@@ -354,7 +354,7 @@ namespace BLASTPlanSystem.CustomControls
 
                 int itemUnderMouseIndex = this.IndexFromPoint(e.Location);
 
-                if (itemUnderMouseIndex > 0)
+                if (itemUnderMouseIndex >= 0)
                 {
                     if (!this.SelectedIndices.Contains(itemUnderMouseIndex))
                         this.SelectedIndices.Add(itemUnderMouseIndex);

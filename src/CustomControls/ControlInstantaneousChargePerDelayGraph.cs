@@ -328,7 +328,8 @@ namespace BLASTPlanSystem.CustomControls
                     }
                     finally
                     {
-                        mHoleDispWidth = (this.Bounds.Width - 4 - V_LINE_START_POINT) / (int)Math.Ceiling(mMaxExplosiveMass);
+                        if (mMaxExplosiveMass > 0)
+                            mHoleDispWidth = (this.Bounds.Width - 4 - V_LINE_START_POINT) / (int)Math.Ceiling(mMaxExplosiveMass);
                         this.ResumeLayout();
                     }
                     this.Update();
@@ -431,7 +432,7 @@ namespace BLASTPlanSystem.CustomControls
 
                 base.OnMouseDown(e);
                 int mouseIndex = this.IndexFromPoint(e.Location);
-                if (mouseIndex > 0)
+                if (mouseIndex >= 0)
                 {
                     if (!SelectedIndices.Contains(mouseIndex))
                     {

@@ -739,7 +739,7 @@ namespace BLASTPlanSystem.CustomControls
                             {
                                 if (showMessage == true)
                                 {
-                                    MessageBox.Show(Properties.Resources.UCCSESElectPrimerProductFirstMsg
+                                    MessageBox.Show(Properties.Resources.UCCSLStartLengthMustBeGreaterMsg
                                         + 0.5.ToString());
                                 }
                                 valid = false;

@@ -28,8 +28,6 @@ namespace BLASTPlanSystem.Forms
             InitializeComponent();
 
             this.TabText = this.Text;
-
-            this.FormClosing += new FormClosingEventHandler(formBaseAnalysisObjectForm_FormClosing);
         }
 
         protected void formBaseAnalysisObjectForm_FormClosing(object sender, FormClosingEventArgs e)

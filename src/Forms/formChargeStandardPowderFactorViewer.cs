@@ -298,7 +298,7 @@ namespace BLASTPlanSystem.Forms
             mChargeRow.PFIsPreSplit = this.checkBoxIsPreSplit.Checked;
             mChargeRow.PFIsSubGrade = this.radioButtonSubGrade.Checked;
             int selectedIndex = this.comboBoxHoleSize.SelectedIndex;
-            double diameter = 0.0;
+            decimal diameter = 0.0m;
             if (mMeasurementUnits == GlobalDefines.eMeasurementUnits.Metres)
             {
                 if ((selectedIndex >= 0) && (selectedIndex < GlobalDefines.StandardHoleDiametersMetricValues.Length))

@@ -88,7 +88,7 @@ namespace BLASTPlanSystem.Forms
 
         private void colorSliderPosition_ValueChanged(object sender, EventArgs e)
         { 
-            Globals.ActiveDocumentSettings.DocumentSettings.Playback.CurrentTimingPosition = (double)colorSliderPosition.Value;
+            Globals.ActiveDocumentSettings.DocumentSettings.Playback.CurrentTimingPosition = (int)colorSliderPosition.Value;
             RefreshTimingLabel();          
             
             //only repaint if we are not part of a larger processing loop via the timer 

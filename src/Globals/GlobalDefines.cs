@@ -350,10 +350,10 @@ namespace BLASTPlanSystem.Globals
         public static double CONVERT_FT_TO_METRE = 0.3047999902;
 
         // conversions from mm to feet
-        public static double CONVERT_MM_TO_FEET = CONVERT_MM_TO_METRE * CONVERT_FT_TO_METRE;
-        public static double CONVERT_CM_TO_FEET = CONVERT_CM_TO_METRE * CONVERT_FT_TO_METRE;
-        public static double CONVERT_M_TO_FEET = CONVERT_M_TO_METRE * CONVERT_FT_TO_METRE;
-        public static double CONVERT_KM_TO_FEET = CONVERT_KM_TO_METRE * CONVERT_FT_TO_METRE;
+        public static double CONVERT_MM_TO_FEET = CONVERT_MM_TO_METRE / CONVERT_FT_TO_METRE;
+        public static double CONVERT_CM_TO_FEET = CONVERT_CM_TO_METRE / CONVERT_FT_TO_METRE;
+        public static double CONVERT_M_TO_FEET = CONVERT_M_TO_METRE / CONVERT_FT_TO_METRE;
+        public static double CONVERT_KM_TO_FEET = CONVERT_KM_TO_METRE / CONVERT_FT_TO_METRE;
         public static double CONVERT_FT_TO_FEET = 1.0;
 
         public static double MOUSE_WHEEL_ZOOM_FACTOR_IN = 1.2;

@@ -603,12 +603,12 @@ namespace BLASTPlanSystem.Misc
                                 (ActiveDocumentSettings.DocumentSettings.DefaultHoleDiameterIndex <
                                 Globals.GlobalDefines.StandardHoleDiametersMetricValues.Length))
                             {
-                                mHoleDiameter = Globals.GlobalDefines.StandardHoleDiametersMetricValues[
+                                mHoleDiameter = (double)Globals.GlobalDefines.StandardHoleDiametersMetricValues[
                                     ActiveDocumentSettings.DocumentSettings.DefaultHoleDiameterIndex] / 1000.0;
                             }
                             else
                             {
-                                mHoleDiameter = Globals.GlobalDefines.StandardHoleDiametersMetricValues[
+                                mHoleDiameter = (double)Globals.GlobalDefines.StandardHoleDiametersMetricValues[
                                     0] / 1000.0;                            
                             }
                         }
@@ -618,12 +618,12 @@ namespace BLASTPlanSystem.Misc
                                 (ActiveDocumentSettings.DocumentSettings.DefaultHoleDiameterIndex <
                                 Globals.GlobalDefines.StandardHoleDiametersFeetValues.Length))
                             {
-                                mHoleDiameter = Globals.GlobalDefines.StandardHoleDiametersFeetValues[
+                                mHoleDiameter = (double)Globals.GlobalDefines.StandardHoleDiametersFeetValues[
                                     ActiveDocumentSettings.DocumentSettings.DefaultHoleDiameterIndex] / 12.0;
                             }
                             else
                             {
-                                mHoleDiameter = Globals.GlobalDefines.StandardHoleDiametersFeetValues[
+                                mHoleDiameter = (double)Globals.GlobalDefines.StandardHoleDiametersFeetValues[
                                     0] / 12.0;                            
                             }
                         }
