@@ -279,11 +279,11 @@ namespace BLASTPlanSystem.Reports
             }
             else
             {
-                //Using User Defined for CM setting in inches.
-                marginBottom = (_pageMarginBottomCM / 2.54) * 100;
-                marginTop = (_pageMarginTopCM / 2.54)* 100;
-                marginLeft = (_pageMarginLeftCM / 2.54) * 100;
-                marginRight = (_pageMarginRightCM / 2.54) * 100;
+                //Using User Defined CM setting in hundredths of a CM, as above.
+                marginBottom = _pageMarginBottomCM * 100;
+                marginTop = _pageMarginTopCM * 100;
+                marginLeft = _pageMarginLeftCM * 100;
+                marginRight = _pageMarginRightCM * 100;
             }
 
 

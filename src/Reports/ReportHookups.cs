@@ -383,7 +383,7 @@ namespace BLASTPlanSystem.Reports
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
                         embReport.PrinterSettings.PrinterName = dialog.PrinterSettings.PrinterName;
-                        embReport.PrinterSettings.DefaultPageSettings.PaperSize = dialog.PrinterSettings.DefaultPageSettings.PaperSize;
+                        embReport.DefaultPageSettings.PaperSize = dialog.PrinterSettings.DefaultPageSettings.PaperSize;
                         embReport.UseDefaultPageMargins = false;
                         embReport.Print();
                     }
@@ -415,11 +415,11 @@ namespace BLASTPlanSystem.Reports
                 embReport.ReportEmbeddedResource = "HookupsReport";
                 if (mDocSettings.MeasurementUnits == GlobalDefines.eMeasurementUnits.Metres)
                 {
-                    embReport.PrinterSettings.DefaultPageSettings.PaperSize = new PaperSize(GlobalDefines.PDFPaperSizes[0], GlobalDefines.PDFPaperSizeWidth[0], GlobalDefines.PDFPaperSizeLength[0]);
+                    embReport.DefaultPageSettings.PaperSize = new PaperSize(GlobalDefines.PDFPaperSizes[0], GlobalDefines.PDFPaperSizeWidth[0], GlobalDefines.PDFPaperSizeLength[0]);
                 }
                 else
                 {
-                    embReport.PrinterSettings.DefaultPageSettings.PaperSize = new PaperSize(GlobalDefines.PDFPaperSizes[2], GlobalDefines.PDFPaperSizeWidth[2], GlobalDefines.PDFPaperSizeLength[2]);
+                    embReport.DefaultPageSettings.PaperSize = new PaperSize(GlobalDefines.PDFPaperSizes[2], GlobalDefines.PDFPaperSizeWidth[2], GlobalDefines.PDFPaperSizeLength[2]);
                 }
                 embReport.UseDefaultPageMargins = false;
                 embReport.PrintPDF(fileName);

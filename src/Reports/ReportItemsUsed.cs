@@ -372,7 +372,7 @@ namespace BLASTPlanSystem.Reports
                     if (pd.ShowDialog() == DialogResult.OK)
                     {
                         rp.PrinterSettings.PrinterName = pd.PrinterSettings.PrinterName;
-                        rp.PrinterSettings.DefaultPageSettings.PaperSize = pd.PrinterSettings.DefaultPageSettings.PaperSize;
+                        rp.DefaultPageSettings.PaperSize = pd.PrinterSettings.DefaultPageSettings.PaperSize;
                         rp.UseDefaultPageMargins = false;
                         rp.Print();
                     }
@@ -407,11 +407,11 @@ namespace BLASTPlanSystem.Reports
 
                 if (this.mDocSettings.MeasurementUnits == GlobalDefines.eMeasurementUnits.Metres)
                 {
-                    rp.PrinterSettings.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize(GlobalDefines.PDFPaperSizes[0], GlobalDefines.PDFPaperSizeWidth[0], GlobalDefines.PDFPaperSizeLength[0]);
+                    rp.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize(GlobalDefines.PDFPaperSizes[0], GlobalDefines.PDFPaperSizeWidth[0], GlobalDefines.PDFPaperSizeLength[0]);
                 }
                 else
                 {
-                    rp.PrinterSettings.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize(GlobalDefines.PDFPaperSizes[2], GlobalDefines.PDFPaperSizeWidth[2], GlobalDefines.PDFPaperSizeLength[2]);
+                    rp.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize(GlobalDefines.PDFPaperSizes[2], GlobalDefines.PDFPaperSizeWidth[2], GlobalDefines.PDFPaperSizeLength[2]);
                 }
                 rp.UseDefaultPageMargins = false;
 
