@@ -652,7 +652,7 @@ namespace BLASTPlanSystem.Commands
                     }
 
                     // do typed sorting so we have the most relevant holes first - used later too
-                    if (rectAngle <= 180.0d)
+                    if (rectAngle <= Math.PI)
                     {
                         mAHTSelectedHolesAndPoints.Sort(SelectedHoleAndPointCompareNormalXY);
                     }

@@ -346,7 +346,7 @@ namespace BLASTPlanSystem.Commands
 
                                             mStartPoint = mEndPoint;
 
-                                            TieMade = true;
+                                            TieMade = (i == mAHTSelectedHolesAndPoints.Count);
                                         }
 
                                     }
@@ -669,7 +669,7 @@ namespace BLASTPlanSystem.Commands
                             mAHTSelectedHolesAndPoints.Add(new SelectedHoleAndPoint((bpHole)mAHTSelection[j], new gPoint(holesattfect[j].x, holesattfect[j].y)));
                         }
 
-                        if (a <= 180)
+                        if (a <= Math.PI)
                         {
                             mAHTSelectedHolesAndPoints.Sort(SelectedHoleAndPointCompareNormalXY);
                         }

@@ -183,7 +183,8 @@ namespace BLASTPlanSystem.Commands
                     // OpenFile
                     if (mainForm.openFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        if (!OpenBLASTPlanDocument(mainForm, mainForm.openFileDialog.FileName, false))
+                        Form activeBefore = mainForm.ActiveMdiChild;
+                        if (!OpenBLASTPlanDocument(mainForm, mainForm.openFileDialog.FileName, false) && mainForm.ActiveMdiChild != activeBefore)
                         {
                             ((formMDIDrawing)mainForm.ActiveMdiChild).ForceClose();
                         }
@@ -1149,7 +1150,7 @@ namespace BLASTPlanSystem.Commands
 
                             if (editSelection.Count > 0)
                             {
-                                success =  mdiChild.vdScrollableControlBase.BaseControl.ActiveDocument.CommandAction.CmdExplode(explodeSelection);
+                                success =  mdiChild.vdScrollableControlBase.BaseControl.ActiveDocument.CommandAction.CmdExplode(editSelection);
                             }
                         }
                         finally
