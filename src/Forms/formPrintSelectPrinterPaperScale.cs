@@ -162,6 +162,7 @@ namespace BLASTPlanSystem.Forms
 
             // The index can only still be -1 when the paper list is empty, and printing is then
             // blocked by disabling the Print button.
+            this.buttonPrint.Enabled = true;
             if (this.comboBoxPaperSize.SelectedIndex == -1)
             {
                 MessageBox.Show(Properties.Resources.PrintSelPaperScaleNoPaperSizesForPrinter);
@@ -558,7 +559,6 @@ namespace BLASTPlanSystem.Forms
             this.radioButtonPrintToPrinter.Name = "radioButtonPrintToPrinter";
             this.radioButtonPrintToPrinter.TabStop = true;
             this.radioButtonPrintToPrinter.UseVisualStyleBackColor = true;
-            this.radioButtonPrintToPrinter.CheckedChanged += new System.EventHandler(this.PrintType_CheckedChanged);
             // 
             // checkBoxPrintInBlackAndWhite
             // 
