@@ -769,6 +769,8 @@ namespace BLASTPlanSystem.DrawingObjects
             serializer.Serialize(mCircleFillColour, "CircleFillColour");
             serializer.Serialize(mCircleRingColour, "CircleRingColour");
             serializer.Serialize(mCalcRequired, "CalcRequired");
+            serializer.Serialize(mMonitorPointC, "MonitorPointC");
+            serializer.Serialize(mTextHeight, "TextHeight");
         }
 
         /// <summary>
@@ -802,6 +804,10 @@ namespace BLASTPlanSystem.DrawingObjects
                 mCircleRingColour = (vdColor)value;
             else if (fieldname == "CalcRequired")
                 mCalcRequired = (bool)value;
+            else if (fieldname == "MonitorPointC")
+                mMonitorPointC = (double)value;
+            else if (fieldname == "TextHeight")
+                mTextHeight = (double)value;
             else
                 return false;
             return true;
