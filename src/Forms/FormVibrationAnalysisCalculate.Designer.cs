@@ -48,6 +48,8 @@ namespace BLASTPlanSystem.Forms
             this.bindingSourceMonitorObjectList = new System.Windows.Forms.BindingSource(this.components);
             this.dsVibrationAnalysisDummy = new BLASTPlanSystem.Datasets.DSVibrationAnalysis();
             this.buttonExportVibrationData = new System.Windows.Forms.Button();
+            this.buttonAddMonitorPoint = new System.Windows.Forms.Button();
+            this.buttonCalculatePPVForAll = new System.Windows.Forms.Button();
             this.saveFileDialogVibData = new System.Windows.Forms.SaveFileDialog();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewVibrationTimingObjects)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSourceMonitorObjectList)).BeginInit();
@@ -242,6 +244,20 @@ namespace BLASTPlanSystem.Forms
             this.buttonExportVibrationData.UseVisualStyleBackColor = true;
             this.buttonExportVibrationData.Click += new System.EventHandler(this.buttonExportVibrationData_Click);
             // 
+            // buttonAddMonitorPoint
+            // 
+            resources.ApplyResources(this.buttonAddMonitorPoint, "buttonAddMonitorPoint");
+            this.buttonAddMonitorPoint.Name = "buttonAddMonitorPoint";
+            this.buttonAddMonitorPoint.UseVisualStyleBackColor = true;
+            this.buttonAddMonitorPoint.Click += new System.EventHandler(this.buttonAddMonitorPoint_Click);
+            // 
+            // buttonCalculatePPVForAll
+            // 
+            resources.ApplyResources(this.buttonCalculatePPVForAll, "buttonCalculatePPVForAll");
+            this.buttonCalculatePPVForAll.Name = "buttonCalculatePPVForAll";
+            this.buttonCalculatePPVForAll.UseVisualStyleBackColor = true;
+            this.buttonCalculatePPVForAll.Click += new System.EventHandler(this.buttonCalculatePPVForAll_Click);
+            // 
             // saveFileDialogVibData
             // 
             this.saveFileDialogVibData.DefaultExt = "csv";
@@ -250,6 +266,8 @@ namespace BLASTPlanSystem.Forms
             // formVibrationAnalysisCalculate
             // 
             resources.ApplyResources(this, "$this");
+            this.Controls.Add(this.buttonCalculatePPVForAll);
+            this.Controls.Add(this.buttonAddMonitorPoint);
             this.Controls.Add(this.buttonExportVibrationData);
             this.Controls.Add(this.dataGridViewVibrationTimingObjects);
             this.DockAreas = BLASTPlanControls.Docking.DockAreas.Float;
@@ -267,6 +285,8 @@ namespace BLASTPlanSystem.Forms
         private BLASTPlanSystem.Datasets.DSVibrationAnalysis dsVibrationAnalysisDummy;
         private System.Windows.Forms.BindingSource bindingSourceMonitorObjectList;
         private System.Windows.Forms.Button buttonExportVibrationData;
+        private System.Windows.Forms.Button buttonAddMonitorPoint;
+        private System.Windows.Forms.Button buttonCalculatePPVForAll;
         private System.Windows.Forms.SaveFileDialog saveFileDialogVibData;
         private System.Windows.Forms.DataGridViewTextBoxColumn monitorObjectDataGridViewTextBoxColumn;
         private System.Windows.Forms.DataGridViewCheckBoxColumn CalcRequired;
