@@ -90,11 +90,11 @@ namespace BLASTPlanSystem.Forms
 
         private void buttonDelete_Click(object sender, EventArgs e)
         {
-            // Row.Delete only marks the row in the shared data set; nothing here accepts or saves
-            // the change.
+            // The row is deleted in the shared data set and the patterns are saved again.
             if (bindingSourceHolePattern.Current != null)
             {
                 ((DataRowView)bindingSourceHolePattern.Current).Row.Delete();
+                GlobalDataSets.SaveHolePatternData();
             }
         }
 

@@ -1150,7 +1150,7 @@ namespace BLASTPlanSystem.Forms
 					ultraNumericEditorRows.Value = frmSaved.HolePatternRow.RowsPerPattern;
 
 					int holeDiamIndex = frmSaved.HolePatternRow.HoleDiameter;
-					if (holeDiamIndex >= 0)
+					if (holeDiamIndex >= 0 && holeDiamIndex < comboBoxHoleSize.Items.Count)
 						comboBoxHoleSize.SelectedIndex = holeDiamIndex;
 					else
 						comboBoxHoleSize.SelectedIndex = 0;
