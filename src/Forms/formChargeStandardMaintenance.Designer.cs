@@ -967,12 +967,15 @@ namespace BLASTPlanSystem.Forms
                 }
             }
 
-            long maxTZRow = (mChargeStandardDataSet.ZTimingZone.Rows.Count - 1);
             foreach (BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardLengthRuleDeckRow rw in mChargeStandardDataSet.ChargeStandardLengthRuleDeck.Rows)
             {
-                if (rw.ZTimingZoneID > maxTZRow)
+                if (rw.ZTimingZoneID == mTZRowIdDeleted)
                 {
                     rw.ZTimingZoneID = 0;
+                }
+                else if (mTZRowIdDeleted >= 0 && rw.ZTimingZoneID > mTZRowIdDeleted)
+                {
+                    rw.ZTimingZoneID -= 1;
                 }
             }
 
@@ -1344,6 +1347,7 @@ namespace BLASTPlanSystem.Forms
 									newDecRw.ExplosiveDensity = csDecRw.ExplosiveDensity;
 									
 									newDecRw.ZTimingZoneID = csDecRw.ZTimingZoneID;
+									newDecRw["PackagedExplosiveDiameter"] = csDecRw["PackagedExplosiveDiameter"];
 									
 									mChargeStandardDataSet.ChargeStandardLengthRuleDeck.Rows.Add(newDecRw);
 									
