@@ -464,6 +464,7 @@ namespace BLASTPlanSystem.Forms
                 AnalysisObjectBase.SetMode(typeof(classPlayback), false, true, false);
                 AnalysisObjectBase.SetMode(typeof(classDrawingPrinting), false, true, false);
                 AnalysisObjectBase.SetMode(typeof(classDecksPerDelay), false, true, false);
+                AnalysisObjectBase.SetMode(typeof(classInstantaneousChargePerDelay), false, true, false);
                 AnalysisObjectBase.SetMode(typeof(classElectronicTimingCalculate), false, true, false);
                 AnalysisObjectBase.SetMode(typeof(classXYZonesMaintenance), false, true, false);
                 AnalysisObjectBase.SetMode(typeof(classVibrationAnalysisCalculate), false, true, false);
