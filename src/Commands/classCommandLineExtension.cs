@@ -1487,6 +1487,7 @@ namespace BLASTPlanSystem.Commands
                                         mainForm.AddToRecentFiles(fileName);
                                         doc.UndoHistory.Clear();
                                         doc.ClearEraseItems();
+                                        doc.IsModified = false;
 
                                         vdMemory.Collect();
                                         GC.Collect();
