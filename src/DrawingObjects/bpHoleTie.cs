@@ -365,7 +365,7 @@ namespace BLASTPlanSystem.DrawingObjects
 
                     r += docSettings.LargestHoleRadius * GlobalSettingsManager.GlobalSettings.HoleTextScaleFactor;
 
-                    mDefaultTextOffset = gPoint.Polar(new gPoint(), TextAngle + VectorDraw.Geometry.Globals.DegreesToRadians(90), r);
+                    mDefaultTextOffset = gPoint.Polar(new gPoint(), TextAngle + MathHelpers.DegreesToRadians(90), r);
                 } 
             }
         }
@@ -1141,13 +1141,13 @@ namespace BLASTPlanSystem.DrawingObjects
                     angle = mHoleStart.Origin.GetAngle(mHoleEnd.Origin);
 
                     // correct the angle
-                    if (angle > VectorDraw.Geometry.Globals.DegreesToRadians(90) && angle < VectorDraw.Geometry.Globals.DegreesToRadians(180))
+                    if (angle > MathHelpers.DegreesToRadians(90) && angle < MathHelpers.DegreesToRadians(180))
                     {
-                        angle += VectorDraw.Geometry.Globals.DegreesToRadians(180);
+                        angle += MathHelpers.DegreesToRadians(180);
                     }
-                    else if (angle > VectorDraw.Geometry.Globals.DegreesToRadians(180) && angle < VectorDraw.Geometry.Globals.DegreesToRadians(270))
+                    else if (angle > MathHelpers.DegreesToRadians(180) && angle < MathHelpers.DegreesToRadians(270))
                     {
-                        angle -= VectorDraw.Geometry.Globals.DegreesToRadians(180);
+                        angle -= MathHelpers.DegreesToRadians(180);
                     }
                 }
                 
