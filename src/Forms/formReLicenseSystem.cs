@@ -31,6 +31,7 @@ namespace BLASTPlanSystem.Forms
         private void formReLicenseSystem_Load(object sender, EventArgs e)
         {
             textBoxSystemKey.Text = LicenseSystem.GetSystemKey();
+            this.ActiveControl = textBoxLicenseCode;
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
