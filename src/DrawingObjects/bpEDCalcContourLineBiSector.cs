@@ -413,9 +413,9 @@ namespace BLASTPlanSystem.DrawingObjects
             }
         }
 
-        [GlobalizedCategory("PropertyCategory_Measurements")]
-        [GlobalizedDisplayName("bpEDCalcContourLineBiSector_Angle1Degrees_Display")]
-        [GlobalizedDescription("bpEDCalcContourLineBiSector_Angle1Degrees_Description")]
+        [VectorDraw.Serialize.GlobalizedCategory("PropertyCategory_Measurements")]
+        [VectorDraw.Serialize.GlobalizedDisplayName("bpEDCalcContourLineBiSector_Angle1Degrees_Display")]
+        [VectorDraw.Serialize.GlobalizedDescription("bpEDCalcContourLineBiSector_Angle1Degrees_Description")]
         public double Angle1Degrees
         {
             get
@@ -425,9 +425,9 @@ namespace BLASTPlanSystem.DrawingObjects
 
         }
 
-        [GlobalizedCategory("PropertyCategory_Measurements")]
-        [GlobalizedDisplayName("bpEDCalcContourLineBiSector_Angle2Degrees_Display")]
-        [GlobalizedDescription("bpEDCalcContourLineBiSector_Angle2Degrees_Description")]
+        [VectorDraw.Serialize.GlobalizedCategory("PropertyCategory_Measurements")]
+        [VectorDraw.Serialize.GlobalizedDisplayName("bpEDCalcContourLineBiSector_Angle2Degrees_Display")]
+        [VectorDraw.Serialize.GlobalizedDescription("bpEDCalcContourLineBiSector_Angle2Degrees_Description")]
         public double Angle2Degrees
         {
             get
@@ -437,9 +437,9 @@ namespace BLASTPlanSystem.DrawingObjects
 
         }
 
-        [GlobalizedCategory("PropertyCategory_Measurements")]
-        [GlobalizedDisplayName("bpEDCalcContourLineBiSector_TotalAngleDegrees_Display")]
-        [GlobalizedDescription("bpEDCalcContourLineBiSector_TotalAngleDegrees_Description")]
+        [VectorDraw.Serialize.GlobalizedCategory("PropertyCategory_Measurements")]
+        [VectorDraw.Serialize.GlobalizedDisplayName("bpEDCalcContourLineBiSector_TotalAngleDegrees_Display")]
+        [VectorDraw.Serialize.GlobalizedDescription("bpEDCalcContourLineBiSector_TotalAngleDegrees_Description")]
         public double TotalAngleDegrees
         {
             get

@@ -44,9 +44,9 @@ namespace BLASTPlanSystem.DrawingObjects
             }
         }
 
-        [GlobalizedCategory("PropertyCategory_Display")]
-        [GlobalizedDisplayName("bpNorthArrow_Origin_Display")]
-        [GlobalizedDescription("bpNorthArrow_Origin_Description")]
+        [VectorDraw.Serialize.GlobalizedCategory("PropertyCategory_Display")]
+        [VectorDraw.Serialize.GlobalizedDisplayName("bpNorthArrow_Origin_Display")]
+        [VectorDraw.Serialize.GlobalizedDescription("bpNorthArrow_Origin_Description")]
         [ReadOnly(true)]
         public override gPoint Origin
         {
