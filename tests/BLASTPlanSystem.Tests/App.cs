@@ -86,6 +86,7 @@ namespace BLASTPlanSystem.Tests
         /// <summary>Runs f on the program's thread and returns its result (f must not open a modal window).</summary>
         public T Do<T>(Func<T> f)
         {
+            if (!Main.InvokeRequired) return f();
             T result = default(T);
             Exception err = null;
             IAsyncResult ar = Main.BeginInvoke((MethodInvoker)delegate

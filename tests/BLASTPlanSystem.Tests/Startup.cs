@@ -40,13 +40,14 @@ namespace BLASTPlanSystem.Tests
             gs.DefaultHoleDefaultProductRangeId = Range;
             gs.DefaultHoleDefaultProductTypeId = "DT";
             gs.DefaultHoleDefaultProductId = "500";
-            string[] ties = { "17", "42", "100" };
+            // tie product buttons: 17, 42, 100 ms connectors and the two-way cord
+            string[] ties = { "SC/17", "SC/42", "SC/100", "BD/0" };
             for (int i = 0; i < ties.Length; i++)
             {
                 gs.HoleTieProductsArray[i].IsSet = true;
                 gs.HoleTieProductsArray[i].ProductRangeId = Range;
-                gs.HoleTieProductsArray[i].ProductTypeId = "SC";
-                gs.HoleTieProductsArray[i].ProductId = ties[i];
+                gs.HoleTieProductsArray[i].ProductTypeId = ties[i].Split('/')[0];
+                gs.HoleTieProductsArray[i].ProductId = ties[i].Split('/')[1];
             }
             gs.HoleTieProductSelectedIndex = 0;
             GlobalSettingsManager.Save();
