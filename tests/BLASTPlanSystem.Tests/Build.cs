@@ -13,13 +13,17 @@ namespace BLASTPlanSystem.Tests
 {
     public static class Build
     {
-        /// <summary>Holes at the points by the hole command (auto-numbered A1, A2, ... when autoNumber), Enter to end.</summary>
+        /// <summary>Holes at the points by the hole command (vertical, auto-numbered A01, A02, ... when autoNumber), Enter to end.</summary>
         public static List<bpHole> Holes(App app, bool autoNumber, params string[] points)
         {
             int before = app.Holes().Count;
             app.Type(eCommand.CommandDrawHole);
             formAddHole form = app.Dialog<formAddHole>();
-            app.Do(() => app.Ctl<CheckBox>(form, "checkBoxAutoNumber").Checked = autoNumber);
+            app.Do(() =>
+            {
+                app.Ctl<UltraNumericEditor>(form, "ultraNumericEditorHoleDrop").Value = 90.0;   // vertical (a dip of 90)
+                app.Ctl<CheckBox>(form, "checkBoxAutoNumber").Checked = autoNumber;
+            });
             app.Ok(form);
             app.Answer(points);
             app.Type("");
@@ -31,7 +35,7 @@ namespace BLASTPlanSystem.Tests
 
         /// <summary>
         /// A pattern by the hole pattern command: rows x perRow holes, spacing along x, burden along y, inserted at
-        /// the point and turned by the angle; auto-numbered A1.. (first row), B1.. (next row).
+        /// the point and turned by the angle; auto-numbered A01.. (first row), B01.. (next row).
         /// </summary>
         public static List<bpHole> Pattern(App app, int rows, int perRow, double spacing, double burden, string insert = "0,0", string angle = "0", string radio = "radioButtonPatternSquare")
         {
@@ -80,8 +84,8 @@ namespace BLASTPlanSystem.Tests
         }
 
         /// <summary>
-        /// A non-electric drawing of holes A1 (0,0), A2 (5,0), A3 (10,0) tied A1-A2 with 17 ms and A2-A3 with 42 ms,
-        /// initiated at A1.
+        /// A non-electric drawing of holes A01 (0,0), A02 (5,0), A03 (10,0) tied A01-A02 with 17 ms and A02-A03 with
+        /// 42 ms, initiated at A01.
         /// </summary>
         public static List<bpHole> TiedRow(App app)
         {
