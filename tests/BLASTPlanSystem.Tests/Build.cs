@@ -49,6 +49,7 @@ namespace BLASTPlanSystem.Tests
                 app.Ctl<UltraNumericEditor>(form, "ultraNumericEditorSpacing").Value = spacing;
                 app.Ctl<UltraNumericEditor>(form, "ultraNumericEditorBurden").Value = burden;
                 app.Ctl<RadioButton>(form, radio).Checked = true;
+                app.Ctl<UltraNumericEditor>(form, "ultraNumericEditorHoleDrop").Value = 90.0;
                 app.Ctl<CheckBox>(form, "checkBoxAutoNumber").Checked = true;
             });
             app.Ok(form);
