@@ -1488,6 +1488,7 @@ namespace BLASTPlanSystem.Commands
                                         mainForm.AddToRecentFiles(fileName);
                                         doc.UndoHistory.Clear();
                                         doc.ClearEraseItems();
+                                        doc.IsModified = false;
 
                                         vdMemory.Collect();
                                         GC.Collect();
