@@ -15,6 +15,7 @@ using BLASTPlanSystem.DrawingObjects;
 using BLASTPlanSystem.Forms;
 using BLASTPlanSystem.Globals;
 using BLASTPlanSystem.Menus;
+using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using Xunit;
@@ -241,16 +242,17 @@ namespace BLASTPlanSystem.Tests
         /// <summary>Clicks a button (or any control) of a window.</summary>
         public void Click(Control c)
         {
+            Assert.True(Do(() => c.Visible && c.Enabled), c.Name + " cannot be clicked: it is hidden or disabled. " + Describe());
             Post(() =>
             {
                 IButtonControl b = c as IButtonControl;
-                if (b != null && c.Enabled) b.PerformClick();
+                if (b != null) b.PerformClick();
                 else typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
             });
             Settle();
         }
 
-        public void Click(Form form, string controlName) { Click(Ctl<Control>(form, controlName)); }
+        public void Click(Control form, string controlName) { Click(Ctl<Control>(form, controlName)); }
 
         /// <summary>Presses a window's OK: its AcceptButton, or else the button named buttonOK/OK.</summary>
         public void Ok(Form form)

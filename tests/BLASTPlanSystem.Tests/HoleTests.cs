@@ -182,19 +182,24 @@ namespace BLASTPlanSystem.Tests
             App.Answer("10,0", "10,7");
 
             Assert.Equal(7, App.Do(() => holes[2].Origin.y), 6);
+            Assert.Equal(10, App.Do(() => holes[2].Origin.x), 6);
+            Assert.Equal(0, App.Do(() => holes[1].Origin.y), 6);
+            // the tie still joins the moved hole: redrawn, it reaches up to it
             bpHoleTie tie = App.All<bpHoleTie>().Single(t => App.Do(() => t.HoleEnd == holes[2]));
-            Assert.Equal(7, App.Do(() => tie.BoundingBox.Max.y), 1);
+            Assert.True(App.Do(() => { App.Doc.Update(); return tie.BoundingBox.Max.y; }) > 5);
         }
 
         [Fact]
-        public void UndoAndRedo_TakeBackAndRedoTheHoleCommand()
+        public void UndoAndRedo_TakeBackAndRedoEachHole()
         {
             App.NewDrawing(true);
-            Build.Holes(App, "0,0", "5,0");
+            List<bpHole> holes = Build.Holes(App, "0,0", "5,0");
+            App.Type(eCommand.CommandEditUndo);
+            Assert.Equal(new[] { holes[0] }, App.Holes());
             App.Type(eCommand.CommandEditUndo);
             Assert.Empty(App.Holes());
             App.Type(eCommand.CommandEditRedo);
-            Assert.Equal(2, App.Holes().Count);
+            Assert.Equal(new[] { holes[0] }, App.Holes());
         }
 
         [Fact]

@@ -114,13 +114,14 @@ namespace BLASTPlanSystem.Tests
             GlobalSettings gs = GlobalSettingsManager.GlobalSettings;
             List<bpHole> h = Build.TiedRow(App);
             bpHole d = Build.Holes(App, false, "15,0").Single();
-            Build.Ties(App, 0, "15,0", "10,0");        // drawn the wrong way: D fires nothing and is fired by nothing
-            bpHoleTie back = Tie(d, h[2]);
             try
             {
                 App.Do(() => gs.AllowAutoTieDirectionChange = false);
+                Build.Ties(App, 0, "15,0", "10,0");        // drawn the wrong way: nothing fires D
+                bpHoleTie back = Tie(d, h[2]);
                 App.Do(() => App.Settings.BlastSets.GetOkToCalc(App.Doc, true));
                 Assert.True(App.Do(() => d.SurfaceFiringTime) < 0);
+                Assert.Same(d, App.Do(() => back.HoleStart));
 
                 App.Do(() => gs.AllowAutoTieDirectionChange = true);
                 App.Do(() => App.Settings.BlastSets.GetOkToCalc(App.Doc, true));
