@@ -230,7 +230,6 @@ namespace BLASTPlanSystem.Forms
             // 
             this.bindingSourceMonitorObjectList.DataMember = "VibrationMonitorObject";
             this.bindingSourceMonitorObjectList.DataSource = this.dsVibrationAnalysisDummy;
-            this.bindingSourceMonitorObjectList.Sort = "Name";
             // 
             // dsVibrationAnalysisDummy
             // 
@@ -278,6 +277,7 @@ namespace BLASTPlanSystem.Forms
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewVibrationTimingObjects)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSourceMonitorObjectList)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dsVibrationAnalysisDummy)).EndInit();
+            this.bindingSourceMonitorObjectList.Sort = "Name"; // after EndInit: Mono refuses a sort before the list is bound
             this.ResumeLayout(false);
         }
 

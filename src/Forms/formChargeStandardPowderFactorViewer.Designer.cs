@@ -321,7 +321,6 @@ namespace BLASTPlanSystem.Forms
             // 
             this.bindingSourceResults.DataMember = "Results";
             this.bindingSourceResults.DataSource = this.dataSetResults;
-            this.bindingSourceResults.Sort = "Length";
             // 
             // buttonClose
             // 
@@ -364,6 +363,7 @@ namespace BLASTPlanSystem.Forms
             ((System.ComponentModel.ISupportInitialize)(this.dataTable1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewResults)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSourceResults)).EndInit();
+            this.bindingSourceResults.Sort = "Length"; // after EndInit: Mono refuses a sort before the list is bound
             this.ResumeLayout(false);
             this.PerformLayout();
 

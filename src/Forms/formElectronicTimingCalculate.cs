@@ -646,6 +646,8 @@ namespace BLASTPlanSystem.Forms
 
 		private void bindingSourceTimingObjects_PositionChanged(object sender, EventArgs e)
 		{
+            if (ActiveDocumentSettings.DocumentSettings == null)
+                return; // Mono raises this while the window is built, before any drawing exists
             if (this.bindingSourceTimingObjects.Position < 0)
             {
                 ActiveDocumentSettings.DocumentSettings.ElectronicTimingCalculate.SetActiveMainObject(null);

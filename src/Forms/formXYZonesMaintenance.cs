@@ -260,7 +260,7 @@ namespace BLASTPlanSystem.Forms
 
     private void bindingSourceZones_CurrentChanged(object sender, EventArgs e)
     {
-      if (bindingSourceZones.Current != null)
+      if (bindingSourceZones.Current is DataRowView) // Mono: Current is not a row while the empty list is bound
       {
         //Have valid zone
         ActiveObject = (bpXYZone)((DataRowView)bindingSourceZones.Current).Row[COLUMN_INDEX_ZONE_OBJECT];
