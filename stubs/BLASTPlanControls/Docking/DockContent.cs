@@ -93,6 +93,15 @@ namespace BLASTPlanControls.Docking
             IsHidden = true;
         }
 
+        // Shows the content again where it was (a content never docked shows as a plain form).
+        public new void Show()
+        {
+            if (mDockPanel == null)
+                base.Show();
+            else
+                IsHidden = false;
+        }
+
         protected virtual string GetPersistString()
         {
             return GetType().ToString();

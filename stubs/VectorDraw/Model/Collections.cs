@@ -15,8 +15,9 @@ namespace VectorDraw.Professional.vdCollections
 
         public int Count { get { return mItems.Count; } }
         public T this[int index] { get { return mItems[index]; } set { mItems[index] = value; } }
-        public IEnumerator<T> GetEnumerator() { return mItems.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return mItems.GetEnumerator(); }
+        // over the items as they were when the loop began: loops may reorder, add or remove items
+        public IEnumerator<T> GetEnumerator() { return ((IEnumerable<T>)new List<T>(mItems)).GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
         /// <summary>True if the collection registers what it holds (document collections do; free lists don't).</summary>
         protected virtual bool Registers { get { return Document != null && !mUnregistered; } }
