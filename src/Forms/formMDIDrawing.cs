@@ -25,6 +25,7 @@ namespace BLASTPlanSystem.Forms
     {
         private bool mAllowPropertyGridChange = true;
         private bool mForceClose = false;
+        private bpDocumentSettings mSettings; // the settings whose electronic objects were initialised
 
         public formMDIDrawing()
         {
@@ -39,7 +40,8 @@ namespace BLASTPlanSystem.Forms
 
             // a new drawing: the default layers first, as the settings set their states
             classLayers.AddDefaultLayers(doc, true);
-            bpDocumentSettings.GetDocumentSettingsObject(doc, BLASTPlanMenuController.MainForm.NewDocumentCreationDetonatorType);
+            mSettings = bpDocumentSettings.GetDocumentSettingsObject(doc, BLASTPlanMenuController.MainForm.NewDocumentCreationDetonatorType);
+            mSettings.DoElectronicLicensedInitialise();
             doc.IsModified = false;
         }
 
@@ -68,6 +70,12 @@ namespace BLASTPlanSystem.Forms
                 // the settings are looked up again, as opening a file replaces the document's content
                 ActiveDocumentSettings.ResetDocumentSettingsList(mainForm);
                 ActiveDocumentSettings.DocumentSettings = bpDocumentSettings.GetDocumentSettingsObject(doc);
+                if (mSettings != ActiveDocumentSettings.DocumentSettings)
+                {
+                    // an opened file brought its own settings
+                    mSettings = ActiveDocumentSettings.DocumentSettings;
+                    mSettings.DoElectronicLicensedInitialise();
+                }
                 if (!mainForm.SuspendDrawStartupShutdown)
                 {
                     ActiveDocumentSettings.DocumentSettings.AnalysisObjectList.DoDocumentChanged(ActiveDocumentSettings.DocumentSettings.BlastSets.GetOkToCalc(doc, false));
