@@ -418,7 +418,7 @@ namespace BLASTPlanSystem.Tests
 
     /// <summary>The base of every test class: the program at rest, no drawing open.</summary>
     [Collection("App")]
-    public abstract class AppTest
+    public abstract class AppTest : IDisposable
     {
         protected readonly App App;
 
@@ -426,6 +426,14 @@ namespace BLASTPlanSystem.Tests
         {
             App = app;
             app.Clean();
+        }
+
+        /// <summary>A message box the test did not answer fails it: the program reported something unexpected.</summary>
+        public void Dispose()
+        {
+            string message = App.ShowingMessage();
+            App.Clean();
+            if (message != null) throw new Xunit.Sdk.XunitException("A message box was left open: " + message);
         }
     }
 }
