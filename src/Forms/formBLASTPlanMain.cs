@@ -813,7 +813,8 @@ namespace BLASTPlanSystem.Forms
 
     public new void ActivateMdiChild(Form form)
     {
-      base.ActivateMdiChild(form);
+      if (form != null) // Mono's ActivateMdiChild does not take null (no child to deactivate to)
+        base.ActivateMdiChild(form);
     }
 
     private IDockContent GetContentFromPersistString(string persistString)
