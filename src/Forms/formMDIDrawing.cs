@@ -72,8 +72,10 @@ namespace BLASTPlanSystem.Forms
                 ActiveDocumentSettings.DocumentSettings = bpDocumentSettings.GetDocumentSettingsObject(doc);
                 if (mSettings != ActiveDocumentSettings.DocumentSettings)
                 {
-                    // an opened file brought its own settings
+                    // an opened file brought its own settings; its objects find each other by handle first
                     mSettings = ActiveDocumentSettings.DocumentSettings;
+                    doc.Update();
+                    mSettings.ApplyDocumentSettings();
                     mSettings.DoElectronicLicensedInitialise();
                 }
                 if (!mainForm.SuspendDrawStartupShutdown)
