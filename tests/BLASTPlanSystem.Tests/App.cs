@@ -112,12 +112,30 @@ namespace BLASTPlanSystem.Tests
             });
         }
 
+        // the command line's state: commands running, requests for input waiting
+        static readonly Type sInput = typeof(VectorDraw.Professional.vdCommandLine.vdCommandLine).Assembly.GetType("VectorDraw.Actions.ActionInput", true);
+        static readonly FieldInfo sCommandDepth = sInput.GetField("CommandDepth", BindingFlags.Static | BindingFlags.NonPublic);
+        static readonly FieldInfo sWaiting = sInput.GetField("sWaiting", BindingFlags.Static | BindingFlags.NonPublic);
+        static readonly FieldInfo sTyped = sInput.GetField("sTyped", BindingFlags.Static | BindingFlags.NonPublic);
+
+        /// <summary>
+        /// At rest: what was typed has been taken, and no command runs or the running one waits for the user (typed
+        /// input or a modal window).
+        /// </summary>
+        bool AtRest()
+        {
+            if (((System.Collections.ICollection)sTyped.GetValue(null)).Count > 0) return false;
+            return (int)sCommandDepth.GetValue(null) == 0 || ((System.Collections.ICollection)sWaiting.GetValue(null)).Count > 0 ||
+                   Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.Modal);
+        }
+
         /// <summary>Waits until the program has handled what was sent to it (it may now wait for input or a dialog).</summary>
         public void Settle()
         {
-            for (int i = 0; i < 4; i++)
+            DateTime end = DateTime.Now + Timeout;
+            for (int i = 0; i < 4 || !Do(() => AtRest()); i++)
             {
-                Do(() => { });
+                if (DateTime.Now > end) throw new TimeoutException("The program did not come to rest. " + Describe());
                 Thread.Sleep(15);
             }
             ThrowErrors();
