@@ -364,7 +364,8 @@ namespace BLASTPlanSystem.Tests
                 Form[] modal = Do(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToArray());
                 bool loops = Do(() => Doc != null && Doc.CommandAction.OpenLoops > 0);
                 if (modal.Length == 0 && !loops) break;
-                foreach (Form f in modal) Post(() => f.DialogResult = DialogResult.Cancel);
+                // message boxes are let go on (OK), other windows cancelled
+                foreach (Form f in modal) Post(() => f.DialogResult = MessageText(f) != null ? DialogResult.OK : DialogResult.Cancel);
                 Post(() => Main.commandLine.TypeEscape());
                 try { Settle(); } catch (Exception) { }
             }
