@@ -1030,7 +1030,8 @@ namespace BLASTPlanSystem.Forms
 		private void bindingSourceChargeStandard_PositionChanged(object sender, System.EventArgs e)
 		{
 			
-			if (bindingSourceChargeStandard.Current is DataRowView && ((DataRowView)bindingSourceChargeStandard.Current).Row is BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow) {
+			if (bindingSourceChargeStandard.Position >= 0 && // Mono keeps position -1 when rows arrive (its Current then throws)
+				bindingSourceChargeStandard.Current is DataRowView && ((DataRowView)bindingSourceChargeStandard.Current).Row is BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow) {
 				userControlChargeStandardList1.ChargeStandardId = ((BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow)(((DataRowView)bindingSourceChargeStandard.Current).Row)).CSID;
 			} else {
 				userControlChargeStandardList1.ChargeStandardId =-1;
@@ -1296,7 +1297,8 @@ namespace BLASTPlanSystem.Forms
 		{
 			
 			if (bindingSourceChargeStandard.Current != null) {
-				if (bindingSourceChargeStandard.Current is DataRowView && ((DataRowView)bindingSourceChargeStandard.Current).Row is BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow) {
+				if (bindingSourceChargeStandard.Position >= 0 && // Mono keeps position -1 when rows arrive (its Current then throws)
+				bindingSourceChargeStandard.Current is DataRowView && ((DataRowView)bindingSourceChargeStandard.Current).Row is BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow) {
 					
 					BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow csRw = (((DataRowView)bindingSourceChargeStandard.Current).Row) as BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow;
 					BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow newCSRw = mChargeStandardDataSet.ChargeStandard.NewChargeStandardRow();
