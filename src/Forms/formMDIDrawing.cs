@@ -42,6 +42,7 @@ namespace BLASTPlanSystem.Forms
             classLayers.AddDefaultLayers(doc, true);
             mSettings = bpDocumentSettings.GetDocumentSettingsObject(doc, BLASTPlanMenuController.MainForm.NewDocumentCreationDetonatorType);
             mSettings.DoElectronicLicensedInitialise();
+            GetGripSelection(true); // as in VectorDraw, the drawing has its (empty) grip selection from the start
             doc.IsModified = false;
         }
 
@@ -77,6 +78,7 @@ namespace BLASTPlanSystem.Forms
                     doc.Update();
                     mSettings.ApplyDocumentSettings();
                     mSettings.DoElectronicLicensedInitialise();
+                    GetGripSelection(true);
                 }
                 if (!mainForm.SuspendDrawStartupShutdown)
                 {
