@@ -989,7 +989,8 @@ namespace BLASTPlanSystem.Misc
                             if (currCol >= mDataTable.Columns.Count)
                             {
                                 mDataTable.Columns.Add();
-                                mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
+                                if (mDataGrid.Columns.Count > 0) // Mono's grid takes the table's columns later
+                                    mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
                             }
 
                             dataValue = dataLine.Substring(0, dataLine.IndexOf(CSVChar));
@@ -1056,7 +1057,8 @@ namespace BLASTPlanSystem.Misc
                                 dataLine = string.Empty;
                         }
 
-                        mDataGrid.Rows[newLine].HeaderCell.Value = ( currRow + 1 ).ToString();
+                        if (newLine < mDataGrid.Rows.Count) // Mono's grid takes the table's rows later
+                            mDataGrid.Rows[newLine].HeaderCell.Value = ( currRow + 1 ).ToString();
 
                         newLine++;
                     }
@@ -1156,7 +1158,8 @@ namespace BLASTPlanSystem.Misc
 
                 mDataTable.Columns.Clear();
                 mDataTable.Columns.Add();
-                mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
+                if (mDataGrid.Columns.Count > 0) // Mono's grid takes the table's columns later
+                    mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
             }
             else
             {
@@ -1177,7 +1180,7 @@ namespace BLASTPlanSystem.Misc
 
                 Graphics gdiGraph = this.mDataGrid.CreateGraphics();
 
-                for (X = mDataTable.Columns.Count - 1; X >= 0; X--)
+                for (X = Math.Min(mDataTable.Columns.Count, mDataGrid.Columns.Count) - 1; X >= 0; X--)
                 {
                     GridWidth = 10;
 
