@@ -230,7 +230,6 @@ namespace BLASTPlanSystem.Forms
             // 
             this.bindingSourceMonitorObjectList.DataMember = "VibrationMonitorObject";
             this.bindingSourceMonitorObjectList.DataSource = this.dsVibrationAnalysisDummy;
-            this.bindingSourceMonitorObjectList.Sort = "Name";
             // 
             // dsVibrationAnalysisDummy
             // 
@@ -278,6 +277,8 @@ namespace BLASTPlanSystem.Forms
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewVibrationTimingObjects)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSourceMonitorObjectList)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dsVibrationAnalysisDummy)).EndInit();
+            // after EndInit: Mono checks a sort column against the list, which it binds only at EndInit
+            this.bindingSourceMonitorObjectList.Sort = "Name";
             this.ResumeLayout(false);
         }
 

@@ -383,7 +383,6 @@ namespace BLASTPlanSystem.Forms
 			// 
 			this.bindingSourceTZNames.DataMember = "ZTimingZone";
 			this.bindingSourceTZNames.DataSource = this.dsChargeStandardTmp;
-			this.bindingSourceTZNames.Sort = "ID";
 			// 
 			// dsChargeStandardTmp
 			// 
@@ -662,6 +661,8 @@ namespace BLASTPlanSystem.Forms
 			((System.ComponentModel.ISupportInitialize)(this.ultraGridTZNames)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.bindingSourceTZNames)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dsChargeStandardTmp)).EndInit();
+			// after EndInit: Mono checks a sort column against the list, which it binds only at EndInit
+			this.bindingSourceTZNames.Sort = "ID";
 			this.panelChargeStandardEditGrid.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.ultraGridChargeStandards)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.bindingSourceChargeStandard)).EndInit();

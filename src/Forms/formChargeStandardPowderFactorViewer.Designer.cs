@@ -321,7 +321,6 @@ namespace BLASTPlanSystem.Forms
             // 
             this.bindingSourceResults.DataMember = "Results";
             this.bindingSourceResults.DataSource = this.dataSetResults;
-            this.bindingSourceResults.Sort = "Length";
             // 
             // buttonClose
             // 
@@ -364,6 +363,8 @@ namespace BLASTPlanSystem.Forms
             ((System.ComponentModel.ISupportInitialize)(this.dataTable1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewResults)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSourceResults)).EndInit();
+            // after EndInit: Mono checks a sort column against the list, which it binds only at EndInit
+            this.bindingSourceResults.Sort = "Length";
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -293,7 +293,6 @@ namespace BLASTPlanSystem.Forms
 			// 
 			this.bindingSourceTimingObjects.DataMember = "TimingObject";
 			this.bindingSourceTimingObjects.DataSource = this.dsTimingObjects1;
-			this.bindingSourceTimingObjects.PositionChanged += new System.EventHandler(this.bindingSourceTimingObjects_PositionChanged);
 			// 
 			// dsTimingObjects1
 			// 
@@ -389,6 +388,8 @@ namespace BLASTPlanSystem.Forms
 			((System.ComponentModel.ISupportInitialize)(this.ultraGridTimingObjects)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.bindingSourceTimingObjects)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dsTimingObjects1)).EndInit();
+			// after EndInit: Mono raises PositionChanged while the data set ends its initialisation, before any drawing exists
+			this.bindingSourceTimingObjects.PositionChanged += new System.EventHandler(this.bindingSourceTimingObjects_PositionChanged);
 			this.panelElectronicTimingObjectsControls.ResumeLayout(false);
 			this.panelElectronicTimingObjectsControls.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.ultraNumericEditorIncrementalTiming)).EndInit();

@@ -257,7 +257,6 @@ namespace BLASTPlanSystem.Forms
 				// 
 				this.bindingSourceZones.DataMember = "Zones";
 				this.bindingSourceZones.DataSource = this.dataSetZones;
-				this.bindingSourceZones.CurrentChanged += new System.EventHandler(this.bindingSourceZones_CurrentChanged);
 				// 
 				// dataSetZones
 				// 
@@ -342,6 +341,8 @@ namespace BLASTPlanSystem.Forms
 				((System.ComponentModel.ISupportInitialize)(this.bindingSourceZones)).EndInit();
 				((System.ComponentModel.ISupportInitialize)(this.dataSetZones)).EndInit();
 				((System.ComponentModel.ISupportInitialize)(this.Zones)).EndInit();
+				// after EndInit: Mono raises CurrentChanged while the data set ends its initialisation, on the data set itself
+				this.bindingSourceZones.CurrentChanged += new System.EventHandler(this.bindingSourceZones_CurrentChanged);
 				this.ResumeLayout(false);
 
 			}

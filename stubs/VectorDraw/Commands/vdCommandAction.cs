@@ -253,7 +253,7 @@ namespace VectorDraw.Professional.ActionUtilities
 
         public static void SaveEx(vdDocument doc)
         {
-            if (string.IsNullOrEmpty(doc.FileName)) SaveAsEx(doc);
+            if (!System.IO.File.Exists(doc.FileName)) SaveAsEx(doc);
             else doc.SaveAs(doc.FileName);
         }
 

@@ -74,7 +74,9 @@ namespace VectorDraw.Professional.vdObjects
                 mTextStyles.AddItem(new vdTextstyle(this, "Standard"));
             }
             finally { mUndo.PopEnable(); }
-            FileName = "";
+            // an unsaved drawing has a bare name (no folder, no file on disk): the program builds report and export file
+            // names from it and saves it through Save As while no such file exists
+            FileName = "Drawing1";
             IsModified = false;
         }
 
