@@ -220,6 +220,8 @@ namespace BLASTPlanSystem.CustomControls
                 this.mZoomedListCount = (Int32)(((mDecksPerDelay.TimingData.TimingList.Count / (double)100) * mDecksPerDelay.ZoomLevel));
 
                 this.SuspendLayout();
+                // no repaint per added item: Mono paints the list as each item is added, before its display data is set
+                this.BeginUpdate();
 
                 try
                 {
@@ -260,6 +262,7 @@ namespace BLASTPlanSystem.CustomControls
                 {
                     if (mMaxDecksCount > 0)
                         this.mHoleDispWidth = (base.Bounds.Width - 4 - V_LINE_START_POINT) / mMaxDecksCount;
+                    this.EndUpdate();
                     this.ResumeLayout();
                 }
 

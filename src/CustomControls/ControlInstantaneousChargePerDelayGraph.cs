@@ -283,6 +283,8 @@ namespace BLASTPlanSystem.CustomControls
                     mZoomedListCount = (int)(mInstantaneousChargePerDelay.TimingData.TimingList.Count / 100d * mInstantaneousChargePerDelay.ZoomLevel);
 
                     this.SuspendLayout();
+                    // no repaint per added item: Mono paints the list as each item is added, before its display data is set
+                    this.BeginUpdate();
                     try
                     {
                         // Get the modes of the data to find out how many items to 'merge'
@@ -330,6 +332,7 @@ namespace BLASTPlanSystem.CustomControls
                     {
                         if (mMaxExplosiveMass > 0)
                             mHoleDispWidth = (this.Bounds.Width - 4 - V_LINE_START_POINT) / (int)Math.Ceiling(mMaxExplosiveMass);
+                        this.EndUpdate();
                         this.ResumeLayout();
                     }
                     this.Update();

@@ -161,6 +161,14 @@ namespace BLASTPlanSystem.Reports
             get { return _printDocument.DefaultPageSettings; }
         }
 
+        //The paper size of a PDF, kept here too: Mono reads it back from the page settings only while a printer is installed
+        private PaperSize _paperSize = null;
+
+        public PaperSize PaperSize
+        {
+            set { _printDocument.DefaultPageSettings.PaperSize = _paperSize = value; }
+        }
+
         public Type PrintPreviewDialogType
         {
             get
@@ -315,8 +323,8 @@ namespace BLASTPlanSystem.Reports
 (marginRight / 2.54) / 100,
 (marginTop / 2.54) / 100,
 //Paper size in inches.
-((this._printDocument.DefaultPageSettings.PaperSize.Height / 100.00) ),
-((this._printDocument.DefaultPageSettings.PaperSize.Width / 100.00))
+(((_paperSize ?? this._printDocument.DefaultPageSettings.PaperSize).Height / 100.00) ),
+(((_paperSize ?? this._printDocument.DefaultPageSettings.PaperSize).Width / 100.00))
  );
 
             localReport.Refresh();

@@ -496,13 +496,13 @@ namespace BLASTPlanSystem.Reports
                 if (mDocSettings.MeasurementUnits == Globals.GlobalDefines.eMeasurementUnits.Metres)
                 {
                     //metric paper size
-                    report1.DefaultPageSettings.PaperSize = new PaperSize(Globals.GlobalDefines.PDFPaperSizes[0], Globals.GlobalDefines.PDFPaperSizeWidth[0], Globals.GlobalDefines.PDFPaperSizeLength[0]);
+                    report1.PaperSize = new PaperSize(Globals.GlobalDefines.PDFPaperSizes[0], Globals.GlobalDefines.PDFPaperSizeWidth[0], Globals.GlobalDefines.PDFPaperSizeLength[0]);
 
                 }
                 else
                 {
                     //imperial paper size
-                    report1.DefaultPageSettings.PaperSize = new PaperSize(Globals.GlobalDefines.PDFPaperSizes[2], Globals.GlobalDefines.PDFPaperSizeWidth[2], Globals.GlobalDefines.PDFPaperSizeLength[2]);
+                    report1.PaperSize = new PaperSize(Globals.GlobalDefines.PDFPaperSizes[2], Globals.GlobalDefines.PDFPaperSizeWidth[2], Globals.GlobalDefines.PDFPaperSizeLength[2]);
 
                 }
 

@@ -415,11 +415,11 @@ namespace BLASTPlanSystem.Reports
                 embReport.ReportEmbeddedResource = "HookupsReport";
                 if (mDocSettings.MeasurementUnits == GlobalDefines.eMeasurementUnits.Metres)
                 {
-                    embReport.DefaultPageSettings.PaperSize = new PaperSize(GlobalDefines.PDFPaperSizes[0], GlobalDefines.PDFPaperSizeWidth[0], GlobalDefines.PDFPaperSizeLength[0]);
+                    embReport.PaperSize = new PaperSize(GlobalDefines.PDFPaperSizes[0], GlobalDefines.PDFPaperSizeWidth[0], GlobalDefines.PDFPaperSizeLength[0]);
                 }
                 else
                 {
-                    embReport.DefaultPageSettings.PaperSize = new PaperSize(GlobalDefines.PDFPaperSizes[2], GlobalDefines.PDFPaperSizeWidth[2], GlobalDefines.PDFPaperSizeLength[2]);
+                    embReport.PaperSize = new PaperSize(GlobalDefines.PDFPaperSizes[2], GlobalDefines.PDFPaperSizeWidth[2], GlobalDefines.PDFPaperSizeLength[2]);
                 }
                 embReport.UseDefaultPageMargins = false;
                 embReport.PrintPDF(fileName);

@@ -407,11 +407,11 @@ namespace BLASTPlanSystem.Reports
 
                 if (this.mDocSettings.MeasurementUnits == GlobalDefines.eMeasurementUnits.Metres)
                 {
-                    rp.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize(GlobalDefines.PDFPaperSizes[0], GlobalDefines.PDFPaperSizeWidth[0], GlobalDefines.PDFPaperSizeLength[0]);
+                    rp.PaperSize = new System.Drawing.Printing.PaperSize(GlobalDefines.PDFPaperSizes[0], GlobalDefines.PDFPaperSizeWidth[0], GlobalDefines.PDFPaperSizeLength[0]);
                 }
                 else
                 {
-                    rp.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize(GlobalDefines.PDFPaperSizes[2], GlobalDefines.PDFPaperSizeWidth[2], GlobalDefines.PDFPaperSizeLength[2]);
+                    rp.PaperSize = new System.Drawing.Printing.PaperSize(GlobalDefines.PDFPaperSizes[2], GlobalDefines.PDFPaperSizeWidth[2], GlobalDefines.PDFPaperSizeLength[2]);
                 }
                 rp.UseDefaultPageMargins = false;
 
