@@ -812,7 +812,9 @@ namespace BLASTPlanSystem.Forms
 
     public new void ActivateMdiChild(Form form)
     {
-      base.ActivateMdiChild(form);
+      // Mono cannot deactivate (null); there, activating the active child again tells of its activation
+      if ((form != null) || (Type.GetType("Mono.Runtime") == null))
+        base.ActivateMdiChild(form);
     }
 
     private IDockContent GetContentFromPersistString(string persistString)

@@ -127,11 +127,18 @@ namespace BLASTPlanSystem.Forms
             mainForm.MdiChildActivate -= new EventHandler(MdiParent_MdiChildActivate);
             if ((e.CloseReason != CloseReason.MdiFormClosing) && mainForm.IsHandleCreated)
             {
-                // once the window has gone: the open documents, and the menus when no drawing is left
+                // once the window has gone: the open documents, then the drawing now active (not every platform
+                // tells of it), or the menus of no drawing
                 mainForm.BeginInvoke(new MethodInvoker(delegate
                 {
+                    formMDIDrawing activeForm = mainForm.ActiveMdiChild as formMDIDrawing;
+
                     ActiveDocumentSettings.ResetDocumentSettingsList(mainForm);
-                    if (mainForm.ActiveMdiChild == null)
+                    if (activeForm != null)
+                    {
+                        activeForm.MdiParent_MdiChildActivate(mainForm, EventArgs.Empty);
+                    }
+                    else
                     {
                         mainForm.PropertyDisplayObject = null;
                         mainForm.UpdateMenu(true);
