@@ -259,13 +259,15 @@ namespace BLASTPlanSystem.Forms
         }
 
         /// <summary>
-        /// A left click on a grip of the selection drags the grips with the program's own grip move.
+        /// A left click on a grip of the selection drags the grips with the program's own grip move (while grips may be
+        /// edited, and no command waits for input).
         /// </summary>
         private void BaseControl_vdMouseDown(MouseEventArgs e, ref bool cancel)
         {
             vdDocument doc = vdScrollableControlBase.BaseControl.ActiveDocument;
             vdSelection res = GetGripSelection(false);
-            if ((e.Button != MouseButtons.Left) || (Control.ModifierKeys != Keys.None) || (res == null) || (res.Count == 0) || (doc.CommandAction.OpenLoops > 0))
+            if ((e.Button != MouseButtons.Left) || (Control.ModifierKeys != Keys.None) || !doc.EnableAutoGripOn ||
+                (res == null) || (res.Count == 0) || (doc.CommandAction.OpenLoops > 0))
             {
                 return;
             }
