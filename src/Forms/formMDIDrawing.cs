@@ -127,11 +127,18 @@ namespace BLASTPlanSystem.Forms
             mainForm.MdiChildActivate -= new EventHandler(MdiParent_MdiChildActivate);
             if ((e.CloseReason != CloseReason.MdiFormClosing) && mainForm.IsHandleCreated)
             {
-                // once the window has gone: the open documents, and the menus when no drawing is left
+                // once the window has gone: the open documents, then the drawing now active (not every platform
+                // tells of it), or the menus of no drawing
                 mainForm.BeginInvoke(new MethodInvoker(delegate
                 {
+                    formMDIDrawing activeForm = mainForm.ActiveMdiChild as formMDIDrawing;
+
                     ActiveDocumentSettings.ResetDocumentSettingsList(mainForm);
-                    if (mainForm.ActiveMdiChild == null)
+                    if (activeForm != null)
+                    {
+                        activeForm.MdiParent_MdiChildActivate(mainForm, EventArgs.Empty);
+                    }
+                    else
                     {
                         mainForm.PropertyDisplayObject = null;
                         mainForm.UpdateMenu(true);
@@ -252,13 +259,15 @@ namespace BLASTPlanSystem.Forms
         }
 
         /// <summary>
-        /// A left click on a grip of the selection drags the grips with the program's own grip move.
+        /// A left click on a grip of the selection drags the grips with the program's own grip move (while grips may be
+        /// edited, and no command waits for input).
         /// </summary>
         private void BaseControl_vdMouseDown(MouseEventArgs e, ref bool cancel)
         {
             vdDocument doc = vdScrollableControlBase.BaseControl.ActiveDocument;
             vdSelection res = GetGripSelection(false);
-            if ((e.Button != MouseButtons.Left) || (Control.ModifierKeys != Keys.None) || (res == null) || (res.Count == 0) || (doc.CommandAction.OpenLoops > 0))
+            if ((e.Button != MouseButtons.Left) || (Control.ModifierKeys != Keys.None) || !doc.EnableAutoGripOn ||
+                (res == null) || (res.Count == 0) || (doc.CommandAction.OpenLoops > 0))
             {
                 return;
             }
