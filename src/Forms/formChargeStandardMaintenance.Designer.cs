@@ -1031,7 +1031,8 @@ namespace BLASTPlanSystem.Forms
 		private void bindingSourceChargeStandard_PositionChanged(object sender, System.EventArgs e)
 		{
 			
-			if (bindingSourceChargeStandard.Current is DataRowView && ((DataRowView)bindingSourceChargeStandard.Current).Row is BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow) {
+			// Position first: Mono reports position -1 over a filled list while it rebinds, where Current throws
+			if (bindingSourceChargeStandard.Position >= 0 && bindingSourceChargeStandard.Current is DataRowView && ((DataRowView)bindingSourceChargeStandard.Current).Row is BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow) {
 				userControlChargeStandardList1.ChargeStandardId = ((BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow)(((DataRowView)bindingSourceChargeStandard.Current).Row)).CSID;
 			} else {
 				userControlChargeStandardList1.ChargeStandardId =-1;
