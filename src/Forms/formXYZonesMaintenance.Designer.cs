@@ -255,7 +255,6 @@ namespace BLASTPlanSystem.Forms
 				// 
 				// bindingSourceZones
 				// 
-				this.bindingSourceZones.DataMember = "Zones";
 				this.bindingSourceZones.DataSource = this.dataSetZones;
 				// 
 				// dataSetZones
@@ -341,6 +340,8 @@ namespace BLASTPlanSystem.Forms
 				((System.ComponentModel.ISupportInitialize)(this.bindingSourceZones)).EndInit();
 				((System.ComponentModel.ISupportInitialize)(this.dataSetZones)).EndInit();
 				((System.ComponentModel.ISupportInitialize)(this.Zones)).EndInit();
+				// the member after the data set has its table: Mono drops a member the data source does not have yet
+				this.bindingSourceZones.DataMember = "Zones";
 				// after EndInit: Mono raises CurrentChanged while the data set ends its initialisation, on the data set itself
 				this.bindingSourceZones.CurrentChanged += new System.EventHandler(this.bindingSourceZones_CurrentChanged);
 				this.ResumeLayout(false);
