@@ -1484,10 +1484,11 @@ namespace BLASTPlanSystem.Forms
                         buttonWizardPrevious.Enabled = true;
                         buttonTemplate.Enabled = false;
 
-                        DelimCharCheckChanged(this, EventArgs.Empty);
-
+                        // the grid shown before it is filled: Mono binds a hidden grid's columns only once it shows
                         dataGridViewImport.Visible = true;
                         dataGridViewImport.Dock = DockStyle.Fill;
+
+                        DelimCharCheckChanged(this, EventArgs.Empty);
 
                         splitContainerUltraGrids.Visible = false;
                         splitContainerUltraGrids.Dock = DockStyle.None;

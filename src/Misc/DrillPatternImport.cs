@@ -989,6 +989,9 @@ namespace BLASTPlanSystem.Misc
                             if (currCol >= mDataTable.Columns.Count)
                             {
                                 mDataTable.Columns.Add();
+                                // bound anew: Mono's grid takes up a column added to its table only on a new binding
+                                mDataGrid.DataSource = null;
+                                mDataGrid.DataSource = mDataTable;
                                 mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
                             }
 
@@ -1156,6 +1159,9 @@ namespace BLASTPlanSystem.Misc
 
                 mDataTable.Columns.Clear();
                 mDataTable.Columns.Add();
+                // bound anew: Mono's grid takes up a column added to its table only on a new binding
+                mDataGrid.DataSource = null;
+                mDataGrid.DataSource = mDataTable;
                 mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
             }
             else
