@@ -319,7 +319,6 @@ namespace BLASTPlanSystem.Forms
             // 
             // bindingSourceResults
             // 
-            this.bindingSourceResults.DataMember = "Results";
             this.bindingSourceResults.DataSource = this.dataSetResults;
             // 
             // buttonClose
@@ -363,6 +362,8 @@ namespace BLASTPlanSystem.Forms
             ((System.ComponentModel.ISupportInitialize)(this.dataTable1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewResults)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSourceResults)).EndInit();
+            // the member after the data set has its table: Mono drops a member the data source does not have yet
+            this.bindingSourceResults.DataMember = "Results";
             // after EndInit: Mono checks a sort column against the list, which it binds only at EndInit
             this.bindingSourceResults.Sort = "Length";
             this.ResumeLayout(false);

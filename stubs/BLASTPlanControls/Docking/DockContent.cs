@@ -93,6 +93,15 @@ namespace BLASTPlanControls.Docking
             IsHidden = true;
         }
 
+        // Shows the window again where it was hidden, or as a plain form while it has no dock panel.
+        public new void Show()
+        {
+            if (mDockPanel == null)
+                base.Show();
+            else
+                IsHidden = false;
+        }
+
         protected virtual string GetPersistString()
         {
             return GetType().ToString();
