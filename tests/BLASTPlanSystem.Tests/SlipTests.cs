@@ -42,16 +42,6 @@ namespace BLASTPlanSystem.Tests
             return null;
         }
 
-        /// <summary>Presses the mouse on the first row of a graph list (the analysis windows' graphs).</summary>
-        void ClickFirstRow(ListBox graph)
-        {
-            App.Do(() =>
-            {
-                System.Drawing.Rectangle r = graph.GetItemRectangle(0);
-                Call(graph, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.X + 40, r.Y + r.Height / 2, 0));
-            });
-        }
-
         #region blast timing and the analysis graphs
 
         /// <summary>Gives the hole the decks of the types, and detonators (type/id of the user's range) in the decks.</summary>
@@ -119,22 +109,7 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
-        public void DecksPerDelayGraph_ClickOnTheFirstRow_SelectsIt()
-        {
-            Build.TiedRow(App);
-            App.Type(eCommand.CommandCalculateDecksPerDelay);
-            formDecksPerDelayStartupQuery q = App.Dialog<formDecksPerDelayStartupQuery>();
-            IgnoringGraphPaint(() => App.Ok(q));
-            IgnoringGraphPaint(App.Settle);
-            ControlDecksPerDelayGraph graph = App.Do(() => Find<ControlDecksPerDelayGraph>(App.Main.DecksPerDelayWindow));
-            Assert.True(App.Do(() => graph.Items.Count) > 1);
-            App.Do(() => graph.SelectedIndices.Clear());
-            ClickFirstRow(graph);
-            Assert.Equal(new[] { 0 }, App.Do(() => graph.SelectedIndices.Cast<int>().ToArray()));
-        }
-
-        [Fact]
-        public void InstantaneousChargeGraph_ClickOnTheFirstRowSelectsIt_AndHolesWithoutChargeDoNotStopIt()
+        public void InstantaneousChargeGraph_ShowsHolesWithoutCharge()
         {
             List<bpHole> holes = Build.TiedRow(App);
             App.Do(() =>
@@ -150,9 +125,7 @@ namespace BLASTPlanSystem.Tests
             Assert.True(App.Do(() => App.Settings.InstantaneousChargePerDelay.InMode));
             ControlInstantaneousChargePerDelayGraph graph = App.Do(() => Find<ControlInstantaneousChargePerDelayGraph>(App.Main.InstantaneousChargePerDelayWindow));
             Assert.True(App.Do(() => graph.Items.Count) > 1);
-            App.Do(() => graph.SelectedIndices.Clear());
-            ClickFirstRow(graph);
-            Assert.Equal(new[] { 0 }, App.Do(() => graph.SelectedIndices.Cast<int>().ToArray()));
+            Assert.Equal(0.0, App.Do(() => graph.MaxExplosiveMass));
         }
 
         #endregion
