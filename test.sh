@@ -5,4 +5,4 @@ cd "$(dirname "$0")"
 dotnet build BLASTPlanSystem.slnx -nologo -v:q
 export MONO_IOMAP=all
 xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-  tests/BLASTPlanSystem.Tests/bin/Debug/net48/BLASTPlanSystem.Tests.dll -parallel none "$@"
+  tests/BLASTPlanSystem.Tests/bin/Debug/net48/BLASTPlanSystem.Tests.dll -parallel none -noshadow "$@"
