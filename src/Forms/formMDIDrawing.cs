@@ -25,6 +25,7 @@ namespace BLASTPlanSystem.Forms
     {
         private bool mAllowPropertyGridChange = true;
         private bool mForceClose = false;
+        private bpDocumentSettings mSettings; // the settings whose electronic objects were initialised
 
         public formMDIDrawing()
         {
@@ -39,7 +40,8 @@ namespace BLASTPlanSystem.Forms
 
             // a new drawing: the default layers first, as the settings set their states
             classLayers.AddDefaultLayers(doc, true);
-            bpDocumentSettings.GetDocumentSettingsObject(doc, BLASTPlanMenuController.MainForm.NewDocumentCreationDetonatorType);
+            mSettings = bpDocumentSettings.GetDocumentSettingsObject(doc, BLASTPlanMenuController.MainForm.NewDocumentCreationDetonatorType);
+            mSettings.DoElectronicLicensedInitialise();
             doc.IsModified = false;
         }
 
@@ -68,6 +70,14 @@ namespace BLASTPlanSystem.Forms
                 // the settings are looked up again, as opening a file replaces the document's content
                 ActiveDocumentSettings.ResetDocumentSettingsList(mainForm);
                 ActiveDocumentSettings.DocumentSettings = bpDocumentSettings.GetDocumentSettingsObject(doc);
+                if (mSettings != ActiveDocumentSettings.DocumentSettings)
+                {
+                    // an opened file brought its own settings; its objects find each other by handle first
+                    mSettings = ActiveDocumentSettings.DocumentSettings;
+                    doc.Update();
+                    mSettings.ApplyDocumentSettings();
+                    mSettings.DoElectronicLicensedInitialise();
+                }
                 if (!mainForm.SuspendDrawStartupShutdown)
                 {
                     ActiveDocumentSettings.DocumentSettings.AnalysisObjectList.DoDocumentChanged(ActiveDocumentSettings.DocumentSettings.BlastSets.GetOkToCalc(doc, false));
@@ -127,11 +137,18 @@ namespace BLASTPlanSystem.Forms
             mainForm.MdiChildActivate -= new EventHandler(MdiParent_MdiChildActivate);
             if ((e.CloseReason != CloseReason.MdiFormClosing) && mainForm.IsHandleCreated)
             {
-                // once the window has gone: the open documents, and the menus when no drawing is left
+                // once the window has gone: the open documents, then the drawing now active (not every platform
+                // tells of it), or the menus of no drawing
                 mainForm.BeginInvoke(new MethodInvoker(delegate
                 {
+                    formMDIDrawing activeForm = mainForm.ActiveMdiChild as formMDIDrawing;
+
                     ActiveDocumentSettings.ResetDocumentSettingsList(mainForm);
-                    if (mainForm.ActiveMdiChild == null)
+                    if (activeForm != null)
+                    {
+                        activeForm.MdiParent_MdiChildActivate(mainForm, EventArgs.Empty);
+                    }
+                    else
                     {
                         mainForm.PropertyDisplayObject = null;
                         mainForm.UpdateMenu(true);
@@ -252,13 +269,15 @@ namespace BLASTPlanSystem.Forms
         }
 
         /// <summary>
-        /// A left click on a grip of the selection drags the grips with the program's own grip move.
+        /// A left click on a grip of the selection drags the grips with the program's own grip move (while grips may be
+        /// edited, and no command waits for input).
         /// </summary>
         private void BaseControl_vdMouseDown(MouseEventArgs e, ref bool cancel)
         {
             vdDocument doc = vdScrollableControlBase.BaseControl.ActiveDocument;
             vdSelection res = GetGripSelection(false);
-            if ((e.Button != MouseButtons.Left) || (Control.ModifierKeys != Keys.None) || (res == null) || (res.Count == 0) || (doc.CommandAction.OpenLoops > 0))
+            if ((e.Button != MouseButtons.Left) || (Control.ModifierKeys != Keys.None) || !doc.EnableAutoGripOn ||
+                (res == null) || (res.Count == 0) || (doc.CommandAction.OpenLoops > 0))
             {
                 return;
             }
