@@ -230,8 +230,6 @@ namespace BLASTPlanSystem.CustomControls
 
                     for (int i = 0; i < mZoomedListCount; i++)
                     {
-                        this.Items.Add("");
-
                         mHPDItems[i] = new DecksPerDelayDisplayItem();
 
                         mHPDItems[i].DisplayTime = true;
@@ -252,6 +250,8 @@ namespace BLASTPlanSystem.CustomControls
 
                         if (mHPDItems[i].DecksCount > mMaxDecksCount)
                             mMaxDecksCount = mHPDItems[i].DecksCount;
+
+                        this.Items.Add("");
 
                         startTime += multiple;
                     }

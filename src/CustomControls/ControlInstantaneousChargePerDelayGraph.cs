@@ -293,9 +293,6 @@ namespace BLASTPlanSystem.CustomControls
 
                         for (int i = 0; i < mZoomedListCount; i++)
                         {
-                            // Add a new display item after the initiation point
-                            this.Items.Add("");
-
                             // Add a new data item to the display list
                             mHPDItems[i] = new InstantaneousChargePerDelayDisplayItem();
                             mHPDItems[i].DisplayTime = true;
@@ -322,6 +319,9 @@ namespace BLASTPlanSystem.CustomControls
                             {
                                 mMaxExplosiveMass = mHPDItems[i].InstantaneousChargeTotal;
                             }
+
+                            // Add a new display item after the initiation point
+                            this.Items.Add("");
 
                             modRem += mod;
                         }
