@@ -76,6 +76,11 @@ namespace BLASTPlanSystem.Forms
                 // None keeps the dialog open so the user can tick a zone.
                 this.DialogResult = DialogResult.None;
             }
+            else
+            {
+                // Mono closes a dialog as soon as the button's own DialogResult is set, so OK is set here.
+                this.DialogResult = DialogResult.OK;
+            }
         }
     }
 }

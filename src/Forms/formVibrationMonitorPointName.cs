@@ -68,6 +68,11 @@ namespace BLASTPlanSystem.Forms
                     System.Windows.Forms.MessageBox.Show(Properties.Resources.frmMonitorPointNameNameInUse);
                     DialogResult = System.Windows.Forms.DialogResult.None;
                 }
+                else
+                {
+                    // Mono closes a dialog as soon as the button's own DialogResult is set, so OK is set here.
+                    DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
             }
             else
             {

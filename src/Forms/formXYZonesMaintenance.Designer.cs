@@ -255,7 +255,6 @@ namespace BLASTPlanSystem.Forms
 				// 
 				// bindingSourceZones
 				// 
-				this.bindingSourceZones.DataMember = "Zones";
 				this.bindingSourceZones.DataSource = this.dataSetZones;
 				this.bindingSourceZones.CurrentChanged += new System.EventHandler(this.bindingSourceZones_CurrentChanged);
 				// 
@@ -342,6 +341,7 @@ namespace BLASTPlanSystem.Forms
 				((System.ComponentModel.ISupportInitialize)(this.bindingSourceZones)).EndInit();
 				((System.ComponentModel.ISupportInitialize)(this.dataSetZones)).EndInit();
 				((System.ComponentModel.ISupportInitialize)(this.Zones)).EndInit();
+				this.bindingSourceZones.DataMember = "Zones"; // Mono: once the data set has its table (a member it lacks is dropped)
 				this.ResumeLayout(false);
 
 			}
