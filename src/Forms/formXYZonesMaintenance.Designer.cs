@@ -256,7 +256,6 @@ namespace BLASTPlanSystem.Forms
 				// bindingSourceZones
 				// 
 				this.bindingSourceZones.DataSource = this.dataSetZones;
-				this.bindingSourceZones.CurrentChanged += new System.EventHandler(this.bindingSourceZones_CurrentChanged);
 				// 
 				// dataSetZones
 				// 
@@ -342,6 +341,8 @@ namespace BLASTPlanSystem.Forms
 				((System.ComponentModel.ISupportInitialize)(this.dataSetZones)).EndInit();
 				((System.ComponentModel.ISupportInitialize)(this.Zones)).EndInit();
 				this.bindingSourceZones.DataMember = "Zones"; // Mono: once the data set has its table (a member it lacks is dropped)
+				// after EndInit: Mono raises CurrentChanged while the data set ends its initialisation, on the data set itself
+				this.bindingSourceZones.CurrentChanged += new System.EventHandler(this.bindingSourceZones_CurrentChanged);
 				this.ResumeLayout(false);
 
 			}
