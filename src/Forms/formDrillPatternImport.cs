@@ -861,7 +861,6 @@ namespace BLASTPlanSystem.Forms
             // 
             // buttonImport
             // 
-            this.buttonImport.DialogResult = System.Windows.Forms.DialogResult.OK;
             resources.ApplyResources(this.buttonImport, "buttonImport");
             this.buttonImport.Name = "buttonImport";
             this.buttonImport.Click += new System.EventHandler(this.buttonImport_Click);
@@ -1484,13 +1483,13 @@ namespace BLASTPlanSystem.Forms
                         buttonWizardPrevious.Enabled = true;
                         buttonTemplate.Enabled = false;
 
-                        DelimCharCheckChanged(this, EventArgs.Empty);
-
                         dataGridViewImport.Visible = true;
                         dataGridViewImport.Dock = DockStyle.Fill;
 
                         splitContainerUltraGrids.Visible = false;
                         splitContainerUltraGrids.Dock = DockStyle.None;
+
+                        DelimCharCheckChanged(this, EventArgs.Empty); // Mono: once the grid shows, so it binds the file's columns
 
                         this.Refresh();
                     }
@@ -1873,6 +1872,7 @@ namespace BLASTPlanSystem.Forms
             }
             else
             {
+                this.DialogResult = DialogResult.OK; // Mono closes on the button's own result before this handler runs
                 if (mCanChangeFileName)
                 {
                     Forms.formMDIDrawing childForm = (Forms.formMDIDrawing)Menus.BLASTPlanMenuController.MainForm.ActiveMdiChild;

@@ -989,7 +989,8 @@ namespace BLASTPlanSystem.Misc
                             if (currCol >= mDataTable.Columns.Count)
                             {
                                 mDataTable.Columns.Add();
-                                mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
+                                if (mDataGrid.Columns.Count > 0) // Mono: a bound grid does not follow new table columns
+                                    mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
                             }
 
                             dataValue = dataLine.Substring(0, dataLine.IndexOf(CSVChar));
@@ -1017,6 +1018,9 @@ namespace BLASTPlanSystem.Misc
 
                         newLine++;
                     }
+
+                    mDataGrid.DataSource = null; // Mono: rebinding shows the columns the file added
+                    mDataGrid.DataSource = mDataTable;
 
                     // This time populate the data with data
                     newLine = Range.Top;
@@ -1156,7 +1160,8 @@ namespace BLASTPlanSystem.Misc
 
                 mDataTable.Columns.Clear();
                 mDataTable.Columns.Add();
-                mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
+                if (mDataGrid.Columns.Count > 0) // Mono: a bound grid does not follow new table columns
+                    mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
             }
             else
             {
