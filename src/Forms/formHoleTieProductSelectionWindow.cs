@@ -194,7 +194,7 @@ namespace BLASTPlanSystem.Forms
             {
                 if (e.Data != null && e.Data.GetDataPresent(typeof(BLASTPlanSystem.Misc.ProductDataDragDrop)))
                 {
-                    var dropData = (BLASTPlanSystem.Misc.ProductDataDragDrop)e.Data.GetData(DataFormats.Serializable, true);
+                    var dropData = (BLASTPlanSystem.Misc.ProductDataDragDrop)e.Data.GetData(typeof(BLASTPlanSystem.Misc.ProductDataDragDrop)); // Mono keeps no Serializable format
                     var targetControl = (BLASTPlanSystem.CustomControls.componentProductButton)sender;
                     if (dropData != null && dropData.DropOrigin == BLASTPlanSystem.Misc.ProductDataDragDrop.DropOriginType.ProductSelection)
                     {
@@ -381,7 +381,7 @@ namespace BLASTPlanSystem.Forms
                 e.Effect = DragDropEffects.None;
                 if (e.Data != null && e.Data.GetDataPresent(typeof(BLASTPlanSystem.Misc.ProductDataDragDrop)))
                 {
-                    var dropData = (BLASTPlanSystem.Misc.ProductDataDragDrop)e.Data.GetData(DataFormats.Serializable, true);
+                    var dropData = (BLASTPlanSystem.Misc.ProductDataDragDrop)e.Data.GetData(typeof(BLASTPlanSystem.Misc.ProductDataDragDrop)); // Mono keeps no Serializable format
                     if (dropData != null)
                     {
                         if (dropData.DropOrigin == BLASTPlanSystem.Misc.ProductDataDragDrop.DropOriginType.ProductSelection

@@ -42,7 +42,6 @@ namespace BLASTPlanSystem.Forms
             // buttonSelect
             // 
             resources.ApplyResources(this.buttonSelect, "buttonSelect");
-            this.buttonSelect.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonSelect.Name = "buttonSelect";
             this.buttonSelect.UseVisualStyleBackColor = true;
             this.buttonSelect.Click += new System.EventHandler(this.buttonSelect_Click);

@@ -128,6 +128,10 @@ namespace BLASTPlanSystem.Forms
             {
                 this.DialogResult = DialogResult.None;
             }
+            else
+            {
+                this.DialogResult = DialogResult.OK; // Mono closes on the button's own result before this handler runs
+            }
         }
 
         #endregion
