@@ -277,8 +277,7 @@ namespace BLASTPlanSystem.Forms
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewVibrationTimingObjects)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSourceMonitorObjectList)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dsVibrationAnalysisDummy)).EndInit();
-            // after EndInit: Mono checks a sort column against the list, which it binds only at EndInit
-            this.bindingSourceMonitorObjectList.Sort = "Name";
+            this.bindingSourceMonitorObjectList.Sort = "Name"; // after EndInit: Mono refuses a sort before the list is bound
             this.ResumeLayout(false);
         }
 

@@ -661,8 +661,7 @@ namespace BLASTPlanSystem.Forms
 			((System.ComponentModel.ISupportInitialize)(this.ultraGridTZNames)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.bindingSourceTZNames)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dsChargeStandardTmp)).EndInit();
-			// after EndInit: Mono checks a sort column against the list, which it binds only at EndInit
-			this.bindingSourceTZNames.Sort = "ID";
+			this.bindingSourceTZNames.Sort = "ID"; // after EndInit: Mono refuses a sort before the list is bound
 			this.panelChargeStandardEditGrid.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.ultraGridChargeStandards)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.bindingSourceChargeStandard)).EndInit();

@@ -15,6 +15,7 @@ using BLASTPlanSystem.DrawingObjects;
 using BLASTPlanSystem.Forms;
 using BLASTPlanSystem.Globals;
 using BLASTPlanSystem.Menus;
+using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using Xunit;
@@ -111,12 +112,30 @@ namespace BLASTPlanSystem.Tests
             });
         }
 
+        // the command line's state: commands running, requests for input waiting
+        static readonly Type sInput = typeof(VectorDraw.Professional.vdCommandLine.vdCommandLine).Assembly.GetType("VectorDraw.Actions.ActionInput", true);
+        static readonly FieldInfo sCommandDepth = sInput.GetField("CommandDepth", BindingFlags.Static | BindingFlags.NonPublic);
+        static readonly FieldInfo sWaiting = sInput.GetField("sWaiting", BindingFlags.Static | BindingFlags.NonPublic);
+        static readonly FieldInfo sTyped = sInput.GetField("sTyped", BindingFlags.Static | BindingFlags.NonPublic);
+
+        /// <summary>
+        /// At rest: what was typed has been taken, and no command runs or the running one waits for the user (typed
+        /// input or a modal window).
+        /// </summary>
+        bool AtRest()
+        {
+            if (((System.Collections.ICollection)sTyped.GetValue(null)).Count > 0) return false;
+            return (int)sCommandDepth.GetValue(null) == 0 || ((System.Collections.ICollection)sWaiting.GetValue(null)).Count > 0 ||
+                   Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.Modal);
+        }
+
         /// <summary>Waits until the program has handled what was sent to it (it may now wait for input or a dialog).</summary>
         public void Settle()
         {
-            for (int i = 0; i < 4; i++)
+            DateTime end = DateTime.Now + Timeout;
+            for (int i = 0; i < 4 || !Do(() => AtRest()); i++)
             {
-                Do(() => { });
+                if (DateTime.Now > end) throw new TimeoutException("The program did not come to rest. " + Describe());
                 Thread.Sleep(15);
             }
             ThrowErrors();
@@ -241,16 +260,17 @@ namespace BLASTPlanSystem.Tests
         /// <summary>Clicks a button (or any control) of a window.</summary>
         public void Click(Control c)
         {
+            Assert.True(Do(() => c.Visible && c.Enabled), c.Name + " cannot be clicked: it is hidden or disabled. " + Describe());
             Post(() =>
             {
                 IButtonControl b = c as IButtonControl;
-                if (b != null && c.Enabled) b.PerformClick();
+                if (b != null) b.PerformClick();
                 else typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
             });
             Settle();
         }
 
-        public void Click(Form form, string controlName) { Click(Ctl<Control>(form, controlName)); }
+        public void Click(Control form, string controlName) { Click(Ctl<Control>(form, controlName)); }
 
         /// <summary>Presses a window's OK: its AcceptButton, or else the button named buttonOK/OK.</summary>
         public void Ok(Form form)
@@ -416,7 +436,7 @@ namespace BLASTPlanSystem.Tests
 
     /// <summary>The base of every test class: the program at rest, no drawing open.</summary>
     [Collection("App")]
-    public abstract class AppTest
+    public abstract class AppTest : IDisposable
     {
         protected readonly App App;
 
@@ -424,6 +444,14 @@ namespace BLASTPlanSystem.Tests
         {
             App = app;
             app.Clean();
+        }
+
+        /// <summary>A message box the test did not answer fails it: the program reported something unexpected.</summary>
+        public void Dispose()
+        {
+            string message = App.ShowingMessage();
+            App.Clean();
+            if (message != null) throw new Xunit.Sdk.XunitException("A message box was left open: " + message);
         }
     }
 }

@@ -93,7 +93,7 @@ namespace BLASTPlanControls.Docking
             IsHidden = true;
         }
 
-        // Shows the window again where it was hidden, or as a plain form while it has no dock panel.
+        // Shows the content again where it was (a content never docked shows as a plain form).
         public new void Show()
         {
             if (mDockPanel == null)
