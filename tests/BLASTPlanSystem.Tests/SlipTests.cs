@@ -77,17 +77,6 @@ namespace BLASTPlanSystem.Tests
             }
         }
 
-        /// <summary>
-        /// Under Mono a list box paints while items are added to it, and the analysis graphs' paint then meets an
-        /// item not yet filled in (a NullReferenceException in OnDrawItem, which the paint swallows); those pass here.
-        /// </summary>
-        static void IgnoringGraphPaint(Action a)
-        {
-            try { a(); }
-            catch (Exception e) when ((e is AggregateException ? ((AggregateException)e).InnerExceptions : (IEnumerable<Exception>)new[] { e })
-                                      .All(x => x is NullReferenceException && x.StackTrace.Contains("OnDrawItem"))) { }
-        }
-
         [Fact]
         public void UntimedChargeDeck_TakesTheNearestChargeDecksTimes_NotAStemmingDecks()
         {
@@ -119,9 +108,7 @@ namespace BLASTPlanSystem.Tests
                 App.Settings.BlastSets.CalculateHoleChargeStandards(App.Settings);
             });
             App.Type(eCommand.CommandCalculateInstantaneousChargePerDelay);
-            formDecksPerDelayStartupQuery q = App.Dialog<formDecksPerDelayStartupQuery>();
-            IgnoringGraphPaint(() => App.Ok(q));
-            IgnoringGraphPaint(App.Settle);
+            App.Ok(App.Dialog<formDecksPerDelayStartupQuery>());
             Assert.True(App.Do(() => App.Settings.InstantaneousChargePerDelay.InMode));
             ControlInstantaneousChargePerDelayGraph graph = App.Do(() => Find<ControlInstantaneousChargePerDelayGraph>(App.Main.InstantaneousChargePerDelayWindow));
             Assert.True(App.Do(() => graph.Items.Count) > 1);
@@ -284,7 +271,7 @@ namespace BLASTPlanSystem.Tests
 
         #endregion
 
-        #region data: units, saved drawings and patterns, charge standards
+        #region data: units, reports, saved drawings and patterns, charge standards
 
         [Fact]
         public void BlastPlanFormatImport_InAFeetDrawing_ConvertsMetresToFeet()
@@ -302,6 +289,24 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
+        public void ReportPdf_HasTheDrawingsPaperSize_AndOneCentimetreMargins()
+        {
+            App.NewDrawing(false);
+            Build.Holes(App, "0,0");
+            string file = App.File("items.pdf");
+            formItemsUsed report = App.Do(() => new formItemsUsed(App.Settings));
+            App.Do(() => Call(report, "ReportProcess"));
+            App.Post(() => Call(report, "ReportPrintPDF", file));
+            App.Message();   // the written PDF is then shown; no viewer can be started here
+            App.Do(() => report.Dispose());
+            string pdf = File.ReadAllText(file);
+            // A4 (8.27 x 11.69 in) in points; the text starts 1 cm (28.35 pt) from the left
+            Assert.Contains("/MediaBox [0 0 595.44 841.68]", pdf);
+            Assert.Contains(" Td", pdf);
+            Assert.Equal(28.35, double.Parse(pdf.Split(new[] { " TL " }, StringSplitOptions.None)[1].Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture), 0);
+        }
+
+        [Fact]
         public void MonitorPoint_FactorCAndTextHeight_AreSavedAndReadBack()
         {
             App.NewDrawing(false);
@@ -310,12 +315,8 @@ namespace BLASTPlanSystem.Tests
             string file = App.File("monitor.alledex");
             Assert.True(App.Do(() => classCommandLineExtension.SaveBLASTPlanDocument(App.Main, file, true)));
             App.Clean();
-            // read back into a new drawing window as File Open does (its window activation fails under Mono)
-            App.Do(() =>
-            {
-                App.Main.createForm(GlobalDefines.eDocumentType.SurfaceNonElectric);
-                using (Stream s = File.OpenRead(file)) Assert.True(App.Doc.LoadFromMemory(s, true));
-            });
+            App.Type(eCommand.CommandFileOpen);
+            App.FileDialog(file);
             bpVibrationAnalysisMonitorPoint back = App.All<bpVibrationAnalysisMonitorPoint>().Single();
             Assert.Equal(1.75, App.Do(() => back.MonitorPointC));
             Assert.Equal(3.5, App.Do(() => back.TextHeight));
@@ -399,7 +400,13 @@ namespace BLASTPlanSystem.Tests
         formChargeStandardMaintenance ChargeStandards(out DSChargeStandard ds)
         {
             App.NewDrawing(false);
-            App.Type(eCommand.CommandDocumentChargeStandardEditor);
+            try { App.Type(eCommand.CommandDocumentChargeStandardEditor); }
+            catch (Exception)
+            {
+                formChargeStandardMaintenance open = App.Do(() => Application.OpenForms.OfType<formChargeStandardMaintenance>().FirstOrDefault());
+                if (open != null) Discard(open);
+                throw;
+            }
             formChargeStandardMaintenance f = App.Dialog<formChargeStandardMaintenance>();
             ds = App.Field<DSChargeStandard>(f, "mChargeStandardDataSet");
             return f;
