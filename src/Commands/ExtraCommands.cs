@@ -1581,7 +1581,7 @@ namespace BLASTPlanSystem.Commands
             formMDIDrawing childForm = BLASTPlanMenuController.MainForm.ActiveMdiChild as formMDIDrawing;
             if (childForm != null)
             {
-                vdSelection selectionSet = childForm.GetGripSelection(false);
+                vdSelection selectionSet = childForm.GetGripSelection(true); // an empty set when nothing was ever selected
                 //Gather all of the holes.
                 vdSelection holes = new vdSelection();
                 foreach (vdFigure entity in selectionSet)

@@ -1030,7 +1030,8 @@ namespace BLASTPlanSystem.Forms
 		private void bindingSourceChargeStandard_PositionChanged(object sender, System.EventArgs e)
 		{
 			
-			if (bindingSourceChargeStandard.Current is DataRowView && ((DataRowView)bindingSourceChargeStandard.Current).Row is BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow) {
+			// Mono raises this while a new list is bound, before the position is on it (Current would throw)
+			if (bindingSourceChargeStandard.Position >= 0 && bindingSourceChargeStandard.Current is DataRowView && ((DataRowView)bindingSourceChargeStandard.Current).Row is BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow) {
 				userControlChargeStandardList1.ChargeStandardId = ((BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow)(((DataRowView)bindingSourceChargeStandard.Current).Row)).CSID;
 			} else {
 				userControlChargeStandardList1.ChargeStandardId =-1;

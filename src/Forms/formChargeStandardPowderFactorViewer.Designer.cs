@@ -319,7 +319,6 @@ namespace BLASTPlanSystem.Forms
             // 
             // bindingSourceResults
             // 
-            this.bindingSourceResults.DataMember = "Results";
             this.bindingSourceResults.DataSource = this.dataSetResults;
             // 
             // buttonClose
@@ -363,6 +362,7 @@ namespace BLASTPlanSystem.Forms
             ((System.ComponentModel.ISupportInitialize)(this.dataTable1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewResults)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSourceResults)).EndInit();
+            this.bindingSourceResults.DataMember = "Results"; // Mono: once the data set has its table (a member it lacks is dropped)
             this.bindingSourceResults.Sort = "Length"; // after EndInit: Mono refuses a sort before the list is bound
             this.ResumeLayout(false);
             this.PerformLayout();
