@@ -1,19 +1,22 @@
-// Charge standards: how a hole's decks and primers follow from its standard's length rules, the document's charge
-// standard editor, assigning standards to holes, and charge standard files.
+// Charge standards: giving holes a standard, the lookup rules that turn a standard's length rule into decks and
+// primers, the maintenance window (copy, save/load file, Z timing zones) and the powder factor viewer.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BLASTPlanSystem.ChargeStandard;
 using BLASTPlanSystem.Commands;
+using BLASTPlanSystem.CustomControls;
 using BLASTPlanSystem.Datasets;
 using BLASTPlanSystem.DrawingObjects;
 using BLASTPlanSystem.Forms;
 using BLASTPlanSystem.Globals;
+using Infragistics.Win.UltraWinEditors;
+using VectorDraw.Professional.vdPrimaries;
 using Xunit;
-using Deck = BLASTPlanSystem.ChargeStandard.ChargeStandardGlobals.eDeckType;
 
 namespace BLASTPlanSystem.Tests
 {
@@ -21,184 +24,197 @@ namespace BLASTPlanSystem.Tests
     {
         public ChargeStandardTests(App app) : base(app) { }
 
-        /// <summary>
-        /// Standard 7 with one length rule [5, 15): from the toe a bulk deck filling what is left (density 1.0,
-        /// a primer 1 m above its bottom with a 25 ms offset, or the 42 ms product for non-electric primers), then
-        /// 3 m of stemming. Standard 8 with one rule [5, 20): bulk 60 %, 1 m air, bulk 40 %, 2 m stemming.
-        /// </summary>
-        static DSChargeStandard Standards()
+        // the default standards: 1 "Single Deck" (2..30: bulk to fill, 2.5 stemming; primer 0.5 up the deck),
+        // 2 "Toe Load and Deck" (6..40: 1.5 packaged 65 mm at 1.15, 0.4 gas bag, bulk to fill, 2.5 stemming)
+        static double Mass(double dia, double length, double density) { return Math.PI * dia * dia / 4 * length * density * 1000; }
+
+        double[] Lengths(bpHole h) { return App.Do(() => h.DeckArrayLengths.Cast<double>().ToArray()); }
+        int[] Types(bpHole h) { return App.Do(() => h.DeckArrayTypes.Cast<int>().ToArray()); }
+
+        void SetStandard(string name)
         {
-            DSChargeStandard ds = new DSChargeStandard();
-            ChargeStandardGlobals.InitialiseChargeStandardDataset(ds);
-            AddStandard(ds, 7, "Bottom", 5, 15, new[] { Tuple.Create(Deck.ExplosiveBulk, 0.0, 100, true), Tuple.Create(Deck.InertCutting, 3.0, 0, false) });
-            AddStandard(ds, 8, "Split", 5, 20, new[] { Tuple.Create(Deck.ExplosiveBulk, 0.0, 60, false), Tuple.Create(Deck.InertAir, 1.0, 0, false), Tuple.Create(Deck.ExplosiveBulk, 0.0, 40, false), Tuple.Create(Deck.InertCutting, 2.0, 0, false) });
-            return ds;
-        }
-
-        /// <summary>Decks (type, fixed length or 0 for fill, fill %, whether it has the primer) from the toe up.</summary>
-        static void AddStandard(DSChargeStandard ds, long id, string name, double from, double to, Tuple<Deck, double, int, bool>[] decks)
-        {
-            DSChargeStandard.ChargeStandardRow cs = ds.ChargeStandard.NewChargeStandardRow();
-            cs.CSID = id;
-            cs.CSName = name;
-            ds.ChargeStandard.Rows.Add(cs);
-            DSChargeStandard.ChargeStandardLengthRuleRow rule = ds.ChargeStandardLengthRule.NewChargeStandardLengthRuleRow();
-            rule.CSID = id;
-            rule.CSLRID = 1;
-            rule.LengthStart = from;
-            rule.LengthEnd = to;
-            ds.ChargeStandardLengthRule.Rows.Add(rule);
-            for (int i = 0; i < decks.Length; i++)
-            {
-                DSChargeStandard.ChargeStandardLengthRuleDeckRow d = ds.ChargeStandardLengthRuleDeck.NewChargeStandardLengthRuleDeckRow();
-                d.CSID = id;
-                d.CSLRID = 1;
-                d.CSLRDID = i + 1;
-                d.DeckOrder = i;
-                d.DeckPositionReferenceType = 0;
-                d.DeckType = (int)decks[i].Item1;
-                d.Length = decks[i].Item2;
-                d.IsFillLength = decks[i].Item2 == 0.0;
-                d.FillLengthPercentage = decks[i].Item3;
-                d.ExplosiveDensity = 1.0;
-                d.ZTimingZoneID = 0;
-                d.PackagedExplosiveDiameter = 0;
-                ds.ChargeStandardLengthRuleDeck.Rows.Add(d);
-                if (decks[i].Item1 == Deck.ExplosiveBulk)
-                {
-                    DSChargeStandard.ChargeStandardLengthRuleDeckPrimerRow p = ds.ChargeStandardLengthRuleDeckPrimer.NewChargeStandardLengthRuleDeckPrimerRow();
-                    p.CSID = id;
-                    p.CSLRID = 1;
-                    p.CSLRDID = i + 1;
-                    p.CSLRDPID = 1;
-                    p.PrimerPositionReferenceType = (int)ChargeStandardGlobals.ePrimerPositionReferenceType.DeckLower;
-                    p.PrimerPosition = 1.0;
-                    p.ElectronicDelayOffsetFromDeck = 25;
-                    p.ProductRangeId = Startup.Range;
-                    p.ProductTypeId = "SC";
-                    p.ProductId = "42";
-                    ds.ChargeStandardLengthRuleDeckPrimer.Rows.Add(p);
-                }
-            }
-        }
-
-        /// <summary>A hole of the length with the document's charge standard dataset and the standard id.</summary>
-        bpHole Charged(bool electronic, double length, long standard)
-        {
-            App.NewDrawing(electronic);
-            bpHole hole = Build.Holes(App, "0,0").Single();
-            App.Do(() =>
-            {
-                bpDocumentSettings s = App.Settings;
-                s.ChargeStandardDataset = Standards();
-                s.ChargeStandardLookup = new ChargeStandardLookup(s.ChargeStandardDataset, electronic ? ChargeStandardGlobals.eChargeStandardPrimerType.Electronic : ChargeStandardGlobals.eChargeStandardPrimerType.NonElectric);
-                hole.Diameter = 0.1;
-                hole.HoleLength = length;
-                hole.ChargeStandardId = standard;
-            });
-            return hole;
-        }
-
-        double[] DeckLengths(bpHole h) { return App.Do(() => h.DeckArrayLengths.Cast<double>().Select(x => Math.Round(x, 6)).ToArray()); }
-        int[] DeckTypes(bpHole h) { return App.Do(() => h.DeckArrayTypes.Cast<int>().ToArray()); }
-
-        [Fact]
-        public void Lookup_FillsTheDeckLeftByTheFixedDecks_AndPutsThePrimerOnIt()
-        {
-            // 10 m hole: 3 m stemming fixed; the rest less 0.1 m per deck gap is filled: 0.1 + 6.9 = 7 m
-            bpHole hole = Charged(true, 10.0, 7);
-            Assert.True(App.Do(() => hole.ChargeStandardInUse && !hole.ChargeStandardLengthOutOfRange));
-            Assert.Equal(new[] { 7.0, 3.0 }, DeckLengths(hole));
-            Assert.Equal(new[] { (int)Deck.ExplosiveBulk, (int)Deck.InertCutting }, DeckTypes(hole));
-            // mass = pi d^2 / 4 x length x density (g/cc) x 1000
-            Assert.Equal(Math.PI * 0.1 * 0.1 / 4 * 7.0 * 1000.0, App.Do(() => hole.DeckArrayExplosiveMassQ[0]), 6);
-            Assert.Equal(new[] { 1.0 }, App.Do(() => hole.DetonatorArrayPositions.Cast<double>().ToArray()));
-            Assert.Equal(new[] { 25 }, App.Do(() => hole.DetonatorArrayDeckOffsetFiringTimes.Cast<int>().ToArray()));
-        }
-
-        [Fact]
-        public void Lookup_SharesWhatIsLeftBetweenFillDecksByTheirPercentages()
-        {
-            // 13 m hole: fixed 1 + 2, gaps 2 x 0.1: left 9.8, shared 60/40: 0.1 + 5.88 and 0.1 + 3.92
-            bpHole hole = Charged(true, 13.0, 8);
-            Assert.Equal(new[] { 5.98, 1.0, 4.02, 2.0 }, DeckLengths(hole));
-            Assert.Equal(2, App.Do(() => hole.DetonatorArrayDecks.Count));
-        }
-
-        [Theory]
-        [InlineData(15.0, 7L)]    // the rule ends before 15
-        [InlineData(4.0, 7L)]     // and starts at 5
-        [InlineData(12.0, 99L)]   // no such standard
-        [InlineData(12.0, -1L)]   // no standard
-        public void Lookup_OutsideItsRules_GivesOneBulkDeckPrimedAtAThird(double length, long standard)
-        {
-            bpHole hole = Charged(true, length, standard);
-            Assert.False(App.Do(() => hole.ChargeStandardInUse));
-            Assert.Equal(standard == 7L, App.Do(() => hole.ChargeStandardLengthOutOfRange));
-            Assert.Equal(new[] { length }, DeckLengths(hole));
-            Assert.Equal(new[] { (int)Deck.ExplosiveBulk }, DeckTypes(hole));
-            Assert.Equal(length / 3, App.Do(() => hole.DetonatorArrayPositions[0]), 6);
-        }
-
-        [Fact]
-        public void Lookup_KeepsAnUnchargedLengthAsACuttingDeck_AndNonElectricPrimersTakeTheirProduct()
-        {
-            bpHole plain = Charged(false, 12.0, -1);
-            App.Do(() => { plain.UnchargedLength = 2.0; plain.ChargeStandardId = -1; });
-            Assert.Equal(new[] { 10.0, 2.0 }, DeckLengths(plain));
-            Assert.Equal(new[] { (int)Deck.ExplosiveBulk, (int)Deck.InertCutting }, DeckTypes(plain));
-
-            bpHole primed = Charged(false, 10.0, 7);
-            Assert.Equal("SC/42", App.Do(() => primed.DetonatorArrayProductTypeId[0] + "/" + primed.DetonatorArrayProductId[0]));
-            Assert.Equal("42", App.Do(() => primed.ProductData.ProductId));
-        }
-
-        [Fact]
-        public void SetHoleChargeStandardCommand_AsksForHolesFirst_ThenGivesThemTheChosenStandard()
-        {
-            App.NewDrawing(true);
-            List<bpHole> holes = Build.Holes(App, "0,0", "5,0");
-            App.Type(eCommand.CommandSetHoleChargeStandard);
-            Assert.Equal(App.Text("SelectHolesToChangeFirstMsg"), App.Message());
-
-            App.Select(holes[1]);
             App.Type(eCommand.CommandSetHoleChargeStandard);
             formSetHoleChargeStandard form = App.Dialog<formSetHoleChargeStandard>();
-            DSChargeStandard.ChargeStandardRow second = App.Do(() => App.Settings.ChargeStandardDataset.ChargeStandard[1]);
-            App.Do(() => App.Ctl<ListBox>(form, "listBoxChargeStandards").SelectedValue = second.CSID);
+            ListBox list = App.Ctl<ListBox>(form, "listBoxChargeStandards");
+            App.Do(() => list.SelectedIndex = list.FindStringExact(name));
             App.Ok(form);
+        }
 
-            Assert.Equal(second.CSID, App.Do(() => holes[1].ChargeStandardId));
-            Assert.Equal(-1L, App.Do(() => holes[0].ChargeStandardId));
-            Assert.Equal(second.CSName, App.Do(() => App.Settings.ChargeStandardLookup.GetChargeStandardName(holes[1].ChargeStandardId)));
+        [Fact]
+        public void SetHoleChargeStandardCommand_ChargesTheSelectedHolesByTheStandard()
+        {
+            App.NewDrawing(false);
+            List<bpHole> h = Build.Holes(App, "0,0", "5,0", "10,0");          // 15 m long
+            App.Select(h[0], h[1]);
+            SetStandard("Single Deck");
+
+            foreach (bpHole x in new[] { h[0], h[1] })
+            {
+                Assert.Equal(1L, App.Do(() => x.ChargeStandardId));
+                Assert.True(App.Do(() => x.ChargeStandardInUse));
+                // the bulk deck fills what the 2.5 m of stemming and 0.1 m between decks leave
+                Assert.Equal(new[] { (int)ChargeStandardGlobals.eDeckType.ExplosiveBulk, (int)ChargeStandardGlobals.eDeckType.InertCutting }, Types(x));
+                Assert.Equal(new[] { 12.5, 2.5 }, Lengths(x).Select(l => Math.Round(l, 6)));
+                Assert.Equal(Mass(App.Do(() => x.Diameter), 12.5, 0.85), App.Do(() => x.DeckArrayExplosiveMassQ[0]), 6);
+                Assert.Equal(new[] { 0.5 }, App.Do(() => x.DetonatorArrayPositions.Cast<double>().ToArray()));
+            }
+            Assert.Equal(-1L, App.Do(() => h[2].ChargeStandardId));
+            Assert.Equal("Single Deck", App.Do(() => App.Settings.ChargeStandardLookup.GetChargeStandardName(1)));
             Assert.True(App.Do(() => App.Doc.IsModified));
         }
 
         [Fact]
-        public void DocumentChargeStandardEditor_CopiesAStandardAndSavesItToTheDrawingAndToAFile()
+        public void SetHoleChargeStandardCommand_NeedsSelectedHoles_AndStandards()
+        {
+            App.NewDrawing(false);
+            bpHole hole = Build.Holes(App, "0,0").Single();
+            App.Type(eCommand.CommandSetHoleChargeStandard);
+            Assert.Equal(App.Text("SelectHolesToChangeFirstMsg"), App.Message());
+
+            App.Select(hole);
+            App.Do(() => App.Settings.ChargeStandardDataset.Clear());
+            App.Type(eCommand.CommandSetHoleChargeStandard);
+            Assert.Equal(App.Text("NoChargeStandardsDefinedMsg"), App.Message());
+        }
+
+        [Fact]
+        public void ChargeStandardLookup_FixedDecksThenFillDecks_PackagedMassByCartridge_AndDefaultsOutOfRange()
         {
             App.NewDrawing(true);
-            int before = App.Do(() => App.Settings.ChargeStandardDataset.ChargeStandard.Rows.Count);
-            string firstName = App.Do(() => App.Settings.ChargeStandardDataset.ChargeStandard[0].CSName);
-            App.Type(eCommand.CommandDocumentChargeStandardEditor);
-            formChargeStandardMaintenance form = App.Dialog<formChargeStandardMaintenance>();
-            App.Click(form, "buttonCopyChargeStandard");
+            List<bpHole> h = Build.Holes(App, "0,0", "5,0", "10,0", "15,0");
+            App.Do(() =>
+            {
+                h[0].ChargeStandardId = 2;
+                h[1].HoleLength = 40;                                              // beyond "Single Deck"'s 30
+                h[1].ChargeStandardId = 1;
+                h[2].UnchargedLength = 3;
+                h[2].ChargeStandardId = -1;                                        // no standard: the default charge
+                h[3].ChargeStandardId = 99;                                        // a standard that is not there
+            });
 
+            Assert.Equal(new[] { 5, 3, 4, 1 }, Types(h[0]));
+            Assert.Equal(new[] { 1.5, 0.4, 10.6, 2.5 }, Lengths(h[0]).Select(l => Math.Round(l, 6)));
+            Assert.Equal(Mass(0.065, 1.5, 1.15), App.Do(() => h[0].DeckArrayExplosiveMassQ[0]), 6);
+            Assert.Equal(0.0, App.Do(() => h[0].DeckArrayExplosiveMassQ[1]));
+            // primers sit 0.3 m up the cartridge deck and 0.5 m up the bulk deck
+            Assert.Equal(new[] { 0, 2 }, App.Do(() => h[0].DetonatorArrayDecks.Cast<int>().ToArray()));
+            Assert.Equal(new[] { 0.3, 0.5 }, App.Do(() => h[0].DetonatorArrayPositions.Cast<double>().Select(p => Math.Round(p, 6)).ToArray()));
+
+            Assert.True(App.Do(() => h[1].ChargeStandardLengthOutOfRange));
+            Assert.Equal(new[] { 40.0 }, Lengths(h[1]));                            // one bulk deck, primed a third up
+            Assert.Equal(new[] { 40.0 / 3 }, App.Do(() => h[1].DetonatorArrayPositions.Cast<double>().ToArray()));
+
+            Assert.Equal(new[] { 4, 1 }, Types(h[2]));                              // an inert deck for the uncharged length
+            Assert.Equal(new[] { 12.0, 3 }, Lengths(h[2]));
+            Assert.Equal(new[] { 15.0 }, Lengths(h[3]));
+            Assert.False(App.Do(() => h[3].ChargeStandardInUse));
+        }
+
+        formChargeStandardMaintenance Maintenance()
+        {
+            App.Type(eCommand.CommandDocumentChargeStandardEditor);
+            return App.Dialog<formChargeStandardMaintenance>();
+        }
+
+        DSChargeStandard Edited(formChargeStandardMaintenance form) { return App.Field<DSChargeStandard>(form, "mChargeStandardDataSet"); }
+
+        [Fact]
+        public void ChargeStandardEditor_CopiesAStandardWithItsRules_AndOKGivesItToTheDrawing()
+        {
+            App.NewDrawing(true);
+            bpHole hole = Build.Holes(App, "0,0").Single();
+            formChargeStandardMaintenance form = Maintenance();
+            DSChargeStandard edited = Edited(form);
+            App.Do(() => App.Field<BindingSource>(form, "bindingSourceChargeStandard").Position = 1);     // "Toe Load and Deck"
+            App.Click(form, "buttonCopyChargeStandard");
+            DSChargeStandard.ChargeStandardRow copy = App.Do(() => edited.ChargeStandard.Single(r => r.CSName == "Toe Load and Deck-1"));
+            Assert.Equal(3L, copy.CSID);
+            Assert.Equal(4, App.Do(() => copy.GetChargeStandardLengthRuleRows().Single().GetChargeStandardLengthRuleDeckRows().Length));
+            Assert.Equal(2, App.Do(() => edited.ChargeStandardLengthRuleDeckPrimer.Count(p => p.CSID == 3)));
+            Assert.Equal(2L, App.Do(() => App.Settings.ChargeStandardDataset.ChargeStandard.Rows.Count));   // a copy is edited
+
+            App.Click(form, "buttonSave");
+            Assert.Equal("Toe Load and Deck-1", App.Do(() => App.Settings.ChargeStandardLookup.GetChargeStandardName(3)));
+            App.Do(() => hole.ChargeStandardId = 3);
+            Assert.Equal(new[] { 5, 3, 4, 1 }, Types(hole));
+            Assert.True(App.Do(() => App.Doc.IsModified));
+        }
+
+        [Fact]
+        public void ChargeStandardEditor_SavesAndLoadsStandardFiles_AndRenumbersZonesOnDelete()
+        {
+            App.NewDrawing(true);
+            formChargeStandardMaintenance form = Maintenance();
             string file = App.File("standards.bmics");
             App.Click(form, "buttonSaveToFile");
             App.FileDialog(file);
-            App.Click(form, "buttonSave");
+            Assert.True(File.Exists(file));
 
-            DSChargeStandard doc = App.Do(() => App.Settings.ChargeStandardDataset);
-            Assert.Equal(before + 1, App.Do(() => doc.ChargeStandard.Rows.Count));
-            DSChargeStandard.ChargeStandardRow copy = App.Do(() => doc.ChargeStandard.Single(r => r.CSName == firstName + "-1"));
-            DSChargeStandard.ChargeStandardRow original = App.Do(() => doc.ChargeStandard.Single(r => r.CSName == firstName));
-            Assert.Equal(App.Do(() => original.GetChargeStandardLengthRuleRows().Length), App.Do(() => copy.GetChargeStandardLengthRuleRows().Length));
-            Assert.Equal(firstName + "-1", App.Do(() => App.Settings.ChargeStandardLookup.GetChargeStandardName(copy.CSID)));
+            // a second zone; deleting the first moves the second down to 0, with the decks that used it
+            DSChargeStandard edited = Edited(form);
+            App.Do(() =>
+            {
+                DSChargeStandard.ZTimingZoneRow z = edited.ZTimingZone.NewZTimingZoneRow();
+                edited.ZTimingZone.Rows.Add(z);
+                edited.ChargeStandardLengthRuleDeck.Single(d => d.CSID == 1 && d.DeckType == 4).ZTimingZoneID = 1;
+            });
+            Assert.Equal(new long[] { 0, 1 }, App.Do(() => edited.ZTimingZone.Select(z => z.ID).ToArray()));
+            App.Do(() => edited.ZTimingZone.FindByID(0).Delete());
+            Assert.Equal(new long[] { 0 }, App.Do(() => edited.ZTimingZone.Where(z => z.RowState != DataRowState.Deleted).Select(z => z.ID).ToArray()));
+            Assert.Equal(0L, App.Do(() => edited.ChargeStandardLengthRuleDeck.Single(d => d.CSID == 1 && d.DeckType == 4).ZTimingZoneID));
 
-            DSChargeStandard fromFile = new DSChargeStandard();
-            Assert.True(ChargeStandardGlobals.LoadChargeStandardFileToDataSet(file, fromFile));
-            Assert.Contains(fromFile.ChargeStandard.Cast<DSChargeStandard.ChargeStandardRow>(), r => r.CSName == firstName + "-1");
+            App.Click(form, "buttonLoadFromFile");
+            App.FileDialog(file);
+            DSChargeStandard loaded = Edited(form);
+            Assert.Equal(new[] { "Single Deck", "Toe Load and Deck" }, App.Do(() => loaded.ChargeStandard.Select(r => r.CSName).ToArray()));
+            Assert.Equal("Z Timing Zone 1", App.Do(() => loaded.ZTimingZone.FindByID(0).ZTimingZoneName));
+            App.Click(form, "buttonCancel");
+            App.Message(DialogResult.OK);                                        // changes are dropped
+        }
+
+        [Fact]
+        public void PowderFactorViewer_GivesChargeYieldAndPowderFactorAtTheRulesLengths()
+        {
+            App.NewDrawing(true);
+            formChargeStandardMaintenance form = Maintenance();
+            UserControlChargeStandardList list = App.Ctl<UserControlChargeStandardList>(form, "userControlChargeStandardList1");
+            // a double-click on the first standard's length in the list opens it in the editor
+            App.Do(() =>
+            {
+                UserControlBaseDBvdDocument view = App.Ctl<UserControlBaseDBvdDocument>(list, "userControlBaseDBvdDocument1");
+                vdFigure length = view.ActiveDocument.Model.Entities.Cast<vdFigure>().First(f => f is bpChargeStandardLengthEdit);
+                typeof(formChargeStandardMaintenance).GetMethod("userControlChargeStandardList1_OnChargeStandardEditRequest", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { length });
+            });
+            UserControlChargeStandardEdit editor = App.Ctl<UserControlChargeStandardEdit>(form, "userControlChargeStandardEdit1");
+            Assert.True(App.Do(() => editor.Visible));
+            App.Click(editor, "buttonPFCalc");
+            formChargeStandardPowderFactorViewer pf = App.Dialog<formChargeStandardPowderFactorViewer>();
+            App.Do(() =>
+            {
+                App.Ctl<UltraNumericEditor>(pf, "ultraNumericEditorBurden").Value = 4.0;
+                App.Ctl<UltraNumericEditor>(pf, "ultraNumericEditorSpacing").Value = 5.0;
+                App.Ctl<UltraNumericEditor>(pf, "ultraNumericEditorSubDrill").Value = 1.0;
+                App.Ctl<RadioButton>(pf, "radioButtonSubGrade").Checked = true;
+                App.Ctl<ComboBox>(pf, "comboBoxHoleSize").SelectedIndex = 0;
+            });
+            DataTable results = App.Field<DataSet>(pf, "dataSetResults").Tables[0];
+            double dia = (double)GlobalDefines.StandardHoleDiametersMetricValues[0] / 1000;
+            // "Single Deck" runs from 2 to 30 m: rows at 2, 16 and 30
+            Assert.Equal(new[] { 2.0, 16, 30 }, App.Do(() => results.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r[0])).ToArray()));
+            DataRow mid = App.Do(() => results.Rows[1]);
+            Assert.Equal((4 * 5 * (16 - 1.0)).ToString("0"), App.Do(() => (string)mid[2]));        // sub-drill below grade
+            double kg = App.Do(() => double.Parse((string)mid[1]));
+            Assert.Equal(Mass(dia, 16 - 2.5, 0.85), kg, 0);                      // the bulk deck fills all but the stemming
+            Assert.Equal((kg / 300).ToString("0.00"), App.Do(() => (string)mid[3]), StringComparer.Ordinal);
+
+            App.Do(() => App.Ctl<CheckBox>(pf, "checkBoxIsPreSplit").Checked = true);              // per square metre of face
+            Assert.Equal((5 * (16 - 1.0)).ToString("0.0"), App.Do(() => (string)results.Rows[1][2]));
+            App.Click(pf, "buttonClose");
+            DSChargeStandard.ChargeStandardRow row = App.Do(() => Edited(form).ChargeStandard.Single(r => r.CSID == 1));
+            Assert.Equal(new object[] { 4.0, 5.0, 1.0, true, true }, App.Do(() => new object[] { row.PFBurden, row.PFSpacing, row.PFSubDrill, row.PFIsPreSplit, row.PFIsSubGrade }));
+            App.Click(editor, "buttonCancel");
+            App.Click(form, "buttonCancel");
+            App.Message(DialogResult.OK);                                        // the edits are dropped
         }
 
         [Fact]
