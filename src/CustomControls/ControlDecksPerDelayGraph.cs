@@ -220,6 +220,8 @@ namespace BLASTPlanSystem.CustomControls
                 this.mZoomedListCount = (Int32)(((mDecksPerDelay.TimingData.TimingList.Count / (double)100) * mDecksPerDelay.ZoomLevel));
 
                 this.SuspendLayout();
+                // no repaint per added item: Mono paints the list as each item is added, before its display data is set
+                this.BeginUpdate();
 
                 try
                 {
@@ -230,8 +232,6 @@ namespace BLASTPlanSystem.CustomControls
 
                     for (int i = 0; i < mZoomedListCount; i++)
                     {
-                        this.Items.Add("");
-
                         mHPDItems[i] = new DecksPerDelayDisplayItem();
 
                         mHPDItems[i].DisplayTime = true;
@@ -253,6 +253,8 @@ namespace BLASTPlanSystem.CustomControls
                         if (mHPDItems[i].DecksCount > mMaxDecksCount)
                             mMaxDecksCount = mHPDItems[i].DecksCount;
 
+                        this.Items.Add("");
+
                         startTime += multiple;
                     }
                 }
@@ -260,6 +262,7 @@ namespace BLASTPlanSystem.CustomControls
                 {
                     if (mMaxDecksCount > 0)
                         this.mHoleDispWidth = (base.Bounds.Width - 4 - V_LINE_START_POINT) / mMaxDecksCount;
+                    this.EndUpdate();
                     this.ResumeLayout();
                 }
 

@@ -813,7 +813,8 @@ namespace BLASTPlanSystem.Forms
 
     public new void ActivateMdiChild(Form form)
     {
-      if (form != null) // Mono's ActivateMdiChild does not take null (no child to deactivate to)
+      // Mono cannot deactivate (null); there, activating the active child again tells of its activation
+      if ((form != null) || (Type.GetType("Mono.Runtime") == null))
         base.ActivateMdiChild(form);
     }
 

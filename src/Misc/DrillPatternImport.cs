@@ -989,8 +989,10 @@ namespace BLASTPlanSystem.Misc
                             if (currCol >= mDataTable.Columns.Count)
                             {
                                 mDataTable.Columns.Add();
-                                if (mDataGrid.Columns.Count > 0) // Mono's grid takes the table's columns later
-                                    mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
+                                // bound anew: Mono's grid takes up a column added to its table only on a new binding
+                                mDataGrid.DataSource = null;
+                                mDataGrid.DataSource = mDataTable;
+                                mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
                             }
 
                             dataValue = dataLine.Substring(0, dataLine.IndexOf(CSVChar));
@@ -1057,8 +1059,7 @@ namespace BLASTPlanSystem.Misc
                                 dataLine = string.Empty;
                         }
 
-                        if (newLine < mDataGrid.Rows.Count) // Mono's grid takes the table's rows later
-                            mDataGrid.Rows[newLine].HeaderCell.Value = ( currRow + 1 ).ToString();
+                        mDataGrid.Rows[newLine].HeaderCell.Value = ( currRow + 1 ).ToString();
 
                         newLine++;
                     }
@@ -1158,8 +1159,10 @@ namespace BLASTPlanSystem.Misc
 
                 mDataTable.Columns.Clear();
                 mDataTable.Columns.Add();
-                if (mDataGrid.Columns.Count > 0) // Mono's grid takes the table's columns later
-                    mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
+                // bound anew: Mono's grid takes up a column added to its table only on a new binding
+                mDataGrid.DataSource = null;
+                mDataGrid.DataSource = mDataTable;
+                mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
             }
             else
             {
@@ -1180,7 +1183,7 @@ namespace BLASTPlanSystem.Misc
 
                 Graphics gdiGraph = this.mDataGrid.CreateGraphics();
 
-                for (X = Math.Min(mDataTable.Columns.Count, mDataGrid.Columns.Count) - 1; X >= 0; X--)
+                for (X = mDataTable.Columns.Count - 1; X >= 0; X--)
                 {
                     GridWidth = 10;
 
