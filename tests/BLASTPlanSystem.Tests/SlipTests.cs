@@ -475,6 +475,37 @@ namespace BLASTPlanSystem.Tests
             Assert.All(copied, d => Assert.Equal(64, d));
         }
 
+        [Fact]
+        public void PowderFactorViewer_KeepsTheChosenHoleSize()
+        {
+            DSChargeStandard ds;
+            formChargeStandardMaintenance f = ChargeStandards(out ds);
+            UserControlChargeStandardEdit edit = App.Field<UserControlChargeStandardEdit>(f, "userControlChargeStandardEdit1");
+            try
+            {
+                App.Do(() =>
+                {
+                    App.Field<BindingSource>(f, "bindingSourceChargeStandard").Position = 0;
+                    // what a double click on the first standard's length in the list asks for: its editor
+                    vdDocument lengths = App.Field<UserControlBaseDBvdDocument>(App.Field<UserControlChargeStandardList>(f, "userControlChargeStandardList1"),
+                                                                               "userControlBaseDBvdDocument1").ActiveDocument;
+                    Call(f, "userControlChargeStandardList1_OnChargeStandardEditRequest",
+                         lengths.Model.Entities.Cast<VectorDraw.Professional.vdPrimaries.vdFigure>().OfType<bpChargeStandardLengthEdit>().First());
+                });
+                Assert.True(App.Do(() => edit.Visible));
+                App.Click(App.Do(() => edit.Controls.Find("buttonPFCalc", true).First(c => c.Visible)));
+                formChargeStandardPowderFactorViewer pf = App.Dialog<formChargeStandardPowderFactorViewer>();
+                App.Do(() => App.Ctl<ComboBox>(pf, "comboBoxHoleSize").SelectedIndex = 8);   // 200 mm
+                App.Click(pf, "buttonClose");
+                Assert.Equal(200m, App.Do(() => edit.ChargeRow.PFHoleDiameter));
+            }
+            finally
+            {
+                if (App.Do(() => edit.Visible)) App.Click(edit, "buttonCancel");
+                Discard(f);
+            }
+        }
+
         /// <summary>Types a value into a cell of the grid's first row as its user does (the cell's editor, then leaving it).</summary>
         void TypeInto(Infragistics.Win.UltraWinGrid.UltraGrid grid, string column, string text)
         {
