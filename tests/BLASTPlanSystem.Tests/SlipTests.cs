@@ -289,6 +289,34 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
+        public void SurveyImport_InAFeetDrawing_ConvertsMetresAndTakesTheDefaultDiameterInFeet()
+        {
+            App.NewDrawing(false);
+            App.Do(() => App.Settings.MeasurementUnits = GlobalDefines.eMeasurementUnits.Feet);
+            string file = App.File("survey.csv");
+            File.WriteAllText(file, "100,50\n");   // easting, northing in metres; no diameter column
+            App.Type(eCommand.CommandDrillPatternImport);
+            App.FileDialog(file);
+            formDrillPatternImport w = App.Dialog<formDrillPatternImport>();
+            App.Click(w, "buttonWizardNext");   // holes, comma delimited
+            // the user's right click on a column header picks the column, its menu names what the column holds
+            foreach (var column in new[] { Tuple.Create(0, "eastingToolStripMenuItem"), Tuple.Create(1, "northingToolStripMenuItem") })
+                App.Do(() =>
+                {
+                    typeof(formDrillPatternImport).GetField("mSelectedHeaderIndex", Any).SetValue(w, column.Item1);
+                    App.Field<ToolStripMenuItem>(w, column.Item2).PerformClick();
+                });
+            App.Click(w, "buttonWizardNext");   // metres
+            App.Click(w, "buttonWizardNext");
+            App.Click(w, "buttonWizardNext");
+            App.Click(w, "buttonImport");
+            bpHole h = App.Holes().Single();
+            Assert.Equal(328.084, App.Do(() => h.Origin.x), 2);
+            double inches = (double)GlobalDefines.StandardHoleDiametersFeetValues[App.Do(() => App.Settings.DefaultHoleDiameterIndex)];
+            Assert.Equal(inches / 12, App.Do(() => h.Diameter), 3);
+        }
+
+        [Fact]
         public void ReportPdf_HasTheDrawingsPaperSize_AndOneCentimetreMargins()
         {
             App.NewDrawing(false);
