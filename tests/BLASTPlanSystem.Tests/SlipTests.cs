@@ -44,6 +44,20 @@ namespace BLASTPlanSystem.Tests
 
         #region blast timing and the analysis graphs
 
+        /// <summary>
+        /// Presses the right mouse button on the first row of an analysis graph: the graph selects the row under the
+        /// mouse itself (Mono's list box selects a left-clicked row on its own, so the left button would not show it).
+        /// </summary>
+        void PressFirstRow(ListBox graph)
+        {
+            App.Do(() =>
+            {
+                graph.SelectedIndices.Clear();
+                System.Drawing.Rectangle r = graph.GetItemRectangle(0);
+                Call(graph, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, r.X + 40, r.Y + r.Height / 2, 0));
+            });
+        }
+
         /// <summary>Gives the hole the decks of the types, and detonators (type/id of the user's range) in the decks.</summary>
         static void SetDecks(bpHole h, int[] types, int[] decks, string[] detonators)
         {
@@ -98,7 +112,18 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
-        public void InstantaneousChargeGraph_ShowsHolesWithoutCharge()
+        public void DecksPerDelayGraph_PressOnTheFirstRow_SelectsIt()
+        {
+            Build.TiedRow(App);
+            App.Type(eCommand.CommandCalculateDecksPerDelay);
+            App.Ok(App.Dialog<formDecksPerDelayStartupQuery>());
+            ControlDecksPerDelayGraph graph = App.Do(() => Find<ControlDecksPerDelayGraph>(App.Main.DecksPerDelayWindow));
+            PressFirstRow(graph);
+            Assert.Equal(new[] { 0 }, App.Do(() => graph.SelectedIndices.Cast<int>().ToArray()));
+        }
+
+        [Fact]
+        public void InstantaneousChargeGraph_ShowsHolesWithoutCharge_AndPressOnTheFirstRowSelectsIt()
         {
             List<bpHole> holes = Build.TiedRow(App);
             App.Do(() =>
@@ -113,6 +138,8 @@ namespace BLASTPlanSystem.Tests
             ControlInstantaneousChargePerDelayGraph graph = App.Do(() => Find<ControlInstantaneousChargePerDelayGraph>(App.Main.InstantaneousChargePerDelayWindow));
             Assert.True(App.Do(() => graph.Items.Count) > 1);
             Assert.Equal(0.0, App.Do(() => graph.MaxExplosiveMass));
+            PressFirstRow(graph);
+            Assert.Equal(new[] { 0 }, App.Do(() => graph.SelectedIndices.Cast<int>().ToArray()));
         }
 
         #endregion
