@@ -270,5 +270,16 @@ namespace BLASTPlanSystem.Tests
             App.Post(() => typeof(formHoleTieProductSelectionWindow).GetMethod("ProductSelectionControl_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w, new object[] { target, e }));
             App.Settle();
         }
+
+        [Fact]
+        public void Saving_RecordsTheProductsTheDrawingUses()
+        {
+            Build.TiedRow(App);
+            App.Type(eCommand.CommandFileSaveAs);
+            App.FileDialog(App.File("used.alledex"));
+            DSProduct used = new DSProduct();
+            used.ReadXml(new StringReader(App.Do(() => App.Settings.UsedProductsXML)));
+            Assert.Equal(new[] { "DT/500", "SC/17", "SC/42" }, used.Product.Cast<DSProduct.ProductRow>().Select(r => r.ProductTypeId + "/" + r.ProductId).OrderBy(k => k));
+        }
     }
 }
