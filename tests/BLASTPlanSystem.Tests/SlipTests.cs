@@ -44,6 +44,20 @@ namespace BLASTPlanSystem.Tests
 
         #region blast timing and the analysis graphs
 
+        /// <summary>
+        /// Presses the right mouse button on the first row of an analysis graph: the graph selects the row under the
+        /// mouse itself (Mono's list box selects a left-clicked row on its own, so the left button would not show it).
+        /// </summary>
+        void PressFirstRow(ListBox graph)
+        {
+            App.Do(() =>
+            {
+                graph.SelectedIndices.Clear();
+                System.Drawing.Rectangle r = graph.GetItemRectangle(0);
+                Call(graph, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, r.X + 40, r.Y + r.Height / 2, 0));
+            });
+        }
+
         /// <summary>Gives the hole the decks of the types, and detonators (type/id of the user's range) in the decks.</summary>
         static void SetDecks(bpHole h, int[] types, int[] decks, string[] detonators)
         {
@@ -98,7 +112,18 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
-        public void InstantaneousChargeGraph_ShowsHolesWithoutCharge()
+        public void DecksPerDelayGraph_PressOnTheFirstRow_SelectsIt()
+        {
+            Build.TiedRow(App);
+            App.Type(eCommand.CommandCalculateDecksPerDelay);
+            App.Ok(App.Dialog<formDecksPerDelayStartupQuery>());
+            ControlDecksPerDelayGraph graph = App.Do(() => Find<ControlDecksPerDelayGraph>(App.Main.DecksPerDelayWindow));
+            PressFirstRow(graph);
+            Assert.Equal(new[] { 0 }, App.Do(() => graph.SelectedIndices.Cast<int>().ToArray()));
+        }
+
+        [Fact]
+        public void InstantaneousChargeGraph_ShowsHolesWithoutCharge_AndPressOnTheFirstRowSelectsIt()
         {
             List<bpHole> holes = Build.TiedRow(App);
             App.Do(() =>
@@ -113,6 +138,8 @@ namespace BLASTPlanSystem.Tests
             ControlInstantaneousChargePerDelayGraph graph = App.Do(() => Find<ControlInstantaneousChargePerDelayGraph>(App.Main.InstantaneousChargePerDelayWindow));
             Assert.True(App.Do(() => graph.Items.Count) > 1);
             Assert.Equal(0.0, App.Do(() => graph.MaxExplosiveMass));
+            PressFirstRow(graph);
+            Assert.Equal(new[] { 0 }, App.Do(() => graph.SelectedIndices.Cast<int>().ToArray()));
         }
 
         #endregion
@@ -286,6 +313,34 @@ namespace BLASTPlanSystem.Tests
             Assert.Equal(328.084, App.Do(() => h.Origin.x), 2);
             Assert.Equal(164.042, App.Do(() => h.Origin.y), 2);
             Assert.Equal(32.808, App.Do(() => h.HoleLength), 2);
+        }
+
+        [Fact]
+        public void SurveyImport_InAFeetDrawing_ConvertsMetresAndTakesTheDefaultDiameterInFeet()
+        {
+            App.NewDrawing(false);
+            App.Do(() => App.Settings.MeasurementUnits = GlobalDefines.eMeasurementUnits.Feet);
+            string file = App.File("survey.csv");
+            File.WriteAllText(file, "100,50\n");   // easting, northing in metres; no diameter column
+            App.Type(eCommand.CommandDrillPatternImport);
+            App.FileDialog(file);
+            formDrillPatternImport w = App.Dialog<formDrillPatternImport>();
+            App.Click(w, "buttonWizardNext");   // holes, comma delimited
+            // the user's right click on a column header picks the column, its menu names what the column holds
+            foreach (var column in new[] { Tuple.Create(0, "eastingToolStripMenuItem"), Tuple.Create(1, "northingToolStripMenuItem") })
+                App.Do(() =>
+                {
+                    typeof(formDrillPatternImport).GetField("mSelectedHeaderIndex", Any).SetValue(w, column.Item1);
+                    App.Field<ToolStripMenuItem>(w, column.Item2).PerformClick();
+                });
+            App.Click(w, "buttonWizardNext");   // metres
+            App.Click(w, "buttonWizardNext");
+            App.Click(w, "buttonWizardNext");
+            App.Click(w, "buttonImport");
+            bpHole h = App.Holes().Single();
+            Assert.Equal(328.084, App.Do(() => h.Origin.x), 2);
+            double inches = (double)GlobalDefines.StandardHoleDiametersFeetValues[App.Do(() => App.Settings.DefaultHoleDiameterIndex)];
+            Assert.Equal(inches / 12, App.Do(() => h.Diameter), 3);
         }
 
         [Fact]
@@ -473,6 +528,37 @@ namespace BLASTPlanSystem.Tests
             finally { Discard(f); }
             Assert.NotEmpty(copied);
             Assert.All(copied, d => Assert.Equal(64, d));
+        }
+
+        [Fact]
+        public void PowderFactorViewer_KeepsTheChosenHoleSize()
+        {
+            DSChargeStandard ds;
+            formChargeStandardMaintenance f = ChargeStandards(out ds);
+            UserControlChargeStandardEdit edit = App.Field<UserControlChargeStandardEdit>(f, "userControlChargeStandardEdit1");
+            try
+            {
+                App.Do(() =>
+                {
+                    App.Field<BindingSource>(f, "bindingSourceChargeStandard").Position = 0;
+                    // what a double click on the first standard's length in the list asks for: its editor
+                    vdDocument lengths = App.Field<UserControlBaseDBvdDocument>(App.Field<UserControlChargeStandardList>(f, "userControlChargeStandardList1"),
+                                                                               "userControlBaseDBvdDocument1").ActiveDocument;
+                    Call(f, "userControlChargeStandardList1_OnChargeStandardEditRequest",
+                         lengths.Model.Entities.Cast<VectorDraw.Professional.vdPrimaries.vdFigure>().OfType<bpChargeStandardLengthEdit>().First());
+                });
+                Assert.True(App.Do(() => edit.Visible));
+                App.Click(App.Do(() => edit.Controls.Find("buttonPFCalc", true).First(c => c.Visible)));
+                formChargeStandardPowderFactorViewer pf = App.Dialog<formChargeStandardPowderFactorViewer>();
+                App.Do(() => App.Ctl<ComboBox>(pf, "comboBoxHoleSize").SelectedIndex = 8);   // 200 mm
+                App.Click(pf, "buttonClose");
+                Assert.Equal(200m, App.Do(() => edit.ChargeRow.PFHoleDiameter));
+            }
+            finally
+            {
+                if (App.Do(() => edit.Visible)) App.Click(edit, "buttonCancel");
+                Discard(f);
+            }
         }
 
         /// <summary>Types a value into a cell of the grid's first row as its user does (the cell's editor, then leaving it).</summary>
