@@ -1,7 +1,11 @@
 // Drawings the analysis, report and export tests share, built through the program's own commands.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using BLASTPlanSystem.Datasets;
 using BLASTPlanSystem.DrawingObjects;
+using BLASTPlanSystem.Globals;
 
 namespace BLASTPlanSystem.Tests
 {
@@ -25,6 +29,40 @@ namespace BLASTPlanSystem.Tests
             Build.InitiationPoint(app, "0,0");
             app.Do(() => app.Settings.BlastSets.GetOkToCalc(app.Doc, true));
             return h.OrderBy(x => app.Do(() => x.Origin.y)).ThenBy(x => app.Do(() => x.Origin.x)).ToList();
+        }
+
+        /// <summary>Runs a test that may change the user's products, putting them back afterwards.</summary>
+        public static void KeepingProducts(App app, Action test)
+        {
+            string saved = GlobalSettingsManager.GlobalSettings.CustomProductData;
+            try { test(); }
+            finally
+            {
+                app.Clean();
+                app.Do(() =>
+                {
+                    DSProduct ds = new DSProduct();
+                    ds.ReadXml(new StringReader(saved));
+                    GlobalDataSets.CustomProductData = ds;
+                    GlobalDataSets.SaveCustomProductData();
+                    GlobalDataSets.ReloadProductData();
+                });
+            }
+        }
+
+        /// <summary>Adds a product type of the test range with one product, named "type id".</summary>
+        public static void AddProduct(DSProduct ds, string type, string typeName, string id, bool hasLengths, bool lengthAndQuantity)
+        {
+            DSProduct.ProductTypeRow t = ds.ProductType.NewProductTypeRow();
+            t.ProductRangeId = Startup.Range; t.ProductTypeId = type; t.ProductTypeName = typeName;
+            t.HasLengths = hasLengths; t.IsUniDirectional = true; t.HasLengthAndQuantity = lengthAndQuantity;
+            ds.ProductType.Rows.Add(t);
+            DSProduct.ProductRow p = ds.Product.NewProductRow();
+            p.ProductRangeId = Startup.Range; p.ProductTypeId = type; p.ProductId = id; p.ProductName = typeName + " " + id;
+            p.DelayNominal = 25; p.DelayMean = 25; p.DelayStandardDeviation = 0; p.IsSurfaceOnly = true;
+            p.ArrowStyle = "A"; p.CentreLineStyle = ""; p.ShowProductId = false;
+            p.ProductColourR = 0; p.ProductColourG = 0; p.ProductColourB = 0; p.ProductTextColourR = 0; p.ProductTextColourG = 0; p.ProductTextColourB = 0;
+            ds.Product.Rows.Add(p);
         }
     }
 }

@@ -21,24 +21,7 @@ namespace BLASTPlanSystem.Tests
     {
         public ProductTests(App app) : base(app) { }
 
-        /// <summary>Runs a test that may change the user's products, putting them back afterwards.</summary>
-        void KeepingProducts(Action test)
-        {
-            string saved = GlobalSettingsManager.GlobalSettings.CustomProductData;
-            try { test(); }
-            finally
-            {
-                App.Clean();
-                App.Do(() =>
-                {
-                    DSProduct ds = new DSProduct();
-                    ds.ReadXml(new StringReader(saved));
-                    GlobalDataSets.CustomProductData = ds;
-                    GlobalDataSets.SaveCustomProductData();
-                    GlobalDataSets.ReloadProductData();
-                });
-            }
-        }
+        void KeepingProducts(Action test) { Plans.KeepingProducts(App, test); }
 
         static string ProductXml(string range, string type, string id, string name, int r)
         {
