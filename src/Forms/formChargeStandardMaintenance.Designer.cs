@@ -1030,7 +1030,7 @@ namespace BLASTPlanSystem.Forms
 		private void bindingSourceChargeStandard_PositionChanged(object sender, System.EventArgs e)
 		{
 			
-			// Mono raises this while a new list is bound, before the position is on it (Current would throw)
+			// Position first: Mono reports position -1 over a filled list while it rebinds, where Current throws
 			if (bindingSourceChargeStandard.Position >= 0 && bindingSourceChargeStandard.Current is DataRowView && ((DataRowView)bindingSourceChargeStandard.Current).Row is BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow) {
 				userControlChargeStandardList1.ChargeStandardId = ((BLASTPlanSystem.Datasets.DSChargeStandard.ChargeStandardRow)(((DataRowView)bindingSourceChargeStandard.Current).Row)).CSID;
 			} else {

@@ -989,8 +989,10 @@ namespace BLASTPlanSystem.Misc
                             if (currCol >= mDataTable.Columns.Count)
                             {
                                 mDataTable.Columns.Add();
-                                if (mDataGrid.Columns.Count > 0) // Mono: a bound grid does not follow new table columns
-                                    mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
+                                // bound anew: Mono's grid takes up a column added to its table only on a new binding
+                                mDataGrid.DataSource = null;
+                                mDataGrid.DataSource = mDataTable;
+                                mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
                             }
 
                             dataValue = dataLine.Substring(0, dataLine.IndexOf(CSVChar));
@@ -1018,9 +1020,6 @@ namespace BLASTPlanSystem.Misc
 
                         newLine++;
                     }
-
-                    mDataGrid.DataSource = null; // Mono: rebinding shows the columns the file added
-                    mDataGrid.DataSource = mDataTable;
 
                     // This time populate the data with data
                     newLine = Range.Top;
@@ -1160,8 +1159,10 @@ namespace BLASTPlanSystem.Misc
 
                 mDataTable.Columns.Clear();
                 mDataTable.Columns.Add();
-                if (mDataGrid.Columns.Count > 0) // Mono: a bound grid does not follow new table columns
-                    mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
+                // bound anew: Mono's grid takes up a column added to its table only on a new binding
+                mDataGrid.DataSource = null;
+                mDataGrid.DataSource = mDataTable;
+                mDataGrid.Columns[mDataGrid.Columns.Count - 1].HeaderText = "";
             }
             else
             {

@@ -216,5 +216,22 @@ namespace BLASTPlanSystem.Tests
             App.Click(form, "buttonCancel");
             App.Message(DialogResult.OK);                                        // the edits are dropped
         }
+
+        [Fact]
+        public void StartupLoadsTheDefaultChargeStandards_AndNewDrawingsTakeThem()
+        {
+            Assert.NotEqual("", GlobalSettingsManager.GlobalSettings.ChargeStandardElectronicXMLData);
+            Assert.NotEqual("", GlobalSettingsManager.GlobalSettings.ChargeStandardNonElectricXMLData);
+            App.NewDrawing(true);
+            DSChargeStandard fromSettings = new DSChargeStandard();
+            ChargeStandardGlobals.LoadChargeStandardXMLToDataset(GlobalSettingsManager.GlobalSettings.ChargeStandardElectronicXMLData, fromSettings);
+            Assert.True(fromSettings.ChargeStandard.Rows.Count > 0);
+            Assert.Equal(fromSettings.ChargeStandard.Cast<DSChargeStandard.ChargeStandardRow>().Select(r => r.CSName),
+                         App.Do(() => App.Settings.ChargeStandardDataset.ChargeStandard.Cast<DSChargeStandard.ChargeStandardRow>().Select(r => r.CSName).ToList()));
+            // non-electric standards prime with the default hole product
+            DSChargeStandard nonel = new DSChargeStandard();
+            ChargeStandardGlobals.LoadChargeStandardXMLToDataset(GlobalSettingsManager.GlobalSettings.ChargeStandardNonElectricXMLData, nonel);
+            Assert.All(nonel.ChargeStandardLengthRuleDeckPrimer.Cast<DSChargeStandard.ChargeStandardLengthRuleDeckPrimerRow>(), p => Assert.Equal("500", p.ProductId));
+        }
     }
 }
