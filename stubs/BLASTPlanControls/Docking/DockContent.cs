@@ -265,8 +265,15 @@ namespace BLASTPlanControls.Docking
                 if (Controls[i] is Splitter)
                     Controls[i].Dispose();
             }
-            Controls.Clear();
+            // panes stay children (hidden ones invisible) and are only reordered: taking a pane out of the strip
+            // re-parents its tool window, which Mono's internal window manager can recurse on without end
+            for (int i = Controls.Count - 1; i >= 0; i--)
+            {
+                if (!Panes.Contains(Controls[i] as DockPane))
+                    Controls.RemoveAt(i);
+            }
             List<DockPane> shown = Panes.FindAll(p => !p.Content.IsHidden);
+            int index = 0;
             for (int i = shown.Count - 1; i >= 0; i--)
             {
                 if (i < shown.Count - 1)
@@ -274,10 +281,15 @@ namespace BLASTPlanControls.Docking
                     Splitter between = new Splitter();
                     between.Dock = Vertical ? DockStyle.Top : DockStyle.Left;
                     Controls.Add(between);
+                    Controls.SetChildIndex(between, index++);
                 }
                 shown[i].Dock = i == shown.Count - 1 ? DockStyle.Fill : Vertical ? DockStyle.Top : DockStyle.Left;
-                Controls.Add(shown[i]);
+                if (shown[i].Parent != this)
+                    Controls.Add(shown[i]);
+                Controls.SetChildIndex(shown[i], index++);
             }
+            foreach (DockPane pane in Panes)
+                pane.Visible = !pane.Content.IsHidden;
             Visible = Splitter.Visible = shown.Count > 0;
             Share();
             ResumeLayout();
