@@ -250,6 +250,7 @@ namespace BLASTPlanSystem.Tests
             Assert.True(App.Do(() => App.Settings.Printing.InMode));
             Assert.Equal(1, Shutdowns(() => App.Post(() => App.Main.PrintSelectWindow.Close())));
             Assert.False(App.Do(() => App.Settings.Printing.InMode));
+            Assert.False(App.Do(() => App.Main.PrintSelectWindow.IsDisposed));   // kept for the next print
         }
 
         [Fact]
