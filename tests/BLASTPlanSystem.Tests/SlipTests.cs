@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using BLASTPlanSystem.Analysis;
 using BLASTPlanSystem.ChargeStandard;
 using BLASTPlanSystem.Commands;
 using BLASTPlanSystem.CustomControls;
@@ -94,9 +93,10 @@ namespace BLASTPlanSystem.Tests
         [Fact]
         public void UntimedChargeDeck_TakesTheNearestChargeDecksTimes_NotAStemmingDecks()
         {
-            // Decks of a drawing's hole, bottom up: charge (100 ms detonator), stemming holding a 17 ms detonator,
-            // charge without a detonator, charge (500 ms detonator). The untimed charge takes the earlier of the
-            // nearest timed charge decks, 100 ms; the stemming deck is no charge deck.
+            // Decks of a hole as a drawing file holds them, bottom up: charge (100 ms detonator), stemming holding a
+            // 17 ms detonator, charge without a detonator, charge (500 ms detonator); the program's own charge
+            // standards prime charge decks only. The untimed charge takes the earlier of the nearest timed charge
+            // decks, 100 ms; the stemming deck is no charge deck.
             App.NewDrawing(false);
             bpHole h = Build.Holes(App, "0,0").Single();
             Build.InitiationPoint(App, "0,0");
