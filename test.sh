@@ -4,5 +4,6 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build BLASTPlanSystem.slnx -nologo -v:q
 export MONO_IOMAP=all
-xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+# The timing-download tests talk to bin/blastingmachine over a pseudo-terminal; Mono's SerialPort needs the shim.
+LD_PRELOAD="$PWD/bin/libserialline.so" xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
   tests/BLASTPlanSystem.Tests/bin/Debug/net48/BLASTPlanSystem.Tests.dll -parallel none -noshadow "$@"

@@ -31,6 +31,25 @@ namespace BLASTPlanSystem.Tests
             return h.OrderBy(x => app.Do(() => x.Origin.y)).ThenBy(x => app.Do(() => x.Origin.x)).ToList();
         }
 
+        /// <summary>Times an electronic drawing by an infinite cross at the point (electronic timing window), leaving the mode.</summary>
+        public static void CrossTiming(App app, string centre)
+        {
+            BLASTPlanSystem.Forms.formElectronicTimingCalculate window = app.Main.ElectronicTimingCalculateWindow;
+            app.Type(BLASTPlanSystem.Commands.eCommand.CommandElectronicTimingContourAndCalculate);
+            app.Click(window, "buttonTimingObjectAdd");
+            BLASTPlanSystem.Forms.formAddNewTimingObject add = app.Dialog<BLASTPlanSystem.Forms.formAddNewTimingObject>();
+            app.Do(() =>
+            {
+                app.Ctl<System.Windows.Forms.RadioButton>(add, "radioButtonInfiniteCross").Checked = true;
+                app.Ctl<System.Windows.Forms.CheckedListBox>(add, "checkedListBoxXYZZones").SetItemChecked(0, true);
+            });
+            app.Ok(add);
+            app.WaitUntil(() => app.Doc.CommandAction.OpenLoops > 0, "the prompt for the centre");
+            app.Type(centre);
+            app.Click(window, "buttonElectronicTimingCalculate");
+            app.Do(() => window.Close());
+        }
+
         /// <summary>Runs a test that may change the user's products, putting them back afterwards.</summary>
         public static void KeepingProducts(App app, Action test)
         {

@@ -1,0 +1,187 @@
+// Exports: the drawing as a bitmap, the export-to-drawing view settings, the TeldaRia Synchro and Quaronex timing
+// files, and a timing download over a serial line to the blasting-machine stand-in.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BLASTPlanSystem.Analysis;
+using BLASTPlanSystem.Commands;
+using BLASTPlanSystem.DrawingObjects;
+using BLASTPlanSystem.Forms;
+using BLASTPlanSystem.Globals;
+using Xunit;
+
+namespace BLASTPlanSystem.Tests
+{
+    public class ExportTests : AppTest
+    {
+        public ExportTests(App app) : base(app) { }
+
+        [Fact]
+        public void ExportToBitmap_WritesAnImageOfTheChosenSizeAndKind()
+        {
+            Build.TiedRow(App);
+            App.Type(eCommand.CommandExportToBitmap);
+            formExportToBitmap form = App.Dialog<formExportToBitmap>();
+            App.Do(() =>
+            {
+                App.Ctl<NumericUpDown>(form, "numericUpDownWidth").Value = 320;
+                App.Ctl<NumericUpDown>(form, "numericUpDownHeight").Value = 200;
+            });
+            string file = App.File("plan.png");
+            App.Click(form, "buttonSave");
+            App.FileDialog(file);
+            Assert.False(App.Showing<formExportToBitmap>());
+            using (Image image = Image.FromFile(file))
+            {
+                Assert.Equal(new Size(320, 200), image.Size);
+                Assert.Equal(System.Drawing.Imaging.ImageFormat.Png.Guid, image.RawFormat.Guid);
+            }
+        }
+
+        [Fact]
+        public void ExportToDrawing_ShowsOnlyTheChosenItems_AndPutsTheViewBackAfterwards()
+        {
+            Build.TiedRow(App);
+            App.Type(eCommand.CommandExportToDrawing);
+            formExportToDrawing form = App.Dialog<formExportToDrawing>();
+            Assert.True(App.Settings.HoleTiesVisible);
+            Assert.False(App.Do(() => App.Ctl<CheckBox>(form, "checkBoxContours").Enabled));    // no contours drawn
+            App.Do(() => App.Ctl<CheckBox>(form, "checkBoxHoleTies").Checked = false);
+            App.Do(() => App.Ctl<CheckBox>(form, "checkBoxHoleText").Checked = false);
+            Assert.False(App.Settings.HoleTiesVisible);
+            Assert.False(App.Settings.HoleTextVisible);
+            Assert.True(App.Do(() => App.Doc.Layers.FindName(classLayers.eDefaultLayer.HoleTies.ToString()).Frozen));
+            App.Click(form, "buttonCancel");
+            Assert.True(App.Settings.HoleTiesVisible);
+            Assert.True(App.Settings.HoleTextVisible);
+        }
+
+        /// <summary>An electronic drawing for the detonator system: holes A01..A03 on one wiring path, A04/A05 on a second.</summary>
+        List<bpHole> WiredPlan(GlobalDefines.eElectronicDetonatorType type)
+        {
+            App.NewDrawing(true);
+            App.Do(() => App.Settings.ElectronicDetonatorType = type);
+            List<bpHole> h = Build.Holes(App, "0,0", "5,0", "10,0", "0,20", "5,20");
+            App.Type(eCommand.CommandDrawWireUp);
+            App.Answer("0,0", "5,0", "10,0", "");
+            App.Type(eCommand.CommandDrawWireUp);
+            App.Answer("0,20", "5,20", "");
+            Plans.CrossTiming(App, "-1,-1");
+            Assert.True(App.Do(() => App.Settings.ElectronicTimingCalculate.ElectronicTimingValid));
+            return h;
+        }
+
+        IList<DetonatorInfo> Detonators() { return App.Do(() => App.Settings.HookupSequences.GetDetonators()); }
+
+        void Confirm()
+        {
+            formElectronicDownloadConfirmSystemType confirm = App.Dialog<formElectronicDownloadConfirmSystemType>();
+            App.Ok(confirm);
+        }
+
+        [Fact]
+        public void TeldaRiaSynchroExport_WritesPathsDelaysAndZonesFiles()
+        {
+            WiredPlan(GlobalDefines.eElectronicDetonatorType.TeldaRia);
+            App.Do(() => App.Settings.DBSystemType = GlobalDefines.eDBSystemType.Synchro);
+            string folder = App.File("flash");
+            Directory.CreateDirectory(folder);
+            App.Type(eCommand.CommandTeldaRiaTimingExport);
+            Confirm();
+            formTeldaRiaSynchroTimingExport form = App.Dialog<formTeldaRiaSynchroTimingExport>();
+            App.Do(() => App.Ctl<ComboBox>(form, "comboBoxDrive").Text = folder);
+            App.Click(form, "buttonStartExport");
+            Assert.Equal(App.Text("ExpDBExportComplete"), App.Message());
+            App.Click(form, "buttonClose");
+
+            string name = Path.GetFileNameWithoutExtension(App.Do(() => App.Doc.FileName));
+            string[] paths = File.ReadAllLines(Path.Combine(folder, name + "-Paths.csv"));
+            Assert.Equal(3, paths.Length);
+            Assert.Equal(new[] { "1", "2" }, paths.Skip(1).Select(l => l.Split(',')[2]));
+            Assert.Equal(new[] { "3", "2" }, paths.Skip(1).Select(l => l.Split(',')[4]));
+            IList<DetonatorInfo> dets = Detonators();
+            string[] delays = File.ReadAllLines(Path.Combine(folder, name + "-Delays.csv"));
+            Assert.Equal("Detonator,Path,HoleId,Deck,Delay", delays[0]);
+            Assert.Equal(dets.Select(d => App.Do(() => d.Number + "," + d.Hole.HoleId + "," + d.DeckNumber + "," + d.Delay)),
+                delays.Skip(1).Select(l => { string[] f = l.Split(','); return f[0] + "," + f[2] + "," + f[3] + "," + f[4]; }));
+            string[] zones = File.ReadAllLines(Path.Combine(folder, name + "-DetonatorZones.csv"));
+            Assert.Equal(6, zones.Length);
+            Assert.All(zones.Skip(1), l => Assert.Equal("0", l.Split(',')[3]));        // the default charge's zone
+        }
+
+        [Fact]
+        public void TimingExports_AreRefusedForAnotherDetonatorSystem()
+        {
+            WiredPlan(GlobalDefines.eElectronicDetonatorType.Other);
+            App.Type(eCommand.CommandTeldaRiaTimingExport);
+            Assert.Equal(App.Text("ElectronicDetonatorSequenceTypeNotTeldaRia"), App.Message());
+            App.Type(eCommand.CommandQuaronexTimingExport);
+            Assert.Equal(App.Text("ElectronicDetonatorSequenceTypeNotQuaronex"), App.Message());
+            Assert.False(App.Showing<formElectronicDownloadConfirmSystemType>());
+        }
+
+        [Fact]
+        public void QuaronexExport_WritesOneLinePerDetonator()
+        {
+            WiredPlan(GlobalDefines.eElectronicDetonatorType.Quaronex);
+            App.Type(eCommand.CommandQuaronexTimingExport);
+            Confirm();
+            formQuaronexTimingExport form = App.Dialog<formQuaronexTimingExport>();
+            string file = App.File("quaronex.csv");
+            App.Click(form, "buttonExport");
+            App.FileDialog(file);
+            App.Click(form, "buttonClose");
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal("Path,Detonator,Position,HoleId,Deck,Delay", lines[0]);
+            string mnemonic = App.Do(() => App.Settings.ElectronicDetonatorSystem.SequenceMnemonic);
+            Assert.Equal(Detonators().Select(d => App.Do(() => mnemonic + d.Sequence.Number + "," + d.Number + "," + d.Position + "," + d.Hole.HoleId + "," + d.DeckNumber + "," + d.Delay)), lines.Skip(1));
+        }
+
+        /// <summary>Where the build put the blasting-machine stand-in.</summary>
+        static string Machine()
+        {
+            for (DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+                if (File.Exists(Path.Combine(d.FullName, "bin", "blastingmachine"))) return Path.Combine(d.FullName, "bin", "blastingmachine");
+            throw new FileNotFoundException("bin/blastingmachine");
+        }
+
+        [Fact]
+        public void ZenneViaDownload_SendsEveryDetonatorOfTheCheckedBranchesToTheMachine()
+        {
+            WiredPlan(GlobalDefines.eElectronicDetonatorType.ZenneVia);
+            string port = "/dev/ttyUSB" + (40 + Process.GetCurrentProcess().Id % 50);
+            string record = App.File("zennevia.json");
+            using (Process machine = Process.Start(new ProcessStartInfo(Machine(), "zennevia " + port + " " + record) { UseShellExecute = false }))
+            {
+                try
+                {
+                    App.WaitUntil(() => File.Exists(port), "the machine's port");
+                    App.Type(eCommand.CommandZenneViaTimingExport);
+                    Confirm();
+                    formZenneViaTimingExport form = App.Dialog<formZenneViaTimingExport>();
+                    App.Do(() => App.Ctl<ComboBox>(form, "comboBoxCommsPort").SelectedItem = port);
+                    App.Do(() => App.Ctl<CheckedListBox>(form, "clbBranches").SetItemChecked(1, false));   // the first path only
+                    App.Click(form, "buttonStartComms");
+                    App.Message(DialogResult.OK);
+                    App.WaitUntil(() => App.Ctl<Button>(form, "buttonStartComms").Enabled, "the download's end");
+                    Assert.Equal(App.Text("ExpDownloadComplete"), App.Do(() => App.Ctl<Label>(form, "lblStatus").Text));
+                    App.Click(form, "buttonClose");
+                    App.WaitUntil(() => File.Exists(record) && File.ReadAllText(record).Contains("\"complete\""), "the machine's record");
+                }
+                finally
+                {
+                    if (!machine.HasExited) machine.Kill();
+                }
+            }
+            string json = File.ReadAllText(record);
+            Assert.Contains("\"complete\": true", json);
+            foreach (DetonatorInfo d in Detonators().Where(x => App.Do(() => x.Sequence.Number) == 1))
+                Assert.Contains(App.Do(() => string.Format("{{\"position\": {0}, \"branch\": 1, \"number\": {1}, \"delay\": {2}}}", d.Position, d.Number, d.Delay)), json);
+            Assert.DoesNotContain("\"branch\": 2", json);
+        }
+    }
+}
