@@ -197,6 +197,7 @@ namespace BLASTPlanSystem.Tests
         /// <summary>Types text into the command line and presses Enter: runs a command, or answers a waiting request.</summary>
         public void Type(string text)
         {
+            Settle();   // what the test did last (a click, a call) may still be running its command
             Post(() => Main.commandLine.TypeText(text));
             Settle();
         }
@@ -204,8 +205,17 @@ namespace BLASTPlanSystem.Tests
         /// <summary>Types a command's name.</summary>
         public void Type(eCommand command) { Type(Name(command)); }
 
-        /// <summary>Types several answers one after another (points "x,y", numbers, "" for Enter).</summary>
-        public void Answer(params string[] texts) { foreach (string t in texts) Type(t); }
+        /// <summary>
+        /// Types several answers one after another (points "x,y", numbers, "" for Enter), each once the program asks.
+        /// </summary>
+        public void Answer(params string[] texts)
+        {
+            foreach (string t in texts)
+            {
+                WaitUntil(() => ((System.Collections.ICollection)sWaiting.GetValue(null)).Count > 0 && ((System.Collections.ICollection)sTyped.GetValue(null)).Count == 0, "a request for input");
+                Type(t);
+            }
+        }
 
         /// <summary>Presses Esc in the command line.</summary>
         public void Escape()
@@ -332,13 +342,12 @@ namespace BLASTPlanSystem.Tests
         {
             Form dlg = null;
             WaitUntil(() => (dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"))) != null, "a file dialog");
-            Do(() =>
-            {
-                ComboBox name = All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                name.Text = fileName;
-            });
+            Settle();   // the dialog fills its own file name box as it opens: type over it afterwards
+            ComboBox name = Do(() => All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown));
+            WaitUntil(() => { name.Text = fileName; return name.Text == fileName; }, "the file name typed in the file dialog");
             Button b = Do(() => All(dlg).OfType<Button>().First(c => c.Text == "Open" || c.Text == "Save" || c.Text == "&Open" || c.Text == "&Save"));
             Click(b);
+            WaitUntil(() => !dlg.Visible, "the file dialog to close");
         }
 
         static IEnumerable<Control> All(Control c)

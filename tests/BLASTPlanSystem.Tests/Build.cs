@@ -81,7 +81,7 @@ namespace BLASTPlanSystem.Tests
         public static void InitiationPoint(App app, string point)
         {
             app.Type(eCommand.CommandDrawInitiationPoint);
-            app.Type(point);
+            app.Answer(point);
         }
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace BLASTPlanSystem.Tests
 
             App.Type(eCommand.CommandDrawHolePattern);
             App.Ok(App.Dialog<formAddHolePattern>());
-            App.Type("50,50");
+            App.Answer("50,50");
             App.Escape();
             Assert.Equal(2, App.Holes().Count);
         }

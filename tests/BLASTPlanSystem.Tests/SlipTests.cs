@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using BLASTPlanSystem.Analysis;
 using BLASTPlanSystem.ChargeStandard;
 using BLASTPlanSystem.Commands;
 using BLASTPlanSystem.CustomControls;
@@ -290,10 +291,14 @@ namespace BLASTPlanSystem.Tests
         [Fact]
         public void NoDrawingLeft_SwitchesOffTheInstantaneousChargeWindow()
         {
+            // the window shown as its analysis shows it, and still showing when the last drawing is closed
+            App.NewDrawing(false);
             formInstantaneousChargePerDelay w = App.Main.InstantaneousChargePerDelayWindow;
-            App.Do(() => w.Show(App.Main.dockPanelMain, new System.Drawing.Rectangle(100, 100, 300, 300)));
+            App.Do(() => AnalysisObjectBase.SetMode(typeof(classInstantaneousChargePerDelay), true, false, true));
             Assert.True(App.Do(() => w.Visible));
-            App.Do(() => Call(App.Main, "UpdateMenu", true));
+            App.Post(() => App.Drawing.ForceClose());
+            App.Settle();
+            Assert.Null(App.Drawing);
             Assert.False(App.Do(() => w.Visible));
         }
 

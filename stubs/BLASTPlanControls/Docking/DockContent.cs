@@ -58,6 +58,8 @@ namespace BLASTPlanControls.Docking
             get { return mIsHidden; }
             set
             {
+                if (mIsHidden == value && mPane != null && Visible == !value)
+                    return; // already so: the program sets it on every menu refresh
                 mIsHidden = value;
                 Place();
             }
@@ -100,6 +102,13 @@ namespace BLASTPlanControls.Docking
                 base.Show();
             else
                 IsHidden = false;
+        }
+
+        // A docked window is never laid out to nothing (a pane squeezed below its caption): Mono's X11 driver unmaps
+        // a window of zero size and, mapping it again when it grows, re-enters the form's window state without end.
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, Math.Max(width, 1), Math.Max(height, 1), specified);
         }
 
         protected virtual string GetPersistString()
