@@ -140,7 +140,7 @@ namespace BLASTPlanSystem.Tests
             Assert.True(App.Do(() => App.Doc.IsModified));
         }
 
-        [Fact(Skip = "fails in the merged build under Mono; to be looked into (closing note)")]
+        [Fact]
         public void ChargeStandardEditor_SavesAndLoadsStandardFiles_AndRenumbersZonesOnDelete()
         {
             App.NewDrawing(true);

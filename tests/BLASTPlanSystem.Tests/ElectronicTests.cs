@@ -154,7 +154,7 @@ namespace BLASTPlanSystem.Tests
             Assert.Equal(new[] { 0, 100, 300 }, Times(h));
         }
 
-        [Fact(Skip = "fails in the merged build under Mono; to be looked into (closing note)")]
+        [Fact]
         public void ContourLine_TimesHolesByTheirDistanceFromTheLine()
         {
             App.NewDrawing(true);
