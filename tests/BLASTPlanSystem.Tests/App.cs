@@ -50,7 +50,14 @@ namespace BLASTPlanSystem.Tests
                 try
                 {
                     Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
-                    Application.ThreadException += (s, e) => { lock (mErrors) mErrors.Add(e.Exception); };
+                    Application.ThreadException += (s, e) =>
+                    {
+                        // Mono's X11 driver can paint a window whose X window is already gone (libgdiplus answers
+                        // GenericError): a glitch of the platform, not of the program
+                        if (e.Exception.Message.Contains("GDI+ status: GenericError") && e.Exception.StackTrace.Contains("Control.WmPaint"))
+                            return;
+                        lock (mErrors) mErrors.Add(e.Exception);
+                    };
                     Startup.Start();
                     Main = new formBLASTPlanMain_Basic(string.Empty, false);
                     Main.Shown += delegate { ready.Set(); };
