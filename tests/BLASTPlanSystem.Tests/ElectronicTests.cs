@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using BLASTPlanSystem.Analysis;
 using BLASTPlanSystem.Commands;
+using BLASTPlanSystem.CustomControls;
 using BLASTPlanSystem.DrawingObjects;
 using BLASTPlanSystem.Forms;
 using BLASTPlanSystem.Globals;
@@ -177,6 +178,8 @@ namespace BLASTPlanSystem.Tests
             List<bpHole> h = Build.Holes(App, "0,0", "5,0", "10,0");
             formElectronicTimingCalculate window = AddTimingObject("radioButtonIncrementalArrows");
             Control panel = App.Do(() => (Control)App.Ctl<Control>(window, "buttonAddIncrementArrow").Parent);
+            // the panel shows the new arrows object (and its last increment) once the window has selected it
+            App.WaitUntil(() => ((UserControlEDReliefCalcBase)panel).ActiveMainObject is bpEDCalcIncrementalTimingArrows, "the arrows object in its panel");
             App.Do(() => App.Ctl<NumericUpDown>(panel, "numericUpDownDefaultIncrement").Value = 25);
             App.Click(panel, "buttonAddIncrementArrow");
             App.Answer("0,0", "5,0", "5,0", "10,0", "");
