@@ -366,8 +366,8 @@ namespace VectorDraw.Professional.ActionUtilities
 
         public static void ZoomE_Ex(vdDocument doc) { doc.AddCurentZoomToHistory(); doc.ZoomExtents(); doc.Redraw(true); }
         public static void ZoomP_Ex(vdDocument doc) { if (doc.ZoomPrevious()) doc.Redraw(true); }
-        public static void ZoomIn_Ex(vdDocument doc) { doc.AddCurentZoomToHistory(); doc.ZoomScale(2); doc.Redraw(true); }
-        public static void ZoomOut_Ex(vdDocument doc) { doc.AddCurentZoomToHistory(); doc.ZoomScale(0.5); doc.Redraw(true); }
+        public static void ZoomIn_Ex(vdDocument doc) { doc.AddCurentZoomToHistory(); doc.ZoomScale(0.5); doc.Redraw(true); }
+        public static void ZoomOut_Ex(vdDocument doc) { doc.AddCurentZoomToHistory(); doc.ZoomScale(2); doc.Redraw(true); }
 
         public static void ZoomW_Ex(vdDocument doc)
         {

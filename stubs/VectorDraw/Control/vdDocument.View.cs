@@ -98,8 +98,8 @@ namespace VectorDraw.Professional.vdObjects
             ViewSize = Math.Max(Math.Max(b.Height, b.Width * s.Height / s.Width), 1e-6);
         }
 
-        /// <summary>Scales the view: above 1 shows the drawing bigger.</summary>
-        public void ZoomScale(double factor) { if (factor > 0) ViewSize = ViewSize / factor; }
+        /// <summary>Scales the view: above 1 shows the drawing smaller (more of it).</summary>
+        public void ZoomScale(double factor) { if (factor > 0) ViewSize = ViewSize * factor; }
 
         public void ZoomWindow(gPoint p1, gPoint p2)
         {

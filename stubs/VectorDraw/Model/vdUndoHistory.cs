@@ -44,7 +44,7 @@ namespace VectorDraw.Professional.vdObjects
             }
             else if (mGroupDepth > 0 && --mGroupDepth == 0)
             {
-                if (mGroup.Count > 0) mUndo.Add(mGroup);
+                mUndo.Add(mGroup);   // even empty: the caller's Undo() right after undoes this group alone
                 mGroup = null;
             }
         }
