@@ -135,6 +135,7 @@ namespace BLASTPlanSystem.Tests
                 formSavePatternGetName name = App.Dialog<formSavePatternGetName>();
                 App.Do(() => name.textBoxHolePatternName.Text = "Bench 4");
                 App.Ok(name);
+                App.WaitUntil(() => name.IsDisposed, "the pattern saved");
                 Assert.NotNull(App.Do(() => GlobalDataSets.DataSetHolePattern.SavedHolePattern.Rows.Find("Bench 4")));
                 Assert.Contains("Bench 4", gs.SavedHolePatterns);
 
@@ -148,6 +149,7 @@ namespace BLASTPlanSystem.Tests
                 BindingSource patterns = App.Field<BindingSource>(list, "bindingSourceHolePattern");
                 App.Do(() => patterns.Position = patterns.Find("PatternName", "Bench 4"));
                 App.Click(list, "buttonSelect");
+                App.WaitUntil(() => list.IsDisposed, "the pattern taken over");    // Mono hides the dialog before it returns
                 Assert.Equal(3.5, App.Do(() => (double)App.Ctl<UltraNumericEditor>(form, "ultraNumericEditorBurden").Value), 6);
                 Assert.True(App.Do(() => App.Ctl<RadioButton>(form, "radioButtonPatternStaggerRight").Checked));
 
