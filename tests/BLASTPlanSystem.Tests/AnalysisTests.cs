@@ -192,7 +192,8 @@ namespace BLASTPlanSystem.Tests
             VectorDraw.Professional.Dialogs.frmColor pick = App.Dialog<VectorDraw.Professional.Dialogs.frmColor>();
             App.Do(() => pick.Controls.OfType<Panel>().First(p => p.Dock == DockStyle.Fill).BackColor = Color.Magenta);
             App.Ok(pick);
-            Assert.Equal(Color.Magenta.ToArgb(), App.Do(() => App.Settings.ReliefCustomColourArray[3]));
+            // under Mono a dialog opened from a tool window is hidden before its ShowDialog returns to the caller
+            App.WaitUntil(() => App.Settings.ReliefCustomColourArray[3] == Color.Magenta.ToArgb(), "the band's colour taken from the picker");
             Assert.Equal(Color.Magenta.ToArgb(), App.Do(() => BandButtons(table)[3].BackColor.ToArgb()));
             Assert.Equal(Color.Magenta.ToArgb(), App.Do(() => steep.PenColor.SystemColor.ToArgb()));
         }
