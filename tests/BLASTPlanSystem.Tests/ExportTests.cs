@@ -1,9 +1,11 @@
-// Exports: the drawing as a bitmap, the export-to-drawing view settings, the TeldaRia Synchro and Quaronex timing
-// files, and a timing download over a serial line to the blasting-machine stand-in.
+// Exports: the drawing as a bitmap, the export-to-drawing view settings, the holes to CSV, the DM timing points, the
+// import of another drawing's figures, the TeldaRia Synchro and Quaronex timing files, and timing downloads over a
+// serial line to the blasting-machine stand-in.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -12,6 +14,7 @@ using BLASTPlanSystem.Commands;
 using BLASTPlanSystem.DrawingObjects;
 using BLASTPlanSystem.Forms;
 using BLASTPlanSystem.Globals;
+using VectorDraw.Professional.vdFigures;
 using Xunit;
 
 namespace BLASTPlanSystem.Tests
@@ -58,6 +61,67 @@ namespace BLASTPlanSystem.Tests
             App.Click(form, "buttonCancel");
             Assert.True(App.Settings.HoleTiesVisible);
             Assert.True(App.Settings.HoleTextVisible);
+        }
+
+        [Fact]
+        public void ExportToCSV_WritesALinePerHoleWithItsIdCollarToeAndAngles()
+        {
+            App.NewDrawing(true);
+            List<bpHole> holes = Build.Holes(App, "2.5,-1.25", "10,4");
+            App.Type(eCommand.CommandExportToCSV);
+            string file = App.File("holes.csv");
+            App.FileDialog(file);
+            string[] lines = File.ReadAllLines(file);
+            Assert.StartsWith("Hole ID,Collar Easting,Collar Northing,Collar RL,Toe Easting,Toe Northing,Toe RL,Bearing,Angle,Depth,Diameter,", lines[0]);
+            Assert.Equal(3, lines.Length);
+            for (int i = 0; i < holes.Count; i++)
+            {
+                bpHole h = holes[i];
+                object[] v = App.Do(() => new object[] { h.HoleId, h.Origin.x, h.Origin.y, h.Origin.z, h.HoleToePoint.x, h.HoleToePoint.y, h.HoleToePoint.z, h.HoleBearing, h.HoleDrop, h.HoleLength, h.Diameter });
+                Assert.StartsWith(string.Join(",", v.Select(x => string.Format(CultureInfo.InvariantCulture, "{0}", x))) + ",", lines[i + 1]);
+            }
+            Assert.StartsWith("A01,2.5,-1.25,", lines[1]);
+        }
+
+        [Fact]
+        public void ExportDataPointsDM_WritesTheStartHoleEachHoleItsTiesAndCharges()
+        {
+            List<bpHole> h = Build.TiedRow(App);
+            App.Type(eCommand.CommandExportDataPointsDM);
+            string file = App.File("dm.txt");
+            App.FileDialog(file);
+            List<bpHole> order = App.Do(() => App.Settings.BlastSets.BlastSetsList.Single().HoleList.ToList());
+            Func<int, int> at = k => order.IndexOf(h[k]) + 1;
+            int[] charges = h.Select(x => App.Do(() => x.DeckArrayTypes.Count(t => t == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosiveBulk || t == (int)ChargeStandard.ChargeStandardGlobals.eDeckType.ExplosivePackaged))).ToArray();
+            string[] lines = File.ReadAllLines(file);
+            Assert.Equal(at(0).ToString(), lines[0]);
+            Assert.Equal("number_of_holes=3", lines.Last());
+            Assert.Equal(order.Select((x, j) => (j + 1) + "," + (x == h[2] ? 0 : 1) + "," + charges[h.IndexOf(x)] + "," + App.Do(() => x.Handle.ToString())),
+                lines.Where(l => l.Split(',').Length == 4));
+            Assert.Equal(new[] { at(1) + ",17,0", at(2) + ",42,0" }.OrderBy(l => l), lines.Where(l => l.Split(',').Length == 3).OrderBy(l => l));
+            string[] points = lines.Where(l => l.Split(',').Length == 6).ToArray();
+            Assert.Equal(charges.Sum(), points.Length);
+            Assert.All(points, l => Assert.EndsWith(",500,0", l));      // the in-hole detonator's delay and deviation
+        }
+
+        [Fact]
+        public void ImportFromDrawing_CopiesTheOtherDrawingsPlainFiguresOntoTheImportedLayer()
+        {
+            App.NewDrawing(false);
+            Build.Holes(App, "0,0");
+            App.Type(eCommand.CommandDrawLine);
+            App.Answer("1,2", "7,8");
+            string file = App.File("imported.alledex");
+            App.Type(eCommand.CommandFileSaveAs);
+            App.FileDialog(file);
+            App.NewDrawing(false);
+            App.Type(eCommand.CommandImportFromDrawing);
+            App.FileDialog(file);
+            App.Click(App.Dialog<formImportFromDrawing>(), "buttonImport");
+            vdLine line = App.All<vdLine>().Single();
+            Assert.Equal("1,2,7,8,Imported", App.Do(() => string.Join(",", line.StartPoint.x, line.StartPoint.y, line.EndPoint.x, line.EndPoint.y, line.Layer.Name)));
+            Assert.Empty(App.Holes());
+            Assert.True(App.Settings.ImportedObjectsVisible);
         }
 
         /// <summary>An electronic drawing for the detonator system: holes A01..A03 on one wiring path, A04/A05 on a second.</summary>
@@ -182,6 +246,44 @@ namespace BLASTPlanSystem.Tests
             foreach (DetonatorInfo d in Detonators().Where(x => App.Do(() => x.Sequence.Number) == 1))
                 Assert.Contains(App.Do(() => string.Format("{{\"position\": {0}, \"branch\": 1, \"number\": {1}, \"delay\": {2}}}", d.Position, d.Number, d.Delay)), json);
             Assert.DoesNotContain("\"branch\": 2", json);
+        }
+        [Fact]
+        public void GalmevoDownload_SendsTheChosenBranchAsAMode3RecordToTheMachine()
+        {
+            WiredPlan(GlobalDefines.eElectronicDetonatorType.Galmevo);
+            string port = "/dev/ttyUSB" + (100 + Process.GetCurrentProcess().Id % 50);
+            string record = App.File("galmevo.json");
+            using (Process machine = Process.Start(new ProcessStartInfo(Machine(), "galmevo " + port + " " + record) { UseShellExecute = false }))
+            {
+                try
+                {
+                    App.WaitUntil(() => File.Exists(port), "the machine's port");
+                    App.Type(eCommand.CommandGalmevoTimingExport);
+                    Confirm();
+                    formGalmevoTimingExport form = App.Dialog<formGalmevoTimingExport>();
+                    App.Do(() => App.Ctl<ComboBox>(form, "comboBoxCommsPort").SelectedItem = port);
+                    App.Click(form, "buttonStartComms");
+                    App.Message(DialogResult.OK);
+                    App.WaitUntil(() => App.Ctl<Button>(form, "buttonStartComms").Enabled, "the download's end");
+                    Assert.Equal(App.Text("ExpDownloadComplete"), App.Do(() => App.Ctl<Label>(form, "lblStatus").Text));
+                    App.Click(form, "buttonClose");
+                    App.WaitUntil(() => File.Exists(record) && File.ReadAllText(record).Contains("\"complete\""), "the machine's record");
+                }
+                finally
+                {
+                    if (!machine.HasExited) machine.Kill();
+                }
+            }
+            string json = File.ReadAllText(record);
+            List<DetonatorInfo> dets = Detonators().Where(x => App.Do(() => x.Sequence.Number) == 1).ToList();
+            Assert.Contains("\"complete\": true", json);
+            Assert.Contains(string.Format("\"logger\": 1, \"mode\": 3, \"count\": {0}, \"crcOk\": true", dets.Count), json);
+            foreach (DetonatorInfo d in dets)
+            {
+                string label = (d.RowName != null && d.ColumnNumber.HasValue && d.RowName.Length <= 4 ? d.RowName : "").PadRight(4);
+                int hole = d.ColumnNumber >= 1 && d.ColumnNumber <= 9999 ? d.ColumnNumber.Value : d.HoleNumber;
+                Assert.Contains(string.Format("{{\"label\": \"{0}\", \"hole\": {1}, \"deck\": {2}, \"delay\": {3}}}", label, hole, d.DeckNumber, d.Delay), json);
+            }
         }
     }
 }
