@@ -196,5 +196,61 @@ namespace BLASTPlanSystem.Tests
             Assert.True(App.Do(() => show.Checked));
             App.Click(form, "buttonCancel");
         }
+
+        [Fact]
+        public void PdfPaperChoice_OffersThePdfSizes_AndSetsThePageToTheOneChosen()
+        {
+            formPrintSelectPrinterPaperScale w = PrintMode();
+            bpPrintBox box = App.All<bpPrintBox>().Single();
+            App.Click(w, "radioButtonPrintToPDF");
+            ComboBox paper = App.Ctl<ComboBox>(w, "comboBoxPaperSize");
+            Assert.Equal(new[] { "A4", "A3", "Letter" }, App.Do(() => paper.Items.Cast<string>().ToArray()));
+            App.Do(() => paper.SelectedIndex = 0);
+            double a4 = App.Do(() => box.Height);
+            App.Do(() => paper.SelectedIndex = 1);
+            Assert.Equal("A3", App.Do(() => App.Settings.Printing.PDFPaperSize));
+            Assert.True(App.Do(() => App.Settings.Printing.PDFPrinting));
+            Assert.True(App.Do(() => box.Height) > a4, "a larger sheet takes in more of the drawing");
+        }
+
+        [Fact]
+        public void PrintPagesDelete_RemovesTheSelectedPage_AndRenumbersTheRest_ButNeverTheFirst()
+        {
+            formPrintSelectPrinterPaperScale w = PrintMode();
+            App.Click(w, "buttonPagesAdd");
+            App.Click(w, "buttonPagesAdd");
+            ListBox pages = App.Ctl<ListBox>(w, "listBoxPages");
+            App.Do(() => pages.SelectedIndex = 1);
+            App.Click(w, "buttonPagesDelete");
+            Assert.Equal(new[] { 1, 2 }, App.Do(() => App.Settings.Printing.PrintPageList.Select(p => p.PageNumber).ToArray()));
+            Assert.Equal(2, App.All<bpPrintBox>().Count);
+            Assert.Equal(2, App.Do(() => pages.Items.Count));
+
+            App.Do(() => pages.SelectedIndex = 0);
+            App.Click(w, "buttonPagesDelete");
+            Assert.Equal(2, App.Do(() => App.Settings.Printing.PrintPageList.Count));
+        }
+
+        [Fact]
+        public void BorderItemsGlobalDefault_IsSetFromTheDialog_AndResetBringsItBack()
+        {
+            string saved = BLASTPlanSystem.Globals.GlobalSettingsManager.GlobalSettings.PrintBorderText1;
+            try
+            {
+                formPrintBorderItemsEdit form = EditBorderItems(PrintMode());
+                TextBox text = App.Ctl<TextBox>(form, "textBoxText1");
+                App.Do(() => text.Text = "Quarry default");
+                App.Click(form, "buttonSetAsGlobalDefault");
+                Assert.Equal("Quarry default", App.Do(() => BLASTPlanSystem.Globals.GlobalSettingsManager.GlobalSettings.PrintBorderText1));
+                App.Do(() => text.Text = "this drawing only");
+                App.Click(form, "buttonResetToGlobalDefault");
+                Assert.Equal("Quarry default", App.Do(() => text.Text));
+                App.Click(form, "buttonCancel");
+            }
+            finally
+            {
+                App.Do(() => { BLASTPlanSystem.Globals.GlobalSettingsManager.GlobalSettings.PrintBorderText1 = saved; BLASTPlanSystem.Globals.GlobalSettingsManager.Save(); });
+            }
+        }
     }
 }
