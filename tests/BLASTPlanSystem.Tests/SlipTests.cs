@@ -261,6 +261,7 @@ namespace BLASTPlanSystem.Tests
             Build.Holes(App, "0,0");
             App.Type(eCommand.CommandFilePrint);
             formPrintSelectPrinterPaperScale w = App.Main.PrintSelectWindow;
+            App.Click(w, "radioButtonPrintToPrinter");      // the window keeps the output type last chosen
             // the printer the Select Printer dialog leaves chosen
             App.Do(() => App.Settings.Printing.PrintPageList[0].PrintLayout.Printer.PrinterName = "Plotter 1");
             App.Click(w, "radioButtonPrintToPDF");
