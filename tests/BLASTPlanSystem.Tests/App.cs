@@ -334,6 +334,7 @@ namespace BLASTPlanSystem.Tests
             WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && MessageText(f) != null)) != null, "a message box");
             string text = Do(() => MessageText(box));
             Post(() => box.DialogResult = answer);
+            WaitUntil(() => box.IsDisposed || !box.Visible, "the message box to close");   // and its caller to go on
             Settle();
             return text;
         }
