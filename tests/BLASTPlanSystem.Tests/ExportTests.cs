@@ -213,22 +213,24 @@ namespace BLASTPlanSystem.Tests
             throw new FileNotFoundException("bin/blastingmachine");
         }
 
-        [Fact]
-        public void ZenneViaDownload_SendsEveryDetonatorOfTheCheckedBranchesToTheMachine()
+        /// <summary>
+        /// Downloads to the blasting-machine stand-in through the command's window (choose sets what goes) and returns
+        /// the machine's record of what it was sent.
+        /// </summary>
+        string Download<T>(string kind, int portBase, eCommand command, Action<T> choose) where T : Form
         {
-            WiredPlan(GlobalDefines.eElectronicDetonatorType.ZenneVia);
-            string port = "/dev/ttyUSB" + (40 + Process.GetCurrentProcess().Id % 50);
-            string record = App.File("zennevia.json");
-            using (Process machine = Process.Start(new ProcessStartInfo(Machine(), "zennevia " + port + " " + record) { UseShellExecute = false }))
+            string port = "/dev/ttyUSB" + (portBase + Process.GetCurrentProcess().Id % 50);
+            string record = App.File(kind + ".json");
+            using (Process machine = Process.Start(new ProcessStartInfo(Machine(), kind + " " + port + " " + record) { UseShellExecute = false }))
             {
                 try
                 {
                     App.WaitUntil(() => File.Exists(port), "the machine's port");
-                    App.Type(eCommand.CommandZenneViaTimingExport);
+                    App.Type(command);
                     Confirm();
-                    formZenneViaTimingExport form = App.Dialog<formZenneViaTimingExport>();
+                    T form = App.Dialog<T>();
                     App.Do(() => App.Ctl<ComboBox>(form, "comboBoxCommsPort").SelectedItem = port);
-                    App.Do(() => App.Ctl<CheckedListBox>(form, "clbBranches").SetItemChecked(1, false));   // the first path only
+                    App.Do(() => choose(form));
                     App.Click(form, "buttonStartComms");
                     App.Message(DialogResult.OK);
                     App.WaitUntil(() => App.Ctl<Button>(form, "buttonStartComms").Enabled, "the download's end");
@@ -241,40 +243,26 @@ namespace BLASTPlanSystem.Tests
                     if (!machine.HasExited) machine.Kill();
                 }
             }
-            string json = File.ReadAllText(record);
+            return File.ReadAllText(record);
+        }
+
+        [Fact]
+        public void ZenneViaDownload_SendsEveryDetonatorOfTheCheckedBranchesToTheMachine()
+        {
+            WiredPlan(GlobalDefines.eElectronicDetonatorType.ZenneVia);
+            string json = Download<formZenneViaTimingExport>("zennevia", 40, eCommand.CommandZenneViaTimingExport,
+                form => App.Ctl<CheckedListBox>(form, "clbBranches").SetItemChecked(1, false));   // the first path only
             Assert.Contains("\"complete\": true", json);
             foreach (DetonatorInfo d in Detonators().Where(x => App.Do(() => x.Sequence.Number) == 1))
                 Assert.Contains(App.Do(() => string.Format("{{\"position\": {0}, \"branch\": 1, \"number\": {1}, \"delay\": {2}}}", d.Position, d.Number, d.Delay)), json);
             Assert.DoesNotContain("\"branch\": 2", json);
         }
+
         [Fact]
         public void GalmevoDownload_SendsTheChosenBranchAsAMode3RecordToTheMachine()
         {
             WiredPlan(GlobalDefines.eElectronicDetonatorType.Galmevo);
-            string port = "/dev/ttyUSB" + (100 + Process.GetCurrentProcess().Id % 50);
-            string record = App.File("galmevo.json");
-            using (Process machine = Process.Start(new ProcessStartInfo(Machine(), "galmevo " + port + " " + record) { UseShellExecute = false }))
-            {
-                try
-                {
-                    App.WaitUntil(() => File.Exists(port), "the machine's port");
-                    App.Type(eCommand.CommandGalmevoTimingExport);
-                    Confirm();
-                    formGalmevoTimingExport form = App.Dialog<formGalmevoTimingExport>();
-                    App.Do(() => App.Ctl<ComboBox>(form, "comboBoxCommsPort").SelectedItem = port);
-                    App.Click(form, "buttonStartComms");
-                    App.Message(DialogResult.OK);
-                    App.WaitUntil(() => App.Ctl<Button>(form, "buttonStartComms").Enabled, "the download's end");
-                    Assert.Equal(App.Text("ExpDownloadComplete"), App.Do(() => App.Ctl<Label>(form, "lblStatus").Text));
-                    App.Click(form, "buttonClose");
-                    App.WaitUntil(() => File.Exists(record) && File.ReadAllText(record).Contains("\"complete\""), "the machine's record");
-                }
-                finally
-                {
-                    if (!machine.HasExited) machine.Kill();
-                }
-            }
-            string json = File.ReadAllText(record);
+            string json = Download<formGalmevoTimingExport>("galmevo", 100, eCommand.CommandGalmevoTimingExport, form => { });
             List<DetonatorInfo> dets = Detonators().Where(x => App.Do(() => x.Sequence.Number) == 1).ToList();
             Assert.Contains("\"complete\": true", json);
             Assert.Contains(string.Format("\"logger\": 1, \"mode\": 3, \"count\": {0}, \"crcOk\": true", dets.Count), json);
