@@ -1118,7 +1118,7 @@ namespace BLASTPlanSystem.Commands
                                 sel.RemoveAll();
                                 foreach (vdFigure entity in doc.Model.Entities)
                                 {
-                                    if (entity is bpHoleTie)
+                                    if (entity is bpHoleTie && !entity.Deleted)
                                     {
                                         bpHoleTie hole = entity as bpHoleTie;
                                         if (hole.ProductData.ProductRow != null)

@@ -2,8 +2,8 @@
  * The drawing window: an MDI child of the main form holding one drawing in the VectorDraw control. The File New and
  * Open commands make it (formBLASTPlanMain.createForm); a new drawing gets the default layers and the document settings
  * of the type the main form was asked for. When the window is activated its document settings become the active ones
- * and the menus follow them; changes of the grip selection fill the properties window. Closing asks to save a changed
- * drawing, unless the window is force closed.
+ * and the menus and the status bar follow them; changes of the grip selection fill the properties window, the
+ * cursor's coordinates the status bar. Closing asks to save a changed drawing, unless the window is force closed.
  */
 using System;
 using System.ComponentModel;
@@ -36,6 +36,7 @@ namespace BLASTPlanSystem.Forms
             vdScrollableControlBase.BaseControl.GripSelectionModified += new GripSelectionModifiedEventHandler(BaseControl_GripSelectionModified);
             vdScrollableControlBase.BaseControl.vdMouseDown += new MouseDownEventHandler(BaseControl_vdMouseDown);
             vdScrollableControlBase.BaseControl.vdKeyDown += new KeyDownEventHandler(BaseControl_vdKeyDown);
+            vdScrollableControlBase.BaseControl.MouseMoveAfter += new MouseMoveAfterEventHandler(BaseControl_MouseMoveAfter);
             doc.ActionStart += new vdDocument.ActionStartEventHandler(ActiveDocument_ActionStart);
 
             // a new drawing: the default layers first, as the settings set their states
@@ -80,6 +81,11 @@ namespace BLASTPlanSystem.Forms
                     mSettings.DoElectronicLicensedInitialise();
                     GetGripSelection(true);
                 }
+                // the status bar shows this drawing's ortho and ruler states
+                mainForm.toolOrtho.Checked = doc.OrthoMode;
+                mainForm.toolOrtho.Text = doc.OrthoMode ? Properties.Resources.OrthoOnText : Properties.Resources.OrthoOffText;
+                mainForm.toolRuler.Checked = mSettings.RulerState;
+                mainForm.toolRuler.Text = mSettings.RulerState ? Properties.Resources.RulerOnText : Properties.Resources.RulerOffText;
                 if (!mainForm.SuspendDrawStartupShutdown)
                 {
                     ActiveDocumentSettings.DocumentSettings.AnalysisObjectList.DoDocumentChanged(ActiveDocumentSettings.DocumentSettings.BlastSets.GetOkToCalc(doc, false));
@@ -268,6 +274,16 @@ namespace BLASTPlanSystem.Forms
                 }
                 cancel = true;
             }
+        }
+
+        /// <summary>
+        /// The status bar shows the cursor's drawing coordinates.
+        /// </summary>
+        private void BaseControl_MouseMoveAfter(MouseEventArgs e)
+        {
+            vdDocument doc = vdScrollableControlBase.BaseControl.ActiveDocument;
+            gPoint p = doc.CCS_CursorPos();
+            BLASTPlanMenuController.MainForm.CoordDisplay.Text = doc.lunits.FormatLength(p.x) + ", " + doc.lunits.FormatLength(p.y) + ", " + doc.lunits.FormatLength(p.z);
         }
 
         /// <summary>

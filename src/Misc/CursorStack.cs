@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using VectorDraw.Professional.Control;
 using BLASTPlanSystem.Globals;
@@ -97,7 +98,55 @@ namespace BLASTPlanSystem.Misc
                     baseCursor.Draw(g, new Rectangle(size.Width - baseCursor.HotSpot.X, size.Height - baseCursor.HotSpot.Y, size.Width, size.Height));
                     g.DrawString(text, SystemFonts.DefaultFont, brush, size.Width + size.Width / 4, size.Height + size.Height / 4);
                 }
-                return new Cursor(bitmap.GetHicon());
+                if (Type.GetType("Mono.Runtime") == null)
+                {
+                    return new Cursor(bitmap.GetHicon());
+                }
+                // Mono's X11 driver takes no icon handle as a cursor: there the bitmap is read as a cursor file
+                return new Cursor(new MemoryStream(CursorFile(bitmap, size.Width, size.Height)));
+            }
+        }
+
+        /// <summary>
+        /// The bitmap as a cursor (.cur) file: one 32-bit image, bottom-up, with its transparency mask.
+        /// </summary>
+        private static byte[] CursorFile(Bitmap bitmap, int hotSpotX, int hotSpotY)
+        {
+            int width = bitmap.Width;
+            int height = bitmap.Height;
+            int maskStride = ((width + 31) / 32) * 4;
+            int imageSize = 40 + width * height * 4 + maskStride * height;
+            using (MemoryStream stream = new MemoryStream())
+            using (BinaryWriter writer = new BinaryWriter(stream))
+            {
+                // file header and the image's entry
+                writer.Write((short)0); writer.Write((short)2); writer.Write((short)1);
+                writer.Write((byte)width); writer.Write((byte)height); writer.Write((short)0);
+                writer.Write((short)hotSpotX); writer.Write((short)hotSpotY); writer.Write(imageSize); writer.Write(22);
+                // bitmap header: the height counts the image and its mask
+                writer.Write(40); writer.Write(width); writer.Write(height * 2); writer.Write((short)1); writer.Write((short)32);
+                writer.Write(0); writer.Write(imageSize - 40); writer.Write(0); writer.Write(0); writer.Write(0); writer.Write(0);
+                for (int y = height - 1; y >= 0; y--)
+                {
+                    for (int x = 0; x < width; x++)
+                    {
+                        writer.Write(bitmap.GetPixel(x, y).ToArgb());
+                    }
+                }
+                for (int y = height - 1; y >= 0; y--)
+                {
+                    byte[] mask = new byte[maskStride];
+                    for (int x = 0; x < width; x++)
+                    {
+                        if (bitmap.GetPixel(x, y).A < 128)
+                        {
+                            mask[x / 8] |= (byte)(0x80 >> (x % 8));
+                        }
+                    }
+                    writer.Write(mask);
+                }
+                writer.Flush();
+                return stream.ToArray();
             }
         }
 

@@ -2518,7 +2518,7 @@ namespace BLASTPlanSystem.Misc
                     importRow.CollarY * importRow.PosUnitsCvtFactor,
                     importRow.CollarZ * importRow.PosUnitsCvtFactor);
 
-                hole.ZOffset = importRow.CollarZ;
+                hole.ZOffset = importRow.CollarZ * importRow.PosUnitsCvtFactor;
                 
                 hole.Diameter = importRow.HoleDiameter * importRow.DiaUnitsCvtFactor;
                 hole.IconType = ( eHoleIconType ) docSettings.DefaultHoleIcon;

@@ -111,7 +111,7 @@ namespace BLASTPlanSystem.Reports
                 DSProduct.ProductRow prodRow = null;
 
                 //make sure the element is a hole tie
-                if (vFig is bpHoleTie)
+                if (vFig is bpHoleTie && !vFig.Deleted)
                 {
                     bpHoleTie pHole = vFig as bpHoleTie;
                     if (pHole.ProductData.IsProductValid)

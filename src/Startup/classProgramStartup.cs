@@ -236,9 +236,9 @@ namespace BLASTPlanSystem.Startup
                         //store the file name
                         if (fileName != string.Empty)
                         {
-                            if (System.IO.File.Exists(fileName))
+                            if (System.IO.File.Exists(fileName.Trim()))
                             {
-                                files.Add(fileName);
+                                files.Add(fileName.Trim());
                             }
                         }
                         fileName = string.Empty;
@@ -267,9 +267,9 @@ namespace BLASTPlanSystem.Startup
                 //pick up any last file name
                 if (fileName != string.Empty)
                 {
-                    if (System.IO.File.Exists(fileName))
+                    if (System.IO.File.Exists(fileName.Trim()))
                     {
-                        files.Add(fileName);
+                        files.Add(fileName.Trim());
                     }
                 }
 

@@ -1031,7 +1031,8 @@ namespace Infragistics.Win.UltraWinGrid
             foreach (UltraGridBand band in mLayout.BandList)
             {
                 AllowAddNew allow = band.AllowAddNewValue;
-                bool shown = band.mTable != null && allow != AllowAddNew.No && allow != AllowAddNew.Default
+                // a band left at Default offers its button where the bound list takes new rows
+                bool shown = band.mTable != null && allow != AllowAddNew.No && (allow != AllowAddNew.Default || (Rows.mView != null && Rows.mView.AllowNew))
                     && (band.ParentBand == null || mLayout.ViewStyle != ViewStyle.SingleBand)
                     && (!mLayout.AddNewBox.Hidden || allow == AllowAddNew.TemplateOnBottomWithTabRepeat);
                 for (UltraGridBand up = band; shown && up != null; up = up.ParentBand)

@@ -449,6 +449,18 @@ namespace BLASTPlanSystem.Tests
 
         public string File(string name) { return Path.Combine(Dir, name); }
 
+        /// <summary>The mouse over a drawing control at a drawing point: a button pressed there, or (None) moved there.</summary>
+        public void Mouse(VectorDraw.Professional.Control.VectorDrawBaseControl control, MouseButtons button, double x, double y)
+        {
+            Do(() =>
+            {
+                VectorDraw.Geometry.gPoint p = control.ActiveDocument.World2PixelMatrix.Transform(new VectorDraw.Geometry.gPoint(x, y, 0));
+                MouseEventArgs e = new MouseEventArgs(button, button == MouseButtons.None ? 0 : 1, (int)Math.Round(p.x), (int)Math.Round(p.y), 0);
+                control.GetType().GetMethod(button == MouseButtons.None ? "OnMouseMove" : "OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+            });
+            Settle();
+        }
+
         #endregion
     }
 

@@ -47,12 +47,13 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
-        public void AutoWireUpCommand_HooksEveryHoleInTheBand()
+        public void AutoWireUpCommand_HooksEveryHoleInTheBand_WhichStartsAtTheFirstHole()
         {
             App.NewDrawing(true);
-            Build.Holes(App, "0,0", "5,0", "10,0", "15,0", "5,40");
+            Build.Holes(App, "-10,0", "0,0", "5,0", "10,0", "15,0", "5,40");
             App.Type(eCommand.CommandDrawAutoWireUp);
-            App.Answer("0,0", "15,0");
+            // picked beside the first hole: the band starts where that hole projects onto it, the hole behind is left out
+            App.Answer("0.5,0.5", "15,0.5");
             App.Escape();
 
             Assert.Equal(3, App.All<bpHoleTie>().Count);

@@ -148,7 +148,7 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
-        public void TeldaRiaSynchroExport_WritesPathsDelaysAndZonesFiles()
+        public void TeldaRiaSynchroExport_WritesPathsDelaysAndZonesFiles_EachDetonatorInItsHoleAtItsDecksHeight()
         {
             WiredPlan(GlobalDefines.eElectronicDetonatorType.TeldaRia);
             App.Do(() => App.Settings.DBSystemType = GlobalDefines.eDBSystemType.Synchro);
@@ -175,6 +175,20 @@ namespace BLASTPlanSystem.Tests
             string[] zones = File.ReadAllLines(Path.Combine(folder, name + "-DetonatorZones.csv"));
             Assert.Equal(6, zones.Length);
             Assert.All(zones.Skip(1), l => Assert.Equal("0", l.Split(',')[3]));        // the default charge's zone
+            for (int i = 0; i < dets.Count; i++)
+            {
+                DetonatorInfo d = dets[i];
+                // vertical holes: the detonator sits below the collar, its position up from the toe past the decks below
+                double[] expected = App.Do(() =>
+                {
+                    double up = (double)d.Hole.DetonatorArrayPositions[d.DeckNumber - 1];
+                    for (int j = 0; j < d.Hole.DetonatorArrayDecks[d.DeckNumber - 1]; j++) up += (double)d.Hole.DeckArrayLengths[j];
+                    return new[] { d.Hole.Origin.x, d.Hole.Origin.y, d.Hole.HoleToePoint.z + up }.Select(v => Math.Round(v, 6)).ToArray();
+                });
+                Assert.True(expected[2] < App.Do(() => d.Hole.Origin.z), "inside the hole");
+                Assert.Equal(expected, zones[i + 1].Split(',').Skip(4).Select(v => Math.Round(double.Parse(v, CultureInfo.InvariantCulture), 6)));
+                Assert.Equal(expected, App.Do(() => new[] { d.Location.x, d.Location.y, d.Location.z }.Select(v => Math.Round(v, 6))));
+            }
         }
 
         [Fact]

@@ -88,6 +88,24 @@ namespace BLASTPlanSystem.Tests
             });
         }
 
+        [Fact]
+        public void ItemsUsedReport_LeavesErasedTiesOut()
+        {
+            Build.TiedRow(App);                                             // 5 m ties: SC 17, SC 42
+            Build.Holes(App, false, "0,10", "5,10", "8,10");
+            Build.Ties(App, 1, "0,10", "5,10", "8,10");                     // SC 42: 5 m and 3 m more
+            App.Select(App.All<bpHoleTie>().Last());
+            App.Type(eCommand.CommandEditErase);
+            double waste = App.Settings.ProductsUsedLengthWastageFactor;
+            double five = App.Do(() => App.All<bpHoleTie>().First().RealLength);
+
+            App.Type(eCommand.CommandItemsUsedReport);
+            formItemsUsed form = App.Dialog<formItemsUsed>();
+            string[] csv = Csv(form, "erased.csv");
+            App.Click(form, "buttonClose");
+            Assert.Contains("Test range,Surface connector,SC 42,0,1,0,0," + Math.Ceiling(2 * five + 2 * five * waste / 100) + ",1", csv);
+        }
+
         void Tie(string type, string id, params string[] points)
         {
             List<bpHoleTie> before = App.All<bpHoleTie>();

@@ -1,12 +1,17 @@
 // The main window's own jobs: window arrangement, recent files, the ortho and ruler toggles of the status strip, the
 // start-up drill-pattern import; and the print window's layout jobs (print scale, title block, its files).
+using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using BLASTPlanSystem.Commands;
 using BLASTPlanSystem.DrawingObjects;
 using BLASTPlanSystem.Forms;
+using BLASTPlanSystem.Startup;
+using VectorDraw.Professional.Control;
 using Infragistics.Win.UltraWinEditors;
 using VectorDraw.Professional.vdFigures;
 using Xunit;
@@ -122,6 +127,81 @@ namespace BLASTPlanSystem.Tests
             Assert.Equal(new[] { "S1", "S2" }, App.Holes().Select(h => App.Do(() => h.HoleId)).OrderBy(x => x));
             Assert.Equal("startup.alledex", App.Do(() => App.Doc.FileName));
             Assert.Equal("startup.alledex", App.Drawing.Text);
+        }
+
+        // the command line Mono hands the program (Environment.GetCommandLineArgs): the runtime's own entry for embedders
+        [DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPStr)] string[] argv);
+
+        /// <summary>What the start takes from its command line (file name, CSV-import flag), as if started with the arguments.</summary>
+        static object[] StartArguments(params string[] args)
+        {
+            string[] runner = Environment.GetCommandLineArgs();
+            object[] result = new object[2];
+            mono_runtime_set_main_args(args.Length + 1, new[] { "BLASTPlanSystem.exe" }.Concat(args).ToArray());
+            try { typeof(classProgramStartup).GetMethod("ProcessCmdLineArgs", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, result); }
+            finally { mono_runtime_set_main_args(runner.Length, runner); }
+            return result;
+        }
+
+        /// <summary>The files are named as in the folder the program starts in ("/" begins a switch).</summary>
+        [Fact]
+        public void StartArguments_HandTheGivenDrawingOrCsvFileToTheMainWindow_WhichOpensIt()
+        {
+            App.NewDrawing(false);
+            Build.Holes(App, "0,0", "5,0");
+            App.Type(eCommand.CommandFileSaveAs);
+            App.FileDialog(App.File("start.alledex"));
+            App.Type(eCommand.CommandWindowCloseAllWindows);
+            File.WriteAllText(App.File("start.csv"), "H,0,S1,1,0,0,1,0,0,0,0,0,0,0,0,12,115\n");
+            string folder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = App.Dir;
+            try
+            {
+                Assert.Equal(new object[] { "start.csv", true }, StartArguments("/IMPORTDRILLCSV", "start.csv"));
+                object[] start = StartArguments("start.alledex");
+                Assert.Equal(new object[] { "start.alledex", false }, start);
+
+                // the main window started with that file loads it as it opens
+                App.NewDrawing(false);
+                App.Do(() => App.Main.InitialFile = (string)start[0]);
+                App.Type(App.Text("CommandStartupInitialFileLoad"));
+                Assert.Equal(2, App.Holes().Count);
+                Assert.Equal("start.alledex", Path.GetFileName(App.Do(() => App.Doc.FileName).Replace('\\', '/')));
+            }
+            finally { Environment.CurrentDirectory = folder; }
+        }
+
+        [Fact]
+        public void DrawingWindow_ShowsTheCursorsCoordinates_AndItsOwnOrthoAndRulerStateOnActivation()
+        {
+            App.NewDrawing(false);
+            formMDIDrawing off = App.Drawing;
+            App.Do(() => { App.Doc.OrthoMode = false; App.Settings.RulerState = false; });
+            App.NewDrawing(false);
+            formMDIDrawing on = App.Drawing;
+            App.Do(() => { App.Doc.OrthoMode = true; App.Settings.RulerState = true; });
+
+            VectorDrawBaseControl control = on.vdScrollableControlBase.BaseControl;
+            double pixel = App.Do(() => control.ActiveDocument.CursorPos(new Point(1, 0)).Distance2D(control.ActiveDocument.CursorPos(Point.Empty)));
+            foreach (double[] p in new[] { new[] { 3.0, 4.0 }, new[] { -20.0, 7.5 } })
+            {
+                App.Mouse(control, MouseButtons.None, p[0], p[1]);
+                double[] shown = App.Do(() => App.Field<ToolStripLabel>(App.Main, "CoordDisplay").Text).Split(',').Select(double.Parse).ToArray();
+                Assert.Equal(3, shown.Length);
+                Assert.True(Math.Abs(shown[0] - p[0]) <= pixel && Math.Abs(shown[1] - p[1]) <= pixel, "shown " + string.Join(";", shown));
+            }
+
+            foreach (formMDIDrawing d in new[] { off, on, off })
+            {
+                App.Do(() => d.Activate());
+                App.Settle();
+                bool state = d == on;
+                Assert.Equal(state, App.Do(() => App.Field<ToolStripButton>(App.Main, "toolOrtho").Checked));
+                Assert.Equal(App.Text(state ? "OrthoOnText" : "OrthoOffText"), ButtonText("toolOrtho"));
+                Assert.Equal(state, App.Do(() => App.Field<ToolStripButton>(App.Main, "toolRuler").Checked));
+                Assert.Equal(App.Text(state ? "RulerOnText" : "RulerOffText"), ButtonText("toolRuler"));
+            }
         }
 
         formPrintSelectPrinterPaperScale PrintMode()

@@ -323,6 +323,19 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
+        public void BlastPlanFormatImport_ConvertsTheCollarHeightIntoTheDrawingsUnits()
+        {
+            App.NewDrawing(false);
+            string file = App.File("collars.csv");
+            // A1 in feet (collar RL 328.084 ft = 100 m), A2 in metres (collar RL 50 m)
+            File.WriteAllText(file, "H,0,A1,0,4,4,4,0,0,328.084,0,0,295.2756,0,90,32.8084,0.328084\n" +
+                                    "H,1,A2,0,0,0,0,5,0,50,5,0,40,0,90,10,0.1\n");
+            Assert.True(App.Do(() => new DrillPatternImport(App.Doc).ImportData(file)));
+            Assert.Equal(100.0, App.Do(() => App.Hole("A1").Origin.z), 3);
+            Assert.Equal(50.0, App.Do(() => App.Hole("A2").Origin.z), 6);
+        }
+
+        [Fact]
         public void SurveyImport_InAFeetDrawing_ConvertsMetresAndTakesTheDefaultDiameterInFeet()
         {
             App.NewDrawing(false);
@@ -568,14 +581,14 @@ namespace BLASTPlanSystem.Tests
             }
         }
 
-        /// <summary>Types a value into a cell of the grid's first row as its user does (the cell's editor, then leaving it).</summary>
+        /// <summary>Types a value into a cell of the grid's active (else first) row as its user does (the cell's editor, then leaving it).</summary>
         void TypeInto(Infragistics.Win.UltraWinGrid.UltraGrid grid, string column, string text)
         {
             string caption = App.Do(() => grid.DisplayLayout.Bands[0].Columns[column].Header.Caption ?? column);
             App.Post(() =>
             {
                 DataGridView v = Find<DataGridView>(grid);
-                v.CurrentCell = v.Rows[0].Cells[v.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == caption).Index];
+                v.CurrentCell = (v.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Tag == grid.ActiveRow) ?? v.Rows[0]).Cells[v.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == caption).Index];
                 v.BeginEdit(true);
                 v.EditingControl.Text = text;
                 v.EndEdit();
@@ -608,6 +621,46 @@ namespace BLASTPlanSystem.Tests
                 Assert.Equal(App.Text("UCCSLStartLengthMustBeGreaterMsg") + 0.5.ToString(), App.Message());
             }
             finally { Discard(f); }
+        }
+
+        [Fact]
+        public void ChargeStandardMaintenance_AddButton_AddsAStandard_NamedWithLengthsAndDecks_SavedWithTheDrawing()
+        {
+            DSChargeStandard ds;
+            formChargeStandardMaintenance f = ChargeStandards(out ds);
+            try
+            {
+                Infragistics.Win.UltraWinGrid.UltraGrid standards = App.Field<Infragistics.Win.UltraWinGrid.UltraGrid>(f, "ultraGridChargeStandards");
+                Button add = App.Do(() => Find<Button>(standards));
+                Assert.True(add != null, "no add button");
+                Assert.Equal(App.Text("UCSMGridChargeStandardAddNewText"), App.Do(() => add.Text));
+                App.Click(add);
+                TypeInto(standards, "CSName", "Added");
+                App.Settle();
+                Infragistics.Win.UltraWinGrid.UltraGrid lengths = App.Field<Infragistics.Win.UltraWinGrid.UltraGrid>(
+                    App.Field<UserControlChargeStandardList>(f, "userControlChargeStandardList1"), "ultraGridChargeStandardLengths");
+                App.Do(() => Find<DataGridView>(lengths).Focus());                 // on to its lengths: the new standard is kept
+                App.Settle();
+                Assert.Equal(3L, App.Do(() => ds.ChargeStandard.Single(r => r.CSName == "Added").CSID));
+                App.Click(App.Do(() => Find<Button>(lengths)));
+                TypeInto(lengths, "LengthEnd", "20");
+                App.Settle();
+                App.Do(() => App.Ctl<Button>(f, "buttonSave").Focus());            // leaving the grid keeps the length
+                App.Click(f, "buttonSave");
+            }
+            catch (Exception) { Discard(f); throw; }
+            Assert.Equal(new[] { 1, 2, 3 }, App.Do(() => App.Settings.ChargeStandardDataset.ChargeStandard.Select(r => (int)r.CSID).ToArray()));
+
+            string file = App.File("added.alledex");
+            App.Type(eCommand.CommandFileSaveAs);
+            App.FileDialog(file);
+            App.Type(eCommand.CommandWindowCloseAllWindows);
+            App.Type(eCommand.CommandFileOpen);
+            App.FileDialog(file);
+            DSChargeStandard saved = App.Settings.ChargeStandardDataset;
+            Assert.Equal("Added", App.Do(() => saved.ChargeStandard.Single(r => r.CSID == 3).CSName));
+            Assert.Equal(new[] { 0.5, 20 }, App.Do(() => saved.ChargeStandardLengthRule.Where(r => r.CSID == 3).Select(r => new[] { r.LengthStart, r.LengthEnd }).Single()));
+            Assert.NotEmpty(App.Do(() => saved.ChargeStandardLengthRuleDeck.Where(d => d.CSID == 3).ToArray()));
         }
 
         #endregion

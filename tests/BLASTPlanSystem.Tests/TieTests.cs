@@ -1,5 +1,7 @@
 // Hole ties, initiation points and the non-electric blast-set timing they give; the tie and hole product commands.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using BLASTPlanSystem.Analysis;
 using BLASTPlanSystem.Commands;
@@ -169,6 +171,22 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
+        public void SelectLikeTiesCommand_LeavesErasedTiesOut()
+        {
+            List<bpHole> h = Build.TiedRow(App);
+            Build.Holes(App, false, "0,10", "5,10", "10,10");
+            Build.Ties(App, 0, "0,10", "5,10", "10,10");
+            App.Select(App.All<bpHoleTie>().Last());
+            App.Type(eCommand.CommandEditErase);
+            App.Select(Tie(h[0], h[1]));
+            App.Type(eCommand.CommandEditSelectLikeTies);
+
+            List<bpHoleTie> selected = App.Do(() => App.Drawing.GetGripSelection(false).Cast<object>().OfType<bpHoleTie>().ToList());
+            Assert.Equal(2, selected.Count);
+            Assert.DoesNotContain(selected, t => App.Do(() => t.Deleted));
+        }
+
+        [Fact]
         public void ChangeTieProductCommand_GivesTheSelectedTiesTheChosenProduct_AndTheTimingFollows()
         {
             List<bpHole> h = Build.TiedRow(App);
@@ -194,6 +212,39 @@ namespace BLASTPlanSystem.Tests
             App.Do(() => App.Ctl<UserControlSelectProduct>(form, "userControlSelectProduct1").FindAndSelectProductRow(Startup.Range, "ED", "E"));
             App.Click(form, "buttonSelect");
             Assert.Equal("ED/E", App.Do(() => hole.ProductData.ProductTypeId + "/" + hole.ProductData.ProductId));
+        }
+
+        /// <summary>
+        /// With nothing selected the command asks for a product, then for the holes to give it (the cursor shows its id);
+        /// Esc ends the picking and the product dialog asks again. (The menu offers the command in non-electric drawings.)
+        /// The cursor with the text must be one the platform takes: Mono's X11 driver writes the errors it meets out.
+        /// </summary>
+        [Fact]
+        public void ChangeHoleProductCommand_WithNothingSelected_GivesThePickedHolesTheProduct_AndTheProgramGoesOn()
+        {
+            App.NewDrawing(false);
+            List<bpHole> h = Build.Holes(App, "0,0", "5,0", "10,0");
+            string own = App.Do(() => h[2].ProductData.ProductTypeId + "/" + h[2].ProductData.ProductId);
+            TextWriter console = Console.Out;
+            StringWriter platform = new StringWriter();
+            Console.SetOut(platform);
+            try
+            {
+                App.Menu(eCommand.CommandEditChangeHoleProduct);
+                formProductSelect form = App.Dialog<formProductSelect>();
+                App.Do(() => App.Ctl<UserControlSelectProduct>(form, "userControlSelectProduct1").FindAndSelectProductRow(Startup.Range, "SC", "100"));
+                App.Click(form, "buttonSelect");
+                App.Answer("0,0", "5,0");
+                App.Escape();
+                App.Click(App.Dialog<formProductSelect>(), "buttonCancel");
+            }
+            finally { Console.SetOut(console); }
+            Assert.DoesNotContain("BadCursor", platform.ToString());
+
+            Assert.Equal(new[] { "SC/100", "SC/100", own }, h.Select(x => App.Do(() => x.ProductData.ProductTypeId + "/" + x.ProductData.ProductId)));
+            // the next command, picking holes for ties of a new tie product
+            Build.Ties(App, 1, "0,0", "5,0", "10,0");
+            Assert.Equal("SC/42", Product(Tie(h[1], h[2])));
         }
     }
 }

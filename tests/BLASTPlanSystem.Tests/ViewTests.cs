@@ -150,6 +150,23 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
+        public void ClickingHoles_ShowsThemInThePropertiesWindow_AndAClickOnEmptyGroundEmptiesIt()
+        {
+            App.NewDrawing(false);
+            List<bpHole> h = Build.Holes(App, "0,0", "10,0");
+            App.Type(eCommand.CommandZoomExtents);
+            VectorDraw.Professional.Control.VectorDrawBaseControl control = App.Drawing.vdScrollableControlBase.BaseControl;
+            App.Mouse(control, MouseButtons.Left, 0, 0);
+            Assert.Same(h[0], App.Do(() => App.Main.PropertiesWindow.PropertyGridMain.SelectedObject));
+            App.Mouse(control, MouseButtons.Left, 10, 0);
+            VectorDraw.Professional.vdCollections.vdSelection shown = App.Do(() => App.Main.PropertyDisplayObject as VectorDraw.Professional.vdCollections.vdSelection);
+            Assert.Equal(h, App.Do(() => shown.Cast<object>().ToList()));
+            App.Mouse(control, MouseButtons.Left, 5, 4);
+            Assert.IsType<bpDocumentSettings>(App.Do(() => App.Main.PropertyDisplayObject));
+            Assert.Empty(App.Do(() => App.Drawing.GetGripSelection(false).Cast<object>().ToList()));
+        }
+
+        [Fact]
         public void PrintCommand_PrintsEachPageToOnePdf_AndEndsThePrintMode()
         {
             Build.TiedRow(App);

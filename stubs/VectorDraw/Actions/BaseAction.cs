@@ -65,6 +65,13 @@ namespace VectorDraw.Actions
         public virtual bool HideRubberLine { get { return true; } }
 
         public virtual void Start() { mStarted = true; }
+        /// <summary>An action added again after it finished waits anew.</summary>
+        internal void Renew()
+        {
+            if (!mFinished) return;
+            mStarted = mFinished = mCancelled = false;
+            mStatus = StatusCode.None;
+        }
         protected virtual void End() { }
         protected virtual void OnFinishAction() { }
         public virtual void Show() { }

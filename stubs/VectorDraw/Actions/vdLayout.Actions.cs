@@ -40,6 +40,7 @@ namespace VectorDraw.Professional.vdPrimaries
         public void ActionAdd(BaseAction action)
         {
             action.SetLayout(this);
+            action.Renew();
             OverAllActiveActions.Add(action);
             if (Document != null && !Document.RaiseActionStart(action)) { action.CancelAction(action); return; }
             action.Start();

@@ -1,6 +1,7 @@
 // Stand-in for VectorDraw (a CAD system that can't be had here): the drawing control. It hosts the active document and
 // raises the events the program handles; it paints nothing (no renderer is rebuilt here). A left click while a request
-// for input waits gives the point under the cursor; Esc cancels the request.
+// for input waits gives the point under the cursor; Esc cancels the request. With no command running, a left click
+// selects the figure under the cursor into the layout's grip selection (empty ground clears it, as Esc does).
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
@@ -106,6 +107,35 @@ namespace VectorDraw.Professional.Control
                 VectorDraw.Geometry.gPoint p = mDocument.CursorPos(e.Location);
                 ActionInput.Type(p.x.ToString("R", CultureInfo.InvariantCulture) + "," + p.y.ToString("R", CultureInfo.InvariantCulture));
             }
+            else if (!cancel && e.Button == MouseButtons.Left && mDocument != null && mDocument.EnableAutoGripOn)
+            {
+                vdLayout layout = mDocument.ActiveLayOut;
+                SetGripSelection(layout.GetEntityFromPoint(e.Location, layout.Render.GlobalProperties.PickSize, false, mDocument.LockLayerMethod));
+            }
+        }
+
+        /// <summary>
+        /// Adds the figure to the active layout's grip selection with its grips shown, or clears the selection (null);
+        /// a change is told to the GripSelectionModified handlers.
+        /// </summary>
+        void SetGripSelection(vdFigure figure)
+        {
+            vdLayout layout = mDocument.ActiveLayOut;
+            string name = "VDGRIPSET_" + layout.Handle.ToStringValue() + (layout.ActiveViewPort != null ? layout.ActiveViewPort.Handle.ToStringValue() : "");
+            vdSelection grips = mDocument.Selections.FindName(name) ?? mDocument.Selections.Add(name);
+            if (figure == null)
+            {
+                if (grips.Count == 0) return;
+                grips.ShowGrips(false);
+                grips.RemoveAll();
+            }
+            else if (grips.AddItem(figure, true, vdSelection.AddItemCheck.Nochecking))
+            {
+                figure.ShowGrips = true;
+            }
+            else return;
+            mDocument.Redraw(true);
+            RaiseGripSelectionModified(layout, grips);
         }
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -145,6 +175,7 @@ namespace VectorDraw.Professional.Control
             bool cancel = false;
             if (vdKeyDown != null) vdKeyDown(e, ref cancel);
             if (!cancel && e.KeyCode == Keys.Escape && ActionInput.Busy) ActionInput.Type(null);
+            else if (!cancel && e.KeyCode == Keys.Escape && mDocument != null) SetGripSelection(null);
         }
 
         protected override void OnDragDrop(DragEventArgs e)

@@ -277,7 +277,7 @@ namespace VectorDraw.Professional.vdFigures
                 for (int i = 0; i < poly.Count; i++)
                 {
                     gPoint a = poly[i], b = poly[(i + 1) % poly.Count];
-                    double da = new Vector(origin, a).Dot(normal), db = new Vector(origin, b).Dot(normal);
+                    double da = new Vector(a - origin).Dot(normal), db = new Vector(b - origin).Dot(normal);
                     if (da <= 0) kept.Add(a);
                     if ((da < 0 && db > 0) || (da > 0 && db < 0)) kept.Add(vdCurve.Lerp(a, b, da / (da - db)));
                 }

@@ -13,7 +13,8 @@ namespace VectorDraw.Geometry
         public Vector(gPoint p) { x = p.x; y = p.y; z = p.z; }
         /// <summary>Unit vector in XY at angle (radians).</summary>
         public Vector(double angle) { x = Math.Cos(angle); y = Math.Sin(angle); }
-        public Vector(gPoint from, gPoint to) { x = to.x - from.x; y = to.y - from.y; z = to.z - from.z; }
+        /// <summary>Unit direction from one point to another.</summary>
+        public Vector(gPoint from, gPoint to) { x = to.x - from.x; y = to.y - from.y; z = to.z - from.z; Normalize(); }
 
         public double Length { get { return Math.Sqrt(x * x + y * y + z * z); } }
         public void Normalize()
