@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BLASTPlanSystem.Commands;
+using BLASTPlanSystem.CustomControls;
 using BLASTPlanSystem.DrawingObjects;
 using BLASTPlanSystem.Forms;
 using BLASTPlanSystem.Globals;
@@ -150,7 +151,7 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
-        public void ClickingHoles_ShowsThemInThePropertiesWindow_AndAClickOnEmptyGroundEmptiesIt()
+        public void ClickingFigures_ShowsHolesInThePropertiesWindow_EmptyGroundEmptiesIt_AndADeckInTheChargeStandardEditor()
         {
             App.NewDrawing(false);
             List<bpHole> h = Build.Holes(App, "0,0", "10,0");
@@ -164,6 +165,24 @@ namespace BLASTPlanSystem.Tests
             App.Mouse(control, MouseButtons.Left, 5, 4);
             Assert.IsType<bpDocumentSettings>(App.Do(() => App.Main.PropertyDisplayObject));
             Assert.Empty(App.Do(() => App.Drawing.GetGripSelection(false).Cast<object>().ToList()));
+
+            // the charge standard editor of the first standard's length, as a double click in the list asks for it
+            App.Type(eCommand.CommandDocumentChargeStandardEditor);
+            formChargeStandardMaintenance form = App.Dialog<formChargeStandardMaintenance>();
+            UserControlChargeStandardEdit edit = App.Field<UserControlChargeStandardEdit>(form, "userControlChargeStandardEdit1");
+            App.Do(() => form.GetType().GetMethod("userControlChargeStandardList1_OnChargeStandardEditRequest", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[]
+            {
+                App.Field<UserControlBaseDBvdDocument>(App.Field<UserControlChargeStandardList>(form, "userControlChargeStandardList1"), "userControlBaseDBvdDocument1")
+                    .ActiveDocument.Model.Entities.Cast<object>().OfType<bpChargeStandardLengthEdit>().First()
+            }));
+            UserControlBaseDBvdDocument editor = App.Field<UserControlBaseDBvdDocument>(edit, "userControlBaseDBvdDocument1");
+            bpChargeStandardLengthEditDeck deck = App.Do(() => editor.ActiveDocument.Model.Entities.Cast<object>().OfType<bpChargeStandardLengthEditDeck>().First());
+            gPoint middle = App.Do(() => deck.BoundingBox.MidPoint);
+            App.Mouse(editor.ScrollableControl.BaseControl, MouseButtons.Left, middle.x, middle.y);
+            Assert.Same(deck, App.Do(() => App.Field<UserControlChargeStandardEditDeckProperties>(edit, "userControlChargeStandardEditDeckProperties1").Deck));
+            App.Click(edit, "buttonCancel");
+            App.Click(form, "buttonCancel");
+            if (App.ShowingMessage() != null) App.Message(DialogResult.OK);
         }
 
         [Fact]

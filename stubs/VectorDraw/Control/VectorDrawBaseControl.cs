@@ -1,7 +1,8 @@
 // Stand-in for VectorDraw (a CAD system that can't be had here): the drawing control. It hosts the active document and
 // raises the events the program handles; it paints nothing (no renderer is rebuilt here). A left click while a request
 // for input waits gives the point under the cursor; Esc cancels the request. With no command running, a left click
-// selects the figure under the cursor into the layout's grip selection (empty ground clears it, as Esc does).
+// selects the figure under the cursor into the layout's grip selection, its grips shown while auto grip is on (empty
+// ground clears the selection, as Esc does).
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
@@ -107,7 +108,7 @@ namespace VectorDraw.Professional.Control
                 VectorDraw.Geometry.gPoint p = mDocument.CursorPos(e.Location);
                 ActionInput.Type(p.x.ToString("R", CultureInfo.InvariantCulture) + "," + p.y.ToString("R", CultureInfo.InvariantCulture));
             }
-            else if (!cancel && e.Button == MouseButtons.Left && mDocument != null && mDocument.EnableAutoGripOn)
+            else if (!cancel && e.Button == MouseButtons.Left && mDocument != null)
             {
                 vdLayout layout = mDocument.ActiveLayOut;
                 SetGripSelection(layout.GetEntityFromPoint(e.Location, layout.Render.GlobalProperties.PickSize, false, mDocument.LockLayerMethod));
@@ -115,8 +116,8 @@ namespace VectorDraw.Professional.Control
         }
 
         /// <summary>
-        /// Adds the figure to the active layout's grip selection with its grips shown, or clears the selection (null);
-        /// a change is told to the GripSelectionModified handlers.
+        /// Adds the figure to the active layout's grip selection, or clears the selection (null); the handlers of
+        /// GripSelectionModified are told of each click on a figure and of each clearing.
         /// </summary>
         void SetGripSelection(vdFigure figure)
         {
@@ -129,11 +130,11 @@ namespace VectorDraw.Professional.Control
                 grips.ShowGrips(false);
                 grips.RemoveAll();
             }
-            else if (grips.AddItem(figure, true, vdSelection.AddItemCheck.Nochecking))
+            else
             {
-                figure.ShowGrips = true;
+                grips.AddItem(figure, true, vdSelection.AddItemCheck.Nochecking);
+                figure.ShowGrips = mDocument.EnableAutoGripOn;
             }
-            else return;
             mDocument.Redraw(true);
             RaiseGripSelectionModified(layout, grips);
         }
