@@ -343,8 +343,7 @@ namespace VectorDraw.Professional.ActionUtilities
         {
             vdSelection sel = doc.ActionUtility.getUserSelection();
             if (sel == null) return;
-            string name = "VDGRIPSET_" + doc.ActiveLayOut.Handle.ToStringValue();
-            vdSelection grips = doc.Selections.FindName(name) ?? doc.Selections.Add(name);
+            vdSelection grips = doc.ActiveLayOut.GripSelection;
             foreach (vdFigure f in sel) { grips.AddItem(f, true, vdSelection.AddItemCheck.Nochecking); f.ShowGrips = true; }
             doc.Redraw(true);
         }

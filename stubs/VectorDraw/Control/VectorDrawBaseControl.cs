@@ -122,8 +122,7 @@ namespace VectorDraw.Professional.Control
         void SetGripSelection(vdFigure figure)
         {
             vdLayout layout = mDocument.ActiveLayOut;
-            string name = "VDGRIPSET_" + layout.Handle.ToStringValue() + (layout.ActiveViewPort != null ? layout.ActiveViewPort.Handle.ToStringValue() : "");
-            vdSelection grips = mDocument.Selections.FindName(name) ?? mDocument.Selections.Add(name);
+            vdSelection grips = layout.GripSelection;
             if (figure == null)
             {
                 if (grips.Count == 0) return;

@@ -63,6 +63,16 @@ namespace VectorDraw.Professional.vdPrimaries
         /// <summary>The viewport in use on a paper layout (none: the layout's own view is used).</summary>
         public vdViewport ActiveViewPort { get { return null; } }
 
+        /// <summary>The layout's grip selection (made when there is none), named as the program looks it up.</summary>
+        internal VectorDraw.Professional.vdCollections.vdSelection GripSelection
+        {
+            get
+            {
+                string name = "VDGRIPSET_" + Handle.ToStringValue() + (ActiveViewPort != null ? ActiveViewPort.Handle.ToStringValue() : "");
+                return Document.Selections.FindName(name) ?? Document.Selections.Add(name);
+            }
+        }
+
         /// <summary>Records the view property's current value for undo.</summary>
         public void AddHistoryEx(string propName, object value)
         {
