@@ -461,6 +461,42 @@ namespace BLASTPlanSystem.Tests
             Settle();
         }
 
+
+        /// <summary>The screen position of a drawing point in a drawing control.</summary>
+        public System.Drawing.Point ScreenPoint(VectorDraw.Professional.Control.VectorDrawBaseControl control, double x, double y)
+        {
+            return Do(() =>
+            {
+                VectorDraw.Geometry.gPoint p = control.ActiveDocument.World2PixelMatrix.Transform(new VectorDraw.Geometry.gPoint(x, y, 0));
+                return control.PointToScreen(new System.Drawing.Point((int)Math.Round(p.x), (int)Math.Round(p.y)));
+            });
+        }
+
+        /// <summary>The screen position of a control's middle.</summary>
+        public System.Drawing.Point ScreenMiddle(Control c)
+        {
+            return Do(() => c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2)));
+        }
+
+        /// <summary>
+        /// Moves the pointer, presses buttons and keys as the user does, through the X server (xdotool): "move x y",
+        /// "click 1", "key Escape", "mousedown 1", "mouseup 1", "sleep 0.2" ...
+        /// </summary>
+        public void X(string commands)
+        {
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", commands.Replace("move ", "mousemove ")) { UseShellExecute = false }))
+            {
+                Assert.True(p.WaitForExit((int)Timeout.TotalMilliseconds), "xdotool did not end");
+                Assert.True(p.ExitCode == 0, "xdotool " + commands + " failed");
+            }
+        }
+
+        /// <summary>A left click at a screen position, through the X server.</summary>
+        public void XClick(System.Drawing.Point at)
+        {
+            X("move " + at.X + " " + at.Y + " sleep 0.1 click 1");
+        }
+
         #endregion
     }
 

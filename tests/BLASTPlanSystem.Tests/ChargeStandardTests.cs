@@ -1,5 +1,6 @@
 // Charge standards: giving holes a standard, the lookup rules that turn a standard's length rule into decks and
-// primers, the maintenance window (copy, save/load file, Z timing zones) and the powder factor viewer.
+// primers, the maintenance window (copy, save/load file, Z timing zones), the editor (decks and primers dragged onto a
+// length) and the powder factor viewer.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -118,6 +119,19 @@ namespace BLASTPlanSystem.Tests
 
         DSChargeStandard Edited(formChargeStandardMaintenance form) { return App.Field<DSChargeStandard>(form, "mChargeStandardDataSet"); }
 
+        /// <summary>The editor of the first standard's length, opened as a double-click on it in the list asks for it.</summary>
+        UserControlChargeStandardEdit Editor(formChargeStandardMaintenance form)
+        {
+            UserControlChargeStandardList list = App.Ctl<UserControlChargeStandardList>(form, "userControlChargeStandardList1");
+            App.Do(() =>
+            {
+                UserControlBaseDBvdDocument view = App.Ctl<UserControlBaseDBvdDocument>(list, "userControlBaseDBvdDocument1");
+                vdFigure length = view.ActiveDocument.Model.Entities.Cast<vdFigure>().First(f => f is bpChargeStandardLengthEdit);
+                typeof(formChargeStandardMaintenance).GetMethod("userControlChargeStandardList1_OnChargeStandardEditRequest", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { length });
+            });
+            return App.Ctl<UserControlChargeStandardEdit>(form, "userControlChargeStandardEdit1");
+        }
+
         [Fact]
         public void ChargeStandardEditor_CopiesAStandardWithItsRules_AndOKGivesItToTheDrawing()
         {
@@ -177,15 +191,7 @@ namespace BLASTPlanSystem.Tests
         {
             App.NewDrawing(true);
             formChargeStandardMaintenance form = Maintenance();
-            UserControlChargeStandardList list = App.Ctl<UserControlChargeStandardList>(form, "userControlChargeStandardList1");
-            // a double-click on the first standard's length in the list opens it in the editor
-            App.Do(() =>
-            {
-                UserControlBaseDBvdDocument view = App.Ctl<UserControlBaseDBvdDocument>(list, "userControlBaseDBvdDocument1");
-                vdFigure length = view.ActiveDocument.Model.Entities.Cast<vdFigure>().First(f => f is bpChargeStandardLengthEdit);
-                typeof(formChargeStandardMaintenance).GetMethod("userControlChargeStandardList1_OnChargeStandardEditRequest", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { length });
-            });
-            UserControlChargeStandardEdit editor = App.Ctl<UserControlChargeStandardEdit>(form, "userControlChargeStandardEdit1");
+            UserControlChargeStandardEdit editor = Editor(form);
             Assert.True(App.Do(() => editor.Visible));
             App.Click(editor, "buttonPFCalc");
             formChargeStandardPowderFactorViewer pf = App.Dialog<formChargeStandardPowderFactorViewer>();
@@ -215,6 +221,44 @@ namespace BLASTPlanSystem.Tests
             App.Click(editor, "buttonCancel");
             App.Click(form, "buttonCancel");
             App.Message(DialogResult.OK);                                        // the edits are dropped
+        }
+
+        [Fact]
+        public void ChargeStandardEditor_DecksAndPrimersDraggedOntoTheDrawing_AreAdded_AndOKKeepsThem()
+        {
+            App.NewDrawing(true);
+            formChargeStandardMaintenance form = Maintenance();
+            UserControlChargeStandardEdit editor = Editor(form);
+            UserControlBaseDBvdDocument view = App.Ctl<UserControlBaseDBvdDocument>(editor, "userControlBaseDBvdDocument1");
+            Control panel = App.Ctl<Control>(editor, "userControlChargeStandardEditElectronicSelectPanel1");
+            Func<List<bpChargeStandardLengthEditDeck>> decks = () => App.Do(() => view.ActiveDocument.Model.Entities.Cast<vdFigure>().OfType<bpChargeStandardLengthEditDeck>().Where(d => !d.Deleted).ToList());
+            Func<int> primers = () => App.Do(() => view.ActiveDocument.Model.Entities.Cast<vdFigure>().OfType<bpChargeStandardLengthEditDeckPrimer>().Count(p => !p.Deleted));
+            int deckCount = decks().Count, primerCount = primers();
+            App.Do(() => App.Ctl<ComboBox>(panel, "comboBoxDeck").SelectedIndex = (int)ChargeStandardGlobals.eDeckType.InertAir);
+
+            Drag(App.Ctl<Control>(panel, "panelDeckDrag"), view, decks().Single(d => App.Do(() => d.DeckType) == ChargeStandardGlobals.eDeckType.ExplosiveBulk));
+            App.WaitUntil(() => decks().Count == deckCount + 1, "the dragged deck");
+            Assert.Single(decks(), d => App.Do(() => d.DeckType) == ChargeStandardGlobals.eDeckType.InertAir);
+            Drag(App.Ctl<Control>(panel, "panelDetonatorDrag"), view, decks().First(d => App.Do(() => d.DeckType) == ChargeStandardGlobals.eDeckType.ExplosiveBulk));
+            App.WaitUntil(() => primers() == primerCount + 1, "the dragged primer");
+
+            App.Click(editor, "buttonOK");
+            DSChargeStandard edited = Edited(form);
+            Assert.Equal(deckCount + 1, App.Do(() => edited.ChargeStandardLengthRuleDeck.Count(d => d.CSID == 1)));
+            Assert.Single(App.Do(() => edited.ChargeStandardLengthRuleDeck.Where(d => d.CSID == 1 && d.DeckType == (int)ChargeStandardGlobals.eDeckType.InertAir).ToList()));
+            Assert.Equal(primerCount + 1, App.Do(() => edited.ChargeStandardLengthRuleDeckPrimer.Count(p => p.CSID == 1)));
+            App.Click(form, "buttonCancel");
+            App.Message(DialogResult.OK);                                        // the edits are dropped
+        }
+
+        /// <summary>Drags from a control onto the middle of a figure of the editor's drawing, through the X server.</summary>
+        void Drag(Control from, UserControlBaseDBvdDocument view, vdFigure onto)
+        {
+            System.Drawing.Point a = App.ScreenMiddle(from);
+            VectorDraw.Geometry.gPoint mid = App.Do(() => onto.BoundingBox.MidPoint);
+            System.Drawing.Point b = App.ScreenPoint(view.BaseControl, mid.x, mid.y);
+            App.X(string.Format("move {0} {1} sleep 0.2 mousedown 1 sleep 0.2 move {2} {3} sleep 0.3 move {4} {5} sleep 0.3 move {6} {7} sleep 0.3 move {8} {7} sleep 0.3 mouseup 1 sleep 0.3",
+                a.X, a.Y, a.X + 4, a.Y + 4, (a.X + b.X) / 2, (a.Y + b.Y) / 2, b.X, b.Y, b.X + 1));
         }
 
         [Fact]

@@ -48,6 +48,30 @@ namespace BLASTPlanSystem.Tests
         }
 
         [Fact]
+        public void HoleCommand_ClickedInTheDrawing_EscThereEndsIt_AndDeleteErasesAClickedHole()
+        {
+            App.NewDrawing(true);
+            App.Type(eCommand.CommandDrawHole);
+            App.Ok(App.Dialog<formAddHole>());                              // the drawing takes the keys only once clicked
+            VectorDraw.Professional.Control.VectorDrawBaseControl control = App.Drawing.vdScrollableControlBase.BaseControl;
+            System.Drawing.Point middle = App.ScreenMiddle(control);
+            for (int i = 1; i <= 2; i++)
+            {
+                App.XClick(new System.Drawing.Point(middle.X - 150 + 100 * i, middle.Y));
+                App.WaitUntil(() => App.Holes().Count == i, "hole " + i);
+            }
+            App.X("key Escape");
+            App.WaitUntil(() => App.Doc.CommandAction.OpenLoops == 0, "Esc to end the hole request");
+            App.XClick(new System.Drawing.Point(middle.X + 150, middle.Y));   // no request waits: no hole
+            bpHole first = App.Holes()[0];
+            App.XClick(App.ScreenPoint(control, App.Do(() => first.Origin.x), App.Do(() => first.Origin.y)));
+            App.WaitUntil(() => App.Drawing.GetGripSelection(false).Cast<object>().Contains(first), "the clicked hole to be selected");
+            Assert.Equal(2, App.Holes().Count);
+            App.X("key Delete");
+            App.WaitUntil(() => App.Holes().Count == 1 && !App.Holes().Contains(first), "Delete to erase the hole");
+        }
+
+        [Fact]
         public void HoleCommand_NonElectricHoleTakesTheDefaultDetonator()
         {
             App.NewDrawing(false);

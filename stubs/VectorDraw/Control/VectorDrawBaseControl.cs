@@ -1,8 +1,8 @@
 // Stand-in for VectorDraw (a CAD system that can't be had here): the drawing control. It hosts the active document and
-// raises the events the program handles; it paints nothing (no renderer is rebuilt here). A left click while a request
-// for input waits gives the point under the cursor; Esc cancels the request. With no command running, a left click
-// selects the figure under the cursor into the layout's grip selection, its grips shown while auto grip is on (empty
-// ground clears the selection, as Esc does).
+// raises the events the program handles; it paints nothing (no renderer is rebuilt here). It takes drops, and the
+// keyboard when a mouse button is pressed on it. A left click while a request for input waits gives the point under
+// the cursor; Esc cancels the request. With no command running, a left click selects the figure under the cursor into
+// the layout's grip selection, its grips shown while auto grip is on (empty ground clears the selection, as Esc does).
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
@@ -58,6 +58,7 @@ namespace VectorDraw.Professional.Control
             mDocument = new vdDocument();
             mDocument.ActionControl = this;
             LastActive = this;
+            AllowDrop = true;
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -98,6 +99,7 @@ namespace VectorDraw.Professional.Control
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            Focus();
             base.OnMouseDown(e);
             LastActive = this;
             TrackCursor(e);

@@ -72,6 +72,7 @@ namespace VectorDraw.Professional.vdObjects
                 foreach (string lt in new[] { "ByLayer", "ByBlock", "Continuous" })
                     mLineTypes.AddItem(new vdLineType(this, lt));
                 mTextStyles.AddItem(new vdTextstyle(this, "Standard"));
+                _ = mModel.GripSelection;   // a layout has its (empty) grip selection from the start, as in VectorDraw
             }
             finally { mUndo.PopEnable(); }
             // an unsaved drawing has a bare name (no folder, no file on disk): the program builds report and export file

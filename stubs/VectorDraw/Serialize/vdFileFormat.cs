@@ -152,6 +152,7 @@ namespace VectorDraw.Serialize
                 doc.New();
                 doc.Layers.RemoveAll(); doc.LineTypes.RemoveAll(); doc.TextStyles.RemoveAll(); doc.Images.RemoveAll();
                 doc.ClearHandles();
+                doc.Selections.RemoveAll();
                 ulong last = r.ReadUInt64();
                 ReadList(r, ds, doc.Layers);
                 ReadList(r, ds, doc.LineTypes);
@@ -165,6 +166,7 @@ namespace VectorDraw.Serialize
                     else doc.LayOuts.AddRaw(l);
                     l.Owner = i == 0 ? (object)doc : doc.LayOuts;
                     ReadList(r, ds, l.Entities);
+                    _ = l.GripSelection;      // as a new layout, with its (empty) grip selection
                 }
                 ulong active = r.ReadUInt64();
                 doc.ActiveLayer = doc.FindFromHandle(new vdHandle(active), typeof(vdLayer)) as vdLayer ?? (doc.Layers.Count > 0 ? doc.Layers[0] : doc.Layers.Add("0"));
