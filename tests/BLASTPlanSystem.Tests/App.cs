@@ -454,22 +454,24 @@ namespace BLASTPlanSystem.Tests
         {
             Do(() =>
             {
-                VectorDraw.Geometry.gPoint p = control.ActiveDocument.World2PixelMatrix.Transform(new VectorDraw.Geometry.gPoint(x, y, 0));
-                MouseEventArgs e = new MouseEventArgs(button, button == MouseButtons.None ? 0 : 1, (int)Math.Round(p.x), (int)Math.Round(p.y), 0);
+                System.Drawing.Point p = Pixel(control, x, y);
+                MouseEventArgs e = new MouseEventArgs(button, button == MouseButtons.None ? 0 : 1, p.X, p.Y, 0);
                 control.GetType().GetMethod(button == MouseButtons.None ? "OnMouseMove" : "OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
             });
             Settle();
         }
 
+        /// <summary>The pixel of a drawing control at a drawing point.</summary>
+        static System.Drawing.Point Pixel(VectorDraw.Professional.Control.VectorDrawBaseControl control, double x, double y)
+        {
+            VectorDraw.Geometry.gPoint p = control.ActiveDocument.World2PixelMatrix.Transform(new VectorDraw.Geometry.gPoint(x, y, 0));
+            return new System.Drawing.Point((int)Math.Round(p.x), (int)Math.Round(p.y));
+        }
 
         /// <summary>The screen position of a drawing point in a drawing control.</summary>
         public System.Drawing.Point ScreenPoint(VectorDraw.Professional.Control.VectorDrawBaseControl control, double x, double y)
         {
-            return Do(() =>
-            {
-                VectorDraw.Geometry.gPoint p = control.ActiveDocument.World2PixelMatrix.Transform(new VectorDraw.Geometry.gPoint(x, y, 0));
-                return control.PointToScreen(new System.Drawing.Point((int)Math.Round(p.x), (int)Math.Round(p.y)));
-            });
+            return Do(() => control.PointToScreen(Pixel(control, x, y)));
         }
 
         /// <summary>The screen position of a control's middle.</summary>
