@@ -126,7 +126,7 @@ namespace BLASTPlanSystem.Analysis
 				{
 					if (rc == ContourPolygons.CONTOUR_RC_EXIST)
 						MessageBox.Show("Object Contour exist");
-					if (rc == ContourPolygons.CONTOUR_RC_ERROR)
+					else
 					{
 						MessageBox.Show("Can't create object Contour");
 						return;
