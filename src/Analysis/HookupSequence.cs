@@ -285,6 +285,7 @@ namespace BLASTPlanSystem.Analysis
       else
       {
         RemoveTies(sequencePos, 1);
+        if (sequencePos == 0 && mSortedHookups.Count > 0) UpdateStartPoint();
         AssignDetonatorIDs();
       }
 
