@@ -282,6 +282,11 @@ namespace BLASTPlanSystem.Analysis
 
 						if (seq1 == seq2)
 						{
+							if ( (remainingSeq1 != null) && 
+								!mHookupSequencesList.Contains(remainingSeq1) )
+							{
+								Add(remainingSeq1);
+							}
 							return HookupResult.Loop;
 						}
 					}
@@ -292,49 +297,54 @@ namespace BLASTPlanSystem.Analysis
 					}
 					// END - drawing loop checks
 
-					// now do additional wiring checks, part combined with actual wiring
-					if ( (seq1 != null) && (seq2 != null) )
+					try
 					{
-						// We are joining two sequences, check the detonator counts are appropriate
-						CheckDetonatorCounts(seq1, seq2);
+						// now do additional wiring checks, part combined with actual wiring
+						if ( (seq1 != null) && (seq2 != null) )
+						{
+							// We are joining two sequences, check the detonator counts are appropriate
+							CheckDetonatorCounts(seq1, seq2);
 
-						// Add the tie to the first sequence
-						seq1.AddTie(tie);
-						// Join to sequences together, so that the left over holes from seq2 (seq2 - seq1) become
-						// the start point of seq1, and seq2 is removed.
-						seq1.Join(seq2);
-						Remove(seq2);
-						seqResult = seq1;
-					}
-					else if (seq1 != null)
-					{	// we know seq2 == null, also checked above on other side, must be the latter case
+							// Add the tie to the first sequence
+							seq1.AddTie(tie);
+							// Join to sequences together, so that the left over holes from seq2 (seq2 - seq1) become
+							// the start point of seq1, and seq2 is removed.
+							seq1.Join(seq2);
+							Remove(seq2);
+							seqResult = seq1;
+						}
+						else if (seq1 != null)
+						{	// we know seq2 == null, also checked above on other side, must be the latter case
 
-						// We are joining a new tie to an existing wiring path
-						CheckDetonatorCounts(seq1, tie);
-						seq1.AddTie(tie);
-						seqResult = seq1;
-					}
-					else
-					{	// we know seq1 == null, also checked above on other side, must be the latter case
+							// We are joining a new tie to an existing wiring path
+							CheckDetonatorCounts(seq1, tie);
+							seq1.AddTie(tie);
+							seqResult = seq1;
+						}
+						else
+						{	// we know seq1 == null, also checked above on other side, must be the latter case
 
-						// We are joining a new tie to an existing wiring path
-						CheckDetonatorCounts(seq2, tie);
-						seq2.AddTie(tie);
-						seqResult = seq2;
+							// We are joining a new tie to an existing wiring path
+							CheckDetonatorCounts(seq2, tie);
+							seq2.AddTie(tie);
+							seqResult = seq2;
+						}
+						// At this point the left over part of the modified existing sequence is held in the parts remainingSeq1 and/or remainingSeq2,
+						// and seqResult holds the result of joining new tie or wiring path
 					}
-					// At this point the left over part of the modified existing sequence is held in the parts remainingSeq1 and/or remainingSeq2,
-					// and seqResult holds the result of joining new tie or wiring path
-	
-					// Add the remaining parts back to the list, unless they are already in it.
-					if ( (remainingSeq1 != null) && 
-						!mHookupSequencesList.Contains(remainingSeq1) )
+					finally
 					{
-						Add(remainingSeq1);
-					}
-					if ( (remainingSeq2 != null) && 
-						!mHookupSequencesList.Contains(remainingSeq2) )
-					{
-						Add(remainingSeq2);
+						// Add the remaining parts back to the list, unless they are already in it.
+						if ( (remainingSeq1 != null) && 
+							!mHookupSequencesList.Contains(remainingSeq1) )
+						{
+							Add(remainingSeq1);
+						}
+						if ( (remainingSeq2 != null) && 
+							!mHookupSequencesList.Contains(remainingSeq2) )
+						{
+							Add(remainingSeq2);
+						}
 					}
 
 					return HookupResult.OK;
@@ -512,6 +522,10 @@ namespace BLASTPlanSystem.Analysis
 			else
 			{
 				// Both holes are unwired, add the two hole detonator counts
+				if ( (tie.HoleStart.DetonatorArrayDecks.Count > mDocSettings.ElectronicDetonatorSystem.MaximumDetsPerHole) ||
+					(tie.HoleEnd.DetonatorArrayDecks.Count > mDocSettings.ElectronicDetonatorSystem.MaximumDetsPerHole) )
+					throw new System.InvalidOperationException(string.Format(Resources.HSErrCannotAddHoleMaxDetsInHole,
+						mDocSettings.ElectronicDetonatorSystem.MaximumDetsPerHole));
 				numDetsInNewHole = tie.HoleStart.DetonatorArrayDecks.Count + tie.HoleEnd.DetonatorArrayDecks.Count;
 			}
 
