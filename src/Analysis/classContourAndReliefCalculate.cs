@@ -1416,6 +1416,8 @@ namespace BLASTPlanSystem.Analysis
                 System.Drawing.Drawing2D.LinearGradientBrush brush = new System.Drawing.Drawing2D.LinearGradientBrush(rec, startColour, endColour, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
 
                 g.FillRectangle(brush, rec);
+                brush.Dispose();
+                g.Dispose();
 
                 for (int i = 0; i < mReliefCount; i++)
                 {
@@ -1432,6 +1434,7 @@ namespace BLASTPlanSystem.Analysis
                         colours[i] = bmp.GetPixel(i, 5);
                     }
                 }
+                bmp.Dispose();
             }
             return colours;
         }
