@@ -197,8 +197,8 @@ namespace BLASTPlanSystem.Analysis
             ResetHoleVisibility();
 
             //restore the initial fired contour visibility states
-            mDocSettings.ElectronicTimingContourVisible = false;
-            mDocSettings.ElectronicTimingContourBoundaryVisible = false;
+            mDocSettings.ElectronicTimingContourVisible = mElectronicTimingContourVisibleSavedState;
+            mDocSettings.ElectronicTimingContourBoundaryVisible = mElectronicTimingContourBoundaryVisibleSavedState;
             classHelperFunctions.SetLayerLockState(mDocSettings.Document, classLayers.eDefaultLayer.ElectronicTimingContour, true);
             mDocSettings.Document.Update();
             mDocSettings.Document.Redraw(true);
