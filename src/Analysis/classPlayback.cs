@@ -241,6 +241,10 @@ namespace BLASTPlanSystem.Analysis
                                 holeTies.Add(holeTie);
                             }
                         }
+                        else if (ent is bpInitiationPoint)
+                        {
+                            initiationPoints.Add(ent as bpInitiationPoint);
+                        }
                     }
                 }
 
