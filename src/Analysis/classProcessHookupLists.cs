@@ -137,6 +137,12 @@ namespace BLASTPlanSystem.Analysis
                         j++;
                     }
                 }
+
+                // ties left here form closed loops, so start a sequence at any one of them
+                if (masterHookupsList.Count > 0)
+                {
+                    CreateSequence(masterHookupsList, NewContainer, masterHookupsList[0], null);
+                }
             }
 
             NewContainer.FixSequenceOrder();
