@@ -181,6 +181,7 @@ namespace BLASTPlanSystem.Analysis
                         if (currFigure is bpVibrationAnalysisMonitorPoint == false)
                         {
                             allowEdit = false;
+                            readOnly = true;
                             break;
                         }
                     }
