@@ -68,12 +68,14 @@ namespace BLASTPlanSystem.Analysis
         public void InitialiseXYZoneMaintenanceObjects()
         {
             BuildXYTimingZonesList();
-            RenumberXYTimingZones();
             
             if (mXYTimingZones.Count == 0)
             {
                 bpXYZone.AddNewZoneToDocument(mDocSettings, 0);
+                BuildXYTimingZonesList();
             }
+
+            RenumberXYTimingZones();
         }
 
         public void ResetZoneAndHoleVisibility()
