@@ -177,8 +177,8 @@ namespace BLASTPlanSystem.ChargeStandard
         {//Load Charge Standard From Global Setting
             if (XMLData != string.Empty)
             {
-                //Write the XML from Global Setting To a MemoryStream and Then Read from memory stream in XML Format. Need the ASCII Encoding to change the string to XML prior to writing to MemoryStream
-                ASCIIEncoding encoding = new ASCIIEncoding();
+                //Write the XML from Global Setting To a MemoryStream and Then Read from memory stream in XML Format. Need the UTF-8 Encoding to change the string to XML prior to writing to MemoryStream
+                UTF8Encoding encoding = new UTF8Encoding();
                 MemoryStream mStream = new MemoryStream(encoding.GetBytes(XMLData));
                 mStream.Seek(0, System.IO.SeekOrigin.Begin);
 
@@ -199,8 +199,8 @@ namespace BLASTPlanSystem.ChargeStandard
         {//Save To XML
             string ret = string.Empty;
 
-            //Write to a MemoryStream and Then Write from memory stream in String (XML) Format. Need the ASCII Encoding to change the string to XML prior to writing to MemoryStream
-            ASCIIEncoding encoding = new ASCIIEncoding();
+            //Write to a MemoryStream and Then Write from memory stream in String (XML) Format. Need the UTF-8 Encoding to change the string to XML prior to writing to MemoryStream
+            UTF8Encoding encoding = new UTF8Encoding();
 
             // Fix the Colours that are read in as white        
             foreach (DSChargeStandard.ZTimingZoneRow currZTimingZoneRow in chargeStandardDataset.ZTimingZone.Rows)
