@@ -565,20 +565,20 @@
                                                     // a message.
                                                     if (!xMasterArrows.CheckForArrowSetClosedLoop(xHoleFirst, xHoleEnd12))
                                                     {
-                                                        // The whole arrow, including the AddItem call, is
-                                                        // built with undo recording off.
+                                                        // The arrow is added with undo recording on; the
+                                                        // property assignments are made with it off.
+                                                        bpEDCalcIncrementalTimingArrow xIncrimentalArrow = new bpEDCalcIncrementalTimingArrow();
+
+                                                        // register/Load Arrow
+                                                        xIncrimentalArrow.InitializeProperties();
+                                                        xIncrimentalArrow.SetUnRegisterDocument(doc);
+
+                                                        xIncrimentalArrow.setDocumentDefaults();
+                                                        doc.ActiveLayOut.Entities.AddItem(xIncrimentalArrow);
+
                                                         doc.UndoHistory.PushEnable(false);
                                                         try
                                                         {
-                                                            bpEDCalcIncrementalTimingArrow xIncrimentalArrow = new bpEDCalcIncrementalTimingArrow();
-
-                                                            // register/Load Arrow
-                                                            xIncrimentalArrow.InitializeProperties();
-                                                            xIncrimentalArrow.SetUnRegisterDocument(doc);
-
-                                                            xIncrimentalArrow.setDocumentDefaults();
-                                                            doc.ActiveLayOut.Entities.AddItem(xIncrimentalArrow);
-
                                                             // set arrow in clockwise direction
                                                             xIncrimentalArrow.HoleHandleStart = xHoleFirst.Handle;
                                                             xIncrimentalArrow.HoleHandleEnd = xHoleEnd12.Handle;
@@ -776,7 +776,7 @@
                     foreach (vdFigure vFig in doc.Model.Entities)
                     {
                         bpHole xHole = vFig as bpHole;
-                        if (xHole != null && xPolysScreenPoints.IsPointInside(doc.World2ViewMatrix.Transform(xHole.Origin)))
+                        if (xHole != null && !xHole.Deleted && xPolysScreenPoints.IsPointInside(doc.World2ViewMatrix.Transform(xHole.Origin)))
                         {
                             mAHTSelection.AddItem(xHole, true, vdSelection.AddItemCheck.Nochecking);
                         }
