@@ -86,6 +86,16 @@ namespace BLASTPlanSystem.CustomControls
             }
         }
 
+        public override object Clone()
+        {
+            DataGridViewNumberTextBoxColumn column = (DataGridViewNumberTextBoxColumn)base.Clone();
+            column.mAllowNegative = mAllowNegative;
+            column.mThousandsSeperator = mThousandsSeperator;
+            column.mDecimalPlaces = mDecimalPlaces;
+            column.mAllowScientific = mAllowScientific;
+            return column;
+        }
+
         public DataGridViewNumberTextBoxColumn(string headingText, Int32 numDecPlaces = 0, bool thousandsSeparator = true)
             : this()
             {
