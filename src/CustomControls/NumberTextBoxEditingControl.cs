@@ -136,6 +136,7 @@ namespace BLASTPlanSystem.CustomControls
                 (mDecimalPlaces > 0 && str == NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) ||
                 str == NumberFormatInfo.CurrentInfo.PositiveSign ||
                 mAllowNegative && str == NumberFormatInfo.CurrentInfo.NegativeSign ||
+                (mAllowScientific && IsPartialExponent(str)) ||
                 char.IsControl(e.KeyChar))
             {
                 base.OnKeyPress(e);
@@ -151,6 +152,22 @@ namespace BLASTPlanSystem.CustomControls
             // Leaving the editor normalises whatever was typed. For example, "1234.5" with two
             // places and thousands on becomes "1,234.50" under an en-US culture.
             base.Text = FormatValue(ParseValue(Text));
+            base.OnLostFocus(e);
+        }
+
+        private bool IsPartialExponent(string str)
+        {
+            int i = str.IndexOfAny(new char[] { 'e', 'E' });
+            if (i <= 0)
+            {
+                return false;
+            }
+            string rest = str.Substring(i + 1);
+            decimal val;
+            return (rest.Length == 0 ||
+                    rest == NumberFormatInfo.CurrentInfo.PositiveSign ||
+                    rest == NumberFormatInfo.CurrentInfo.NegativeSign) &&
+                   decimal.TryParse(str.Substring(0, i), NumberStyle, null, out val);
         }
 
         private string FormatValue(decimal value)
