@@ -78,14 +78,15 @@ namespace BLASTPlanSystem.CustomControls
 
         public static int LetterToNumber(string letter)
         {
-            return Encoding.ASCII.GetBytes(letter)[0] - 
+            return Encoding.ASCII.GetBytes(letter.ToUpperInvariant())[0] - 
                 Encoding.ASCII.GetBytes("A")[0] + 1;
         }
 
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, 
             object value, Type destinationType)
         {
-            if (destinationType == typeof(string) && value is int)
+            if (destinationType == typeof(string) && value is int &&
+                context != null && context.Instance is DrawingObjects.bpWireupStart)
             {
                 Misc.classElectronicDetonatorSystemInfo esInfo =
                         Globals.bpDocumentSettings.GetDocumentSettingsObject(
