@@ -344,6 +344,7 @@ namespace BLASTPlanSystem.CustomControls
             vdScrollableControlBase.BaseControl.ActionLayoutActivated -= new ActionLayoutActivatedEventHandler(BaseControl_ActionLayoutActivated);
             vdScrollableControlBase.BaseControl.AfterNewDocument -= new AfterNewDocumentEventHandler(BaseControl_AfterNewDocument);
             vdScrollableControlBase.BaseControl.AfterOpenDocument -= new AfterOpenDocumentEventHandler(BaseControl_AfterOpenDocument);
+            vdScrollableControlBase.BaseControl.BeforeOpenDocument -= new BeforeOpenDocumentEventHandler(BaseControl_BeforeOpenDocument);
             vdScrollableControlBase.BaseControl.Progress -= new ProgressEventHandler(BaseControl_Progress);
             vdScrollableControlBase.BaseControl.MouseMoveAfter -= new MouseMoveAfterEventHandler(BaseControl_MouseMoveAfter);
             vdScrollableControlBase.BaseControl.vdDragDrop -= new DragDropEventHandler(BaseControl_vdDragDrop);
