@@ -506,7 +506,7 @@ namespace BLASTPlanSystem.CustomControls
                 for(int i=0; i<mChargeStandardDataSet.ChargeStandardLengthRuleDeck.Rows.Count; i++)
                 {
                     DSChargeStandard.ChargeStandardLengthRuleDeckRow deckRow = (DSChargeStandard.ChargeStandardLengthRuleDeckRow)mChargeStandardDataSet.ChargeStandardLengthRuleDeck.Rows[i];
-                    if(deckRow.CSID == editLength.ChargeLengthRuleRow.CSID && deckRow.CSLRID == editLength.ChargeLengthRuleRow.CSLRID)
+                    if(deckRow.RowState != DataRowState.Deleted && deckRow.CSID == editLength.ChargeLengthRuleRow.CSID && deckRow.CSLRID == editLength.ChargeLengthRuleRow.CSLRID)
                     {
                         bool deckStillExists = false;
                         foreach (bpChargeStandardLengthEditDeck deck in editLength.Decks)
@@ -577,7 +577,7 @@ namespace BLASTPlanSystem.CustomControls
                     for(int j=0; j<mChargeStandardDataSet.ChargeStandardLengthRuleDeckPrimer.Rows.Count; j++)
                     {
                         DSChargeStandard.ChargeStandardLengthRuleDeckPrimerRow primerRow = (DSChargeStandard.ChargeStandardLengthRuleDeckPrimerRow)mChargeStandardDataSet.ChargeStandardLengthRuleDeckPrimer.Rows[j];
-                        if(primerRow.CSID == editLength.ChargeLengthRuleRow.CSID && primerRow.CSLRID == editLength.ChargeLengthRuleRow.CSLRID && primerRow.CSLRDID == deck.DeckRow.CSLRDID)
+                        if(primerRow.RowState != DataRowState.Deleted && primerRow.CSID == editLength.ChargeLengthRuleRow.CSID && primerRow.CSLRID == editLength.ChargeLengthRuleRow.CSLRID && primerRow.CSLRDID == deck.DeckRow.CSLRDID)
                         {
                             bool primerStillExists = false;
                             foreach(bpChargeStandardLengthEditDeckPrimer primer in deck.Primers)
@@ -1103,6 +1103,8 @@ namespace BLASTPlanSystem.CustomControls
             {
                 bpChargeStandardLengthEditDeck deck = fig as bpChargeStandardLengthEditDeck;
                 
+                userControlChargeStandardEditPrimerElectronicProperties1.Visible = false;
+                userControlChargeStandardEditPrimerNonElectricProperties1.Visible = false;
                 userControlChargeStandardEditDeckProperties1.Visible = true;
                 userControlChargeStandardEditDeckProperties1.Dock = DockStyle.Fill;
                 userControlChargeStandardEditDeckProperties1.ChargeStandardDataSet = mChargeStandardDataSet;
@@ -1111,6 +1113,7 @@ namespace BLASTPlanSystem.CustomControls
             else if(fig is bpChargeStandardLengthEditDeckPrimer)
             {
                 bpChargeStandardLengthEditDeckPrimer primer = fig as bpChargeStandardLengthEditDeckPrimer;
+                userControlChargeStandardEditDeckProperties1.Visible = false;
                 if(mChargeStandardPrimerType == ChargeStandardGlobals.eChargeStandardPrimerType.Electronic)
                 {
                     userControlChargeStandardEditPrimerElectronicProperties1.Visible = true;
