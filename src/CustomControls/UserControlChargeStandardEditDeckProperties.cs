@@ -325,8 +325,10 @@ namespace BLASTPlanSystem.CustomControls
                         mDeck.Document.Redraw(true);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
+                    ultraNumericEditorDeckLength.Value = mDeck.Length;
                 }
             }
         }
@@ -369,8 +371,10 @@ namespace BLASTPlanSystem.CustomControls
                         mDeck.Document.Redraw(true);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
+                    ultraNumericEditorExplosiveDensity.Value = mDeck.ExplosiveDensity;
                 }
             }
         }
@@ -446,8 +450,10 @@ namespace BLASTPlanSystem.CustomControls
                         mDeck.Document.Redraw(true);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
+                    ultraNumericEditorDiameterOfPackage.Value = mDeck.PackagedExplosiveDiameter;
                 }
             }
         }
@@ -489,8 +495,10 @@ namespace BLASTPlanSystem.CustomControls
                         ultraNumericEditorFillPercentage.Value = mDeck.ChargeStandardLengthEditObject.ChangeFillDeckPercentages(mDeck, iValue, mDeck.FillLengthPercentage);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
+                    ultraNumericEditorFillPercentage.Value = mDeck.FillLengthPercentage;
                 }
             }
         }
