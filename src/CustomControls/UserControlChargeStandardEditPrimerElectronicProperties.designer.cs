@@ -98,9 +98,10 @@ namespace BLASTPlanSystem.CustomControls
                         mPrimer.Document.Redraw(true);
                     }
                 }
-                catch
+                catch (System.Exception ex)
                 {
-
+                    ultraNumericEditorTimingOffset.Value = mPrimer.ElectronicDelayOffsetFromDeck;
+                    System.Windows.Forms.MessageBox.Show(this, ex.Message);
                 }
             }
         }
@@ -160,9 +161,10 @@ namespace BLASTPlanSystem.CustomControls
                         ultraNumericEditorPositionOffset.Value = mPrimer.PrimerPosition;
                     }
                 }
-                catch
+                catch (System.Exception ex)
                 {
-
+                    ultraNumericEditorPositionOffset.Value = mPrimer.PrimerPosition;
+                    System.Windows.Forms.MessageBox.Show(this, ex.Message);
                 }
             }
         }
