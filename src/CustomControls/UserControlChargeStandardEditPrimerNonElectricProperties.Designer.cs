@@ -213,7 +213,11 @@ namespace BLASTPlanSystem.CustomControls
                     }
 
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    this.ultraNumericEditorPositionOffset.Value = mPrimer.PrimerPosition;
+                    MessageBox.Show(this, ex.Message, this.labelPrimerType.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
             }
         }
 
