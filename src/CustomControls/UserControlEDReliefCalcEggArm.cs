@@ -5,6 +5,8 @@ namespace BLASTPlanSystem.CustomControls
 {
     public partial class UserControlEDReliefCalcEggArm : BLASTPlanSystem.CustomControls.UserControlEDReliefCalcBase
     {
+        private bool mReliefValueShown;
+
         public UserControlEDReliefCalcEggArm()
         {
             InitializeComponent();
@@ -15,12 +17,18 @@ namespace BLASTPlanSystem.CustomControls
             if (mActiveSubObject is DrawingObjects.bpEDCalcEggArm)
             {
                 checkBoxReverseTiming.Checked =  (mActiveSubObject as DrawingObjects.bpEDCalcEggArm).MasterEgg.ReverseTiming;
+                mReliefValueShown = false;
                 try
                 {
                     double val = Math.Round((mActiveSubObject as DrawingObjects.bpEDCalcEggArm).ReliefValue,1);
                     if (val >= (int)ultraNumericEditorReliefValue.MinValue && val <= (int)ultraNumericEditorReliefValue.MaxValue)
                     {
                         ultraNumericEditorReliefValue.Value = val;
+                        mReliefValueShown = true;
+                    }
+                    else
+                    {
+                        ultraNumericEditorReliefValue.Value = Math.Max((double)(int)ultraNumericEditorReliefValue.MinValue, Math.Min((double)(int)ultraNumericEditorReliefValue.MaxValue, val));
                     }
                 }
                 catch
@@ -31,7 +39,7 @@ namespace BLASTPlanSystem.CustomControls
 
         protected override void OnActiveObjectChanging()
         {
-            if (mActiveSubObject is DrawingObjects.bpEDCalcEggArm)
+            if (mActiveSubObject is DrawingObjects.bpEDCalcEggArm && mReliefValueShown)
             {
                 ApplyReliefValue();
             }
