@@ -9,6 +9,8 @@ namespace BLASTPlanSystem.CustomControls
     public partial class UserControlEDReliefCalcInfiniteCrossArm : UserControlEDReliefCalcBase
     {
 
+        private double mShownReliefValue = double.NaN;
+
         #region Event handlers
 
 
@@ -20,6 +22,7 @@ namespace BLASTPlanSystem.CustomControls
         {
             if (mActiveSubObject is DrawingObjects.bpEDCalcInfiniteCrossArm)
             {
+                mShownReliefValue = double.NaN;
                 try
                 {
                     double ReliefValue = Math.Round((mActiveSubObject as DrawingObjects.bpEDCalcInfiniteCrossArm).ReliefValue, 1);
@@ -28,6 +31,7 @@ namespace BLASTPlanSystem.CustomControls
                     {
                         ultraNumericEditorReliefValue.Value = ReliefValue;
                     }
+                    mShownReliefValue = (double)ultraNumericEditorReliefValue.Value;
                 }
                 catch { }
             }
@@ -43,9 +47,11 @@ namespace BLASTPlanSystem.CustomControls
 
         private void ApplyReliefValue()
         {
-            if ((mActiveSubObject as DrawingObjects.bpEDCalcInfiniteCrossArm).ReliefValue != (double)ultraNumericEditorReliefValue.Value)
+            if ((mActiveSubObject as DrawingObjects.bpEDCalcInfiniteCrossArm).ReliefValue != (double)ultraNumericEditorReliefValue.Value
+                && (double)ultraNumericEditorReliefValue.Value != mShownReliefValue)
             {
                 (mActiveSubObject as DrawingObjects.bpEDCalcInfiniteCrossArm).ReliefValue = (double)ultraNumericEditorReliefValue.Value;
+                mShownReliefValue = (double)ultraNumericEditorReliefValue.Value;
                 ControlCommandClicked(classElectronicTimingCalculate.eEDTimingCommand.ContourUpdateControlReliefSegmentTime, null);
             }
         }
