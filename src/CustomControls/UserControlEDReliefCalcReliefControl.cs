@@ -8,6 +8,8 @@ namespace BLASTPlanSystem.CustomControls
 {
     public partial class UserControlEDReliefCalcReliefControl : UserControlEDReliefCalcBase
     {
+        private bool mReliefValueShown;
+
         public UserControlEDReliefCalcReliefControl()
         {
             InitializeComponent();
@@ -16,6 +18,7 @@ namespace BLASTPlanSystem.CustomControls
         protected override void OnActiveObjectChanged()
         {
             // try and set local value from currently selected ReliefSegment
+            mReliefValueShown = false;
             if (mActiveSubObject is bpEDCalcContourLineReliefSegment)
             {
                 try
@@ -24,6 +27,7 @@ namespace BLASTPlanSystem.CustomControls
                     if (val >= (int)ultraNumericEditorReliefValue.MinValue && val <= (int)ultraNumericEditorReliefValue.MaxValue)
                     {
                         ultraNumericEditorReliefValue.Value = val;
+                        mReliefValueShown = true;
                     }
                 }
                 catch
@@ -35,7 +39,7 @@ namespace BLASTPlanSystem.CustomControls
         protected override void OnActiveObjectChanging()
         {
             // if set value changed, apply new value to currently selected ReliefSegment
-            if (mActiveSubObject is bpEDCalcContourLineReliefSegment)
+            if (mActiveSubObject is bpEDCalcContourLineReliefSegment && mReliefValueShown)
             {
                 ApplyReliefValue();
             }
@@ -43,7 +47,7 @@ namespace BLASTPlanSystem.CustomControls
 
         private void ApplyReliefValue()
         {
-            if ((mActiveSubObject as bpEDCalcContourLineReliefSegment).ReliefValue != (double)ultraNumericEditorReliefValue.Value)
+            if (Math.Round((mActiveSubObject as bpEDCalcContourLineReliefSegment).ReliefValue, 1) != (double)ultraNumericEditorReliefValue.Value)
             {
                 (mActiveSubObject as bpEDCalcContourLineReliefSegment).ReliefValue = (double)ultraNumericEditorReliefValue.Value;
                 ControlCommandClicked(classElectronicTimingCalculate.eEDTimingCommand.ContourUpdateControlReliefSegmentTime, null);
