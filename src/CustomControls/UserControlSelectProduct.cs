@@ -556,6 +556,11 @@ namespace BLASTPlanSystem.CustomControls
           // determine number of products now
           int rowProductCount = rowChild.ChildBands["ProductType_Product"].Rows.Count;
 
+          foreach (UltraGridRow rowChild2 in rowChild.ChildBands["ProductType_Product"].Rows)
+          {
+            rowChild2.Hidden = false;
+          }
+
           // When this is false, rowProductCount keeps the full count, so a type is hidden only if
           // it has no product rows at all.
           if (SurfaceOnlyFilter)
