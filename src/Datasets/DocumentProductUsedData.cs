@@ -142,7 +142,7 @@ namespace BLASTPlanSystem.Datasets
 
             // Finally Save the Dataset to the document settings customdataproperty...
 
-            ASCIIEncoding encoding = new ASCIIEncoding();
+            UTF8Encoding encoding = new UTF8Encoding();
             MemoryStream memStrm = new MemoryStream();
 
             ds.WriteXml(memStrm, XmlWriteMode.WriteSchema);
@@ -164,7 +164,7 @@ namespace BLASTPlanSystem.Datasets
                 DSProduct ds = new DSProduct();
                 try
                 {
-                    ASCIIEncoding encoding = new ASCIIEncoding();
+                    UTF8Encoding encoding = new UTF8Encoding();
                     MemoryStream memStrm = new MemoryStream(encoding.GetBytes(docSettings.UsedProductsXML));
                     memStrm.Seek(0, System.IO.SeekOrigin.Begin);
 
