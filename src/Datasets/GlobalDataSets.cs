@@ -105,7 +105,7 @@ namespace BLASTPlanSystem.Datasets
             mDataSetHolePattern = new DSHolePattern();
             if (Globals.GlobalSettingsManager.GlobalSettings.SavedHolePatterns != string.Empty)
             {
-                ASCIIEncoding enc = new ASCIIEncoding();
+                UTF8Encoding enc = new UTF8Encoding();
                 MemoryStream mem = new MemoryStream(enc.GetBytes(Globals.GlobalSettingsManager.GlobalSettings.SavedHolePatterns));
                 mem.Seek(0, SeekOrigin.Begin);
                 mDataSetHolePattern.ReadXml(mem, XmlReadMode.ReadSchema);
@@ -221,7 +221,7 @@ namespace BLASTPlanSystem.Datasets
         /// </summary>
         public static void SaveHolePatternData()
         {
-            ASCIIEncoding enc = new ASCIIEncoding();
+            UTF8Encoding enc = new UTF8Encoding();
             MemoryStream mem = new MemoryStream();
             mDataSetHolePattern.WriteXml(mem, XmlWriteMode.WriteSchema);
             byte[] bytes = mem.ToArray();
@@ -233,7 +233,7 @@ namespace BLASTPlanSystem.Datasets
         /// </summary>
         public static void SaveCustomProductData()
         {
-            ASCIIEncoding enc = new ASCIIEncoding();
+            UTF8Encoding enc = new UTF8Encoding();
             MemoryStream mem = new MemoryStream();
             mCustomProductData.WriteXml(mem, XmlWriteMode.WriteSchema);
             byte[] bytes = mem.ToArray();
