@@ -1707,6 +1707,13 @@ namespace BLASTPlanSystem.DrawingObjects
                 newPercentage = 1;
             }
 
+            // A lone fill deck has no other fill deck to share its percentage with: it takes the whole fill length
+            if (changeDeck.IsFillLength && changeDeck.ChargeStandardLengthEditObject.FloatingDeckCount == 1)
+            {
+                newPercentage = 100;
+                origPercentage = 100;
+            }
+
             changeDeck.FillLengthPercentage = newPercentage;
 
 
