@@ -379,15 +379,19 @@ namespace BLASTPlanSystem.DrawingObjects
             if (this.Document != null)
                 this.Document.UndoHistory.PushEnable(false);
 
-            // Fill the entities...
-            if (!Layer.Frozen) 
+            try
             {
-                ObjectFigureEntitiesFill(ref outEntities);
+                // Fill the entities...
+                if (!Layer.Frozen) 
+                {
+                    ObjectFigureEntitiesFill(ref outEntities);
+                }
             }
-
-
-            if (this.Document != null)
-                this.Document.UndoHistory.PopEnable();
+            finally
+            {
+                if (this.Document != null)
+                    this.Document.UndoHistory.PopEnable();
+            }
 
             return outEntities;
         }
