@@ -394,7 +394,7 @@ namespace BLASTPlanSystem.DrawingObjects
             {
                 foreach (vdFigure fig in Document.Model.Entities)
                 {
-                    if (!fig.Deleted)
+                    if (!fig.Deleted && !IsOwnedByOtherContour(fig))
                     {
                         if (fig is bpEDCalcContourLineBiSector)
                         {
@@ -422,6 +422,20 @@ namespace BLASTPlanSystem.DrawingObjects
                 }
                 mNeedsUpgrade = false;
             }
+        }
+        private bool IsOwnedByOtherContour(vdFigure fig)
+        {
+            foreach (vdFigure other in Document.Model.Entities)
+            {
+                bpEDTimingObject contour = other as bpEDTimingObject;
+                if (contour == null || contour == this || contour.Deleted)
+                    continue;
+                if ((fig is bpEDCalcContourLineBiSector && (fig as bpEDCalcContourLineBiSector).MasterContourLineHandle == contour.Handle) ||
+                    (fig is bpEDCalcContourLineReliefSegment && (fig as bpEDCalcContourLineReliefSegment).MasterContourLineHandle == contour.Handle) ||
+                    (fig is bpEDCalcContourLineBoundary && (fig as bpEDCalcContourLineBoundary).MasterContourLineHandle == contour.Handle))
+                    return true;
+            }
+            return false;
         }
         public override void UpdateOrCreateRelatedEntitiesList(bpDocumentSettings docSettings, bool showOnlySelectedHoles)
         {
