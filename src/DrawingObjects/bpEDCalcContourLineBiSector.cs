@@ -504,6 +504,8 @@ namespace BLASTPlanSystem.DrawingObjects
                 mAngle2Proportion = (double)value;
             else if (fieldname == "MasterContourLineHandle")
                 mMasterContourLineHandle = (VectorDraw.Professional.vdObjects.vdHandle)value;
+            else
+                return false;
             return true;
         }
 
