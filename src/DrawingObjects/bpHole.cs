@@ -732,8 +732,8 @@ namespace BLASTPlanSystem.DrawingObjects
         {
             set
             {
-                mUnchargedLength = value;
                 AddHistory("UnchargedLength", value);
+                mUnchargedLength = value;
             
                 RaiseOnAfterModify("UnchargedLength");
                 Update();
@@ -752,8 +752,8 @@ namespace BLASTPlanSystem.DrawingObjects
         {
             set
             {
-                mTextRotation = value;
                 AddHistory("TextRotation", value);
+                mTextRotation = value;
             
                 RaiseOnAfterModify("TextRotation");
                 Update();
@@ -1090,10 +1090,10 @@ namespace BLASTPlanSystem.DrawingObjects
         {   
             set
             {
+                AddHistory("ExplosiveDensity", value);
 				mExplosiveDensity = Math.Round(value,2);
                 double hole =LinearLoadDensity;
                 string test = LinearLoadDensityDisplay;
-                AddHistory("ExplosiveDensity", value);
 
                 RaiseOnAfterModify("ExplosiveDensity");
                 Update();
@@ -1131,11 +1131,11 @@ namespace BLASTPlanSystem.DrawingObjects
                         {
                             if (settings.MeasurementUnits == BLASTPlanSystem.Globals.GlobalDefines.eMeasurementUnits.Metres)
                             {
-                                tempStr = String.Format("{0:f2} g/m³", ExplosiveDensity);
+                                tempStr = String.Format("{0:f2} g/cm³", ExplosiveDensity);
                             } 
                             else
                             {
-                                tempStr = String.Format("{0:f2} lb/ft³", ExplosiveDensity);
+                                tempStr = String.Format("{0:f2} g/cm³", ExplosiveDensity);
                             }
                         }
                     }
@@ -2716,7 +2716,7 @@ namespace BLASTPlanSystem.DrawingObjects
                                             if (int.TryParse(mHookupText, out baseHookupTextAsInt))
                                             {
                                                 // Number the hookup text by detonator
-                                                string hookupText = this.mHookupTextDisplay.Replace(mHookupText, (baseHookupTextAsInt + detonatorIndex).ToString());
+                                                string hookupText = this.HookupTextDisplay.Replace(mHookupText, (baseHookupTextAsInt + detonatorIndex).ToString());
 
                                                 AddHoleText(entities, null, hookupText, System.Drawing.Color.Green, false, adjustedRadius, false, true, holeTextRadius * ((mDetonatorArrayDecks.Count - detonatorIndex - 1) * 0.35), yOffset + holeTextRadius * (detonatorIndex - mDetonatorArrayDecks.Count + 1) * 1.35);
                                             }
@@ -3464,6 +3464,8 @@ namespace BLASTPlanSystem.DrawingObjects
             this.HoleDrop = fromHole.HoleDrop;
             this.HoleBearing = fromHole.HoleBearing;
             this.HoleLength = fromHole.HoleLength;
+            this.UnchargedLength = fromHole.UnchargedLength;
+            this.mExplosiveDensity = fromHole.mExplosiveDensity;
             this.HoleToePointInternal.CopyFrom(fromHole.HoleToePointInternal);
             this.ZOffset = fromHole.ZOffset;
             this.HoleId = fromHole.HoleId;
