@@ -157,7 +157,7 @@ namespace BLASTPlanSystem.DrawingObjects
                 gps.Add(mCentrePoint);
 
             // text offset if the text is on
-            if (!classHelperFunctions.GetLayerFrozenState(Document, classLayers.eDefaultLayer.HoleTieSurfaceDelayText) || (mProductData != null && mProductData.ProductRow != null && mProductData.ProductRow.ShowProductId))
+            if (mCentrePoint != null && TextOffset != null && (!classHelperFunctions.GetLayerFrozenState(Document, classLayers.eDefaultLayer.HoleTieSurfaceDelayText) || (mProductData != null && mProductData.ProductRow != null && mProductData.ProductRow.ShowProductId)))
                 gps.Add(mCentrePoint + TextOffset);
 
             return gps;
@@ -224,6 +224,10 @@ namespace BLASTPlanSystem.DrawingObjects
 
             // need to redraw the arrows etc depending on how its changed
             Document.ActionDrawFigure(this);
+
+            // the drag positions are only needed for this draw
+            mHoleCentreStart = null;
+            mHoleCentreEnd = null;
         }
 
         public override void MatchProperties(vdPrimary _from, vdDocument thisdocument)
