@@ -425,6 +425,7 @@ namespace BLASTPlanSystem.DrawingObjects
 				return;
 			}
 
+			bool centreMoved = false;
 			foreach (int i in Indexes)
 			{
 				double angle = 0.0;
@@ -436,6 +437,8 @@ namespace BLASTPlanSystem.DrawingObjects
 					case 2:
 					case 3:
 					case 4:
+						if (centreMoved) break;
+						centreMoved = true;
 						CentrePoint += new gPoint(dx, dy, 0);
 						if (Globals.ActiveDocumentSettings.DocumentSettings.Printing.InMode)
 						{
