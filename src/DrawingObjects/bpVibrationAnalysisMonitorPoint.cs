@@ -443,6 +443,7 @@ namespace BLASTPlanSystem.DrawingObjects
             set
             {
                 mMonitorPointV = value;
+                mCalcRequired = true;
                 this.RaiseOnAfterModify("MonitorPointV");
                 this.Update();
             }
@@ -463,6 +464,7 @@ namespace BLASTPlanSystem.DrawingObjects
             set
             {
                 mMonitorPointa = value;
+                mCalcRequired = true;
                 this.RaiseOnAfterModify("MonitorPointa");
                 this.Update();
             }
@@ -483,6 +485,7 @@ namespace BLASTPlanSystem.DrawingObjects
             set
             {
                 mMonitorPointK50 = value;
+                mCalcRequired = true;
                 this.RaiseOnAfterModify("MonitorPointK50");
                 this.Update();
             }
@@ -503,6 +506,7 @@ namespace BLASTPlanSystem.DrawingObjects
             set
             {
                 mMonitorPointK95 = value;
+                mCalcRequired = true;
                 this.RaiseOnAfterModify("MonitorPointK95");
                 this.Update();
             }
@@ -523,6 +527,7 @@ namespace BLASTPlanSystem.DrawingObjects
             set
             {
                 mMonitorPointW = value;
+                mCalcRequired = true;
                 this.RaiseOnAfterModify("MonitorPointW");
                 this.Update();
             }
@@ -544,6 +549,7 @@ namespace BLASTPlanSystem.DrawingObjects
             set
             {
                 mMonitorPointC = value;
+                mCalcRequired = true;
                 this.RaiseOnAfterModify("MonitorPointC");
                 this.Update();
             }
@@ -892,6 +898,7 @@ namespace BLASTPlanSystem.DrawingObjects
             this.MonitorPointK50 = cmpFrom.MonitorPointK50;
             this.MonitorPointK95 = cmpFrom.MonitorPointK95;
             this.MonitorPointW = cmpFrom.MonitorPointW;
+            this.MonitorPointC = cmpFrom.MonitorPointC;
             this.TextHeight = cmpFrom.TextHeight;
             this.TextBoxFillColour = cmpFrom.TextBoxFillColour;
             this.CircleFillColour = cmpFrom.CircleFillColour;
@@ -906,6 +913,7 @@ namespace BLASTPlanSystem.DrawingObjects
         public override void Transformby(Matrix mat)
         {
             base.Transformby(mat);
+            mCalcRequired = true;
         }
         /// <summary>
         /// Gets the grip points and which is moved via grip commands
