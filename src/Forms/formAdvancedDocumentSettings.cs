@@ -432,6 +432,7 @@ namespace BLASTPlanSystem.Forms
 			if(!bResult)
 			{
 				MessageBox.Show(this,BLASTPlanSystem.Properties.Resources.ErrorValuesIncorrect, BLASTPlanSystem.Properties.Resources.ErrorValuesIncorrect, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return bResult;
 			}
 
             if (mDocSettings.DocumentType == Globals.GlobalDefines.eDocumentType.SurfaceElectronic
