@@ -63,6 +63,7 @@ namespace BLASTPlanSystem.Forms
     private formUSBDongle mDongle = new formUSBDongle();
     private bool mDongleWindowActive = false;
     private MdiClient mdi = null;
+    private Bitmap mLogo = null;
     private System.ComponentModel.IContainer components = null;
 
     public VectorDraw.Professional.vdCommandLine.vdCommandLine commandLine
@@ -436,7 +437,7 @@ namespace BLASTPlanSystem.Forms
         }
         if (keyData == (Keys.Escape))
             commandLine.Focus();
-        return false;
+        return base.ProcessCmdKey(ref msg, keyData);
     }
 
     internal void UpdateMenu(bool noDocument)
@@ -593,7 +594,9 @@ namespace BLASTPlanSystem.Forms
       {
         Control MDIform = sender as Control;
         // Get the Image used to tile the MDI form's background
-        Bitmap Logo = GetLogoImage();
+        if (mLogo == null)
+          mLogo = GetLogoImage();
+        Bitmap Logo = mLogo;
         // Determine how many images we need to tile the background
         int columns = MDIform.ClientRectangle.Width / Logo.Width;
         if (columns * Logo.Width < MDIform.ClientRectangle.Width) columns++;
