@@ -795,6 +795,7 @@ namespace BLASTPlanSystem.Forms
 					}
 					
 					row.DeckFiredColour = Color.FromArgb(row.DeckFiredColourRGB);
+					mDataChanged = false;
 					
 				}
 			}
@@ -861,7 +862,7 @@ namespace BLASTPlanSystem.Forms
 			using (BLASTPlanSystem.Forms.formProductSelect frm = new BLASTPlanSystem.Forms.formProductSelect(true, prodRngId, prodTypeId, prodId, null, false)) {
 				if (frm.ShowDialog() == DialogResult.OK) {
 					while (mChargeStandardDataSet.DefaultNonElectricProduct.Rows.Count > 0) {
-						mChargeStandardDataSet.DefaultNonElectricProduct.Rows[0].Delete();
+						mChargeStandardDataSet.DefaultNonElectricProduct.Rows.RemoveAt(0);
 					}
 					
 					BLASTPlanSystem.Datasets.DSChargeStandard.DefaultNonElectricProductRow defProdRw = mChargeStandardDataSet.DefaultNonElectricProduct.NewDefaultNonElectricProductRow();
@@ -1097,6 +1098,7 @@ namespace BLASTPlanSystem.Forms
 		
 		private void formChargeStandardMaintenance_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
+			bool dataChanged = mDataChanged;
 			
 			foreach (BLASTPlanSystem.Datasets.DSChargeStandard.ZTimingZoneRow row in mChargeStandardDataSet.ZTimingZone.Rows) {
 				if (row.IsDeckFiredColourNull() || row.IsDeckFiredColourRGBNull()) {
@@ -1108,6 +1110,7 @@ namespace BLASTPlanSystem.Forms
 				
 			}
 			
+			mDataChanged = dataChanged;
 			if (!(userControlChargeStandardEdit1.Visible)) {
 				userControlChargeStandardEdit1.CancelActions();
 				userControlChargeStandardList1.CancelActions();
@@ -1232,7 +1235,7 @@ namespace BLASTPlanSystem.Forms
 								//showSelectProductForm is already true so don't need to pass product Ids (= "")
 								if (frm.ShowDialog() == DialogResult.OK) {
 									while (filedset.DefaultNonElectricProduct.Rows.Count > 0) {
-										filedset.DefaultNonElectricProduct.Rows[0].Delete();
+										filedset.DefaultNonElectricProduct.Rows.RemoveAt(0);
 									}
 									
 									BLASTPlanSystem.Datasets.DSChargeStandard.DefaultNonElectricProductRow defProdRw = filedset.DefaultNonElectricProduct.NewDefaultNonElectricProductRow();
@@ -1346,6 +1349,8 @@ namespace BLASTPlanSystem.Forms
 									newDecRw.FillLengthPercentage = csDecRw.FillLengthPercentage;
 									
 									newDecRw.ExplosiveDensity = csDecRw.ExplosiveDensity;
+									
+									newDecRw["PackagedExplosiveDiameter"] = csDecRw["PackagedExplosiveDiameter"];
 									
 									newDecRw.ZTimingZoneID = csDecRw.ZTimingZoneID;
 									newDecRw["PackagedExplosiveDiameter"] = csDecRw["PackagedExplosiveDiameter"];
