@@ -214,9 +214,13 @@ namespace BLASTPlanSystem.Forms
             }
             try
             {
-                if (mMeasurementUnits == GlobalDefines.eMeasurementUnits.Feet)
+                if (areaSquared == 0.0)
                 {
-                    powderFactor = kgHole / areaSquared * 27.0;
+                    powderFactor = 0;
+                }
+                else if (mMeasurementUnits == GlobalDefines.eMeasurementUnits.Feet)
+                {
+                    powderFactor = kgHole / areaSquared * (this.checkBoxIsPreSplit.Checked ? 9.0 : 27.0);
                 }
                 else
                 {
