@@ -101,16 +101,16 @@ namespace BLASTPlanSystem.Forms
 		{
 			string nameStr = BLASTPlanSystem.Properties.Resources.MillisecondsString;
 			Brush brush = new SolidBrush(Color.Black);
+			StringFormat strFormat = new StringFormat(StringFormatFlags.DirectionVertical);
 
 			try
 			{
-				StringFormat strFormat = new StringFormat(StringFormatFlags.DirectionVertical);
 
 				SizeF strSize = e.Graphics.MeasureString(nameStr, this.panelGraphRight.Font);
 				// With vertical text the measured height is the drawn width, so Height centres the
 				// caption on X and Width centres it on Y.
-				float strPosition_X = (int)(e.Graphics.VisibleClipBounds.Width/ 2.0 - strSize.Height / 2.0);
-				float strPosition_Y = (int)(e.Graphics.VisibleClipBounds.Height/ 2.0 - strSize.Width / 2.0);
+				float strPosition_X = (int)(this.panelGraphRight.ClientSize.Width/ 2.0 - strSize.Height / 2.0);
+				float strPosition_Y = (int)(this.panelGraphRight.ClientSize.Height/ 2.0 - strSize.Width / 2.0);
 
 				e.Graphics.DrawString(nameStr, this.panelGraphRight.Font, brush,
 					strPosition_X, strPosition_Y, strFormat);
@@ -118,6 +118,7 @@ namespace BLASTPlanSystem.Forms
 			finally
 			{
 				brush.Dispose();
+				strFormat.Dispose();
 			}
 		}
 
@@ -145,7 +146,7 @@ namespace BLASTPlanSystem.Forms
                         35 + 2);
                     e.Graphics.DrawLine(Pens.Black,
                         new Point(itemPosition_X, 0),
-                        new Point(itemPosition_X, (int)(e.Graphics.VisibleClipBounds.Height / 2.0)));
+                        new Point(itemPosition_X, (int)(this.panelGraphBottom.ClientSize.Height / 2.0)));
 
                     itemPosition_X += itemWidth;
 					bool showValue = true;
@@ -154,7 +155,7 @@ namespace BLASTPlanSystem.Forms
 					{
 						e.Graphics.DrawLine(Pens.Black,
 							new Point(itemPosition_X, 0),
-							new Point(itemPosition_X, (int)(e.Graphics.VisibleClipBounds.Height / 4.0)));
+							new Point(itemPosition_X, (int)(this.panelGraphBottom.ClientSize.Height / 4.0)));
 
 						// Up to 30 counts, every tick gets a label. Above 30, showValue starts
 						// true and flips each pass, so only 1, 3, 5 and so on are labelled.
@@ -167,7 +168,7 @@ namespace BLASTPlanSystem.Forms
 							// starts at X - itemWidth, so its centre is X - itemWidth/2.
 							float strPosition_X = itemPosition_X - itemWidth +
 								itemWidth/2.0f - strSize.Width/2.0f;
-							float strPosition_Y = e.Graphics.VisibleClipBounds.Height/4.0f + 2;
+							float strPosition_Y = this.panelGraphBottom.ClientSize.Height/4.0f + 2;
 
 							e.Graphics.DrawString(nameStr, this.panelGraphBottom.Font, brush,
 								strPosition_X, strPosition_Y);
