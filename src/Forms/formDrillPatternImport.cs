@@ -429,24 +429,28 @@ namespace BLASTPlanSystem.Forms
             resources.ApplyResources(this.radioButtonDelimOther, "radioButtonDelimOther");
             this.radioButtonDelimOther.Name = "radioButtonDelimOther";
             this.radioButtonDelimOther.UseVisualStyleBackColor = true;
+            this.radioButtonDelimOther.CheckedChanged += new System.EventHandler(this.DelimCharCheckChanged);
             // 
             // radioButtonDelimSemiColon
             // 
             resources.ApplyResources(this.radioButtonDelimSemiColon, "radioButtonDelimSemiColon");
             this.radioButtonDelimSemiColon.Name = "radioButtonDelimSemiColon";
             this.radioButtonDelimSemiColon.UseVisualStyleBackColor = true;
+            this.radioButtonDelimSemiColon.CheckedChanged += new System.EventHandler(this.DelimCharCheckChanged);
             // 
             // radioButtonDelimSpace
             // 
             resources.ApplyResources(this.radioButtonDelimSpace, "radioButtonDelimSpace");
             this.radioButtonDelimSpace.Name = "radioButtonDelimSpace";
             this.radioButtonDelimSpace.UseVisualStyleBackColor = true;
+            this.radioButtonDelimSpace.CheckedChanged += new System.EventHandler(this.DelimCharCheckChanged);
             // 
             // radioButtonDelimTab
             // 
             resources.ApplyResources(this.radioButtonDelimTab, "radioButtonDelimTab");
             this.radioButtonDelimTab.Name = "radioButtonDelimTab";
             this.radioButtonDelimTab.UseVisualStyleBackColor = true;
+            this.radioButtonDelimTab.CheckedChanged += new System.EventHandler(this.DelimCharCheckChanged);
             // 
             // radioButtonDelimComma
             // 
@@ -1701,6 +1705,7 @@ namespace BLASTPlanSystem.Forms
             {
                 mDrillPatternImport.Delimiter = '\0';
             }
+            mDrillPatternImport.LoadDataFileToGrid(mFileName);
         }
 
         private void contextMenuStripHeaders_Opening(object sender, CancelEventArgs e)
@@ -2090,6 +2095,8 @@ namespace BLASTPlanSystem.Forms
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {                
                 bool hasError = false;
+                try
+                {
                 using (System.IO.FileStream myFS = new System.IO.FileStream(openFileDialog.FileName,
                   System.IO.FileMode.Open, System.IO.FileAccess.Read))
                 {
@@ -2194,6 +2201,13 @@ namespace BLASTPlanSystem.Forms
                         }
                         sr.Close();
                     }
+                }
+                }
+                catch
+                {
+                    //Error
+                    MessageBox.Show(Properties.Resources.frmDPITemplateFileReadErr);
+                    hasError = true;
                 }
 
                 if (hasError == false)
