@@ -334,6 +334,7 @@ namespace BLASTPlanSystem.Forms
 			this.ultraNumericEditorIncrementalTiming.PromptChar = ' ';
 			this.ultraNumericEditorIncrementalTiming.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
 			this.ultraNumericEditorIncrementalTiming.Click += new System.EventHandler(this.ultraNumericEditorIncrementalTiming_ClickOrEnter);
+			this.ultraNumericEditorIncrementalTiming.Enter += new System.EventHandler(this.ultraNumericEditorIncrementalTiming_ClickOrEnter);
 			// 
 			// label3
 			// 
@@ -726,7 +727,7 @@ namespace BLASTPlanSystem.Forms
                     offset = (this.mPrevDelayOffsetObject as bpEDTimingObject).DelayOffsets;
                     excluded = (this.mPrevDelayOffsetObject as bpEDTimingObject).ZonesExcludedFromIncrementalTiming;
                 }
-                offset[this.mPrevDelayOffsetIndex] = (int)this.ultraNumericEditorTimingObjectDelayOffset.Value;
+                offset[this.mPrevDelayOffsetIndex] = (this.ultraNumericEditorTimingObjectDelayOffset.Value is int) ? (int)this.ultraNumericEditorTimingObjectDelayOffset.Value : 0;
                 excluded[this.mPrevDelayOffsetIndex] = (this.chkExcludeFromIncTiming.Checked ? 1 : 0);
 			}
         }
