@@ -105,8 +105,11 @@ namespace BLASTPlanSystem.Forms
             AddCommsStatus("Sending transfer request (ESC R)");
             UpdateStatus(BLASTPlanSystem.Properties.Resources.ExpORStartingDataTransfer);
             Write(new byte[] { 0x1B, 0x52 });
+            if (mState == CommsState.Idle)
+            {
+                return;
+            }
             mState = CommsState.WaitingAck;
-            mRetryCount = 0;
             timerWaitForAck.Enabled = true;
             timerWaitForAck.Interval = 1000;
         }
@@ -116,8 +119,11 @@ namespace BLASTPlanSystem.Forms
             AddCommsStatus("Sending verification request (ESC C)");
             UpdateStatus(BLASTPlanSystem.Properties.Resources.ExpORVerifyingData);
             Write(new byte[] { 0x1B, 0x43 });
+            if (mState == CommsState.Idle)
+            {
+                return;
+            }
             mState = CommsState.WaitingVerify;
-            mRetryCount = 0;
             timerWaitForAck.Enabled = true;
             timerWaitForAck.Interval = 1000;
         }
@@ -133,6 +139,10 @@ namespace BLASTPlanSystem.Forms
             // Set up progress bar
             pbProgress.Maximum = (int)Math.Ceiling((double)data.Length / PACKETSIZE) + 2;
             Write(data);
+            if (mState != CommsState.SendingDetData)
+            {
+                return;
+            }
             mState = CommsState.DetDataSent;
             timerWaitForAck.Enabled = true;
             timerWaitForAck.Interval = 2000;
@@ -243,7 +253,7 @@ namespace BLASTPlanSystem.Forms
             if (mState == CommsState.Idle)
             {
                 // create the file
-                String pathfile = System.IO.Path.GetFileNameWithoutExtension(mDoc.FileName) + "-" + DateTime.Now.ToString("yyyyMMddhhmmss") + "-";
+                String pathfile = System.IO.Path.GetFileNameWithoutExtension(mDoc.FileName) + "-" + DateTime.Now.ToString("yyyyMMddHHmmss") + "-";
                 if (String.IsNullOrEmpty(System.IO.Path.GetDirectoryName(mDoc.FileName)))
                 {
                     // This drawing has never been saved, so use the user's documents folder
@@ -254,14 +264,14 @@ namespace BLASTPlanSystem.Forms
                     pathfile = System.IO.Path.GetDirectoryName(mDoc.FileName) + @"\" + pathfile;
                 }
                 String traceFile = pathfile + ".log";
-                if (mTraceFile == null)
-                {
-                    mTraceFile = new StreamWriter(traceFile, false);
-                }
 
                 //open port
                 try
                 {
+                    if (mTraceFile == null)
+                    {
+                        mTraceFile = new StreamWriter(traceFile, false);
+                    }
                     serialPortComms.Open();
                 }
                 catch(Exception ex)
@@ -359,7 +369,7 @@ namespace BLASTPlanSystem.Forms
             if (mTraceFile != null)
             {
                 // Simple date time to string should generate a text that sorts correctly, but for Americans it would be MM/DD/YYYY, so force year first
-                mTraceFile.Write(DateTime.Now.ToString("yyyyMMddhhmmss") + ":" + newStatus + "\r\n");
+                mTraceFile.Write(DateTime.Now.ToString("yyyyMMddHHmmss") + ":" + newStatus + "\r\n");
             }
             textBoxCommsStatus.Text += newStatus + "\r\n";
             textBoxCommsStatus.SelectionStart = textBoxCommsStatus.Text.Length;
@@ -552,7 +562,7 @@ namespace BLASTPlanSystem.Forms
             ClearProgress();
             if (mTraceFile != null)
             {
-                mTraceFile.WriteLine(DateTime.Now.ToString("yyyyMMddhhmmss") + "Comm Port Exception Error");
+                mTraceFile.WriteLine(DateTime.Now.ToString("yyyyMMddHHmmss") + "Comm Port Exception Error");
                 mTraceFile.WriteLine(ex.GetType().Name + ":" + ex.Message);
                 mTraceFile.WriteLine(ex.StackTrace);
             }
@@ -581,7 +591,7 @@ namespace BLASTPlanSystem.Forms
             {
                 ClearCommsStatus();
                 Globals.GlobalSettingsManager.GlobalSettings.LastUsedCommsPortName = serialPortComms.PortName;
-                if (StartComms())
+                if (this.cbBranches.SelectedItem != null && StartComms())
                 {
                     comboBoxCommsPort.Enabled = false;
                     this.cbBranches.Enabled = false;
@@ -618,6 +628,11 @@ namespace BLASTPlanSystem.Forms
 
         private void serialPortComms_ErrorReceived(object sender, SerialErrorReceivedEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new SerialErrorReceivedEventHandler(serialPortComms_ErrorReceived), new object[] { sender, e });
+                return;
+            }
             StopComms();
             ClearProgress();
             UpdateStatus(BLASTPlanSystem.Properties.Resources.ExpCommunicationError + BLASTPlanSystem.Properties.Resources.ExpCheckConnections);
@@ -629,6 +644,15 @@ namespace BLASTPlanSystem.Forms
 
         private void serialPortComms_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new SerialDataReceivedEventHandler(serialPortComms_DataReceived), new object[] { sender, e });
+                return;
+            }
+            if (!serialPortComms.IsOpen)
+            {
+                return;
+            }
 
             int size = serialPortComms.BytesToRead;
             if (size == 0)
@@ -685,6 +709,7 @@ namespace BLASTPlanSystem.Forms
             {
                 // Timeout waiting for verification
                 timerWaitForAck.Enabled = false;
+                mRetryCount = 0;
                 SendVerificationRequest();
             }
             else
