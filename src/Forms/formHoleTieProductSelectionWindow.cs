@@ -96,6 +96,7 @@ namespace BLASTPlanSystem.Forms
                 SetProductButtonData(mButtonArray[index], arrayItem.ProductRangeId, arrayItem.ProductTypeId, arrayItem.ProductId);
 
                 //Check the status of the checkbox
+                mButtonArray[index].Checked = false;
                 if (index == selectedIndex && mButtonArray[index].IsProductSet == true)
                 {
                     mButtonArray[index].Checked = true;
@@ -329,6 +330,7 @@ namespace BLASTPlanSystem.Forms
                                 if (wasChecked == true)
                                 {
                                     targetControl.Checked = true;
+                                    mSelectedIndex = Array.IndexOf(mButtonArray, targetControl);
                                 }
                                 break;
                             }
@@ -361,6 +363,7 @@ namespace BLASTPlanSystem.Forms
                                     if (wasChecked == true)
                                     {
                                         targetControl.Checked = true;
+                                        mSelectedIndex = Array.IndexOf(mButtonArray, targetControl);
                                     }
                                     break;
                                 }
@@ -433,6 +436,7 @@ namespace BLASTPlanSystem.Forms
 
                 if (wasChecked == true)
                 {
+                    mSelectedIndex = -1;
                     SetDefaultSelection();
                 }
                 SaveSettingsToDocument();
