@@ -131,9 +131,10 @@ namespace BLASTPlanSystem.Forms
                 // pixels.
                 StringFormat drawFormat = new StringFormat(StringFormatFlags.DirectionVertical);
                 SizeF stringSizeActual = e.Graphics.MeasureString(drawString, panelGraphRight.Font);
-                float x = (int)(((e.Graphics.VisibleClipBounds.Width) / 2.0) - (stringSizeActual.Height / 2.0));
-                float y = (int)(e.Graphics.VisibleClipBounds.Height / 2.0 - (stringSizeActual.Width / 2.0));
+                float x = (int)(((panelGraphRight.ClientSize.Width) / 2.0) - (stringSizeActual.Height / 2.0));
+                float y = (int)(panelGraphRight.ClientSize.Height / 2.0 - (stringSizeActual.Width / 2.0));
                 e.Graphics.DrawString(drawString, panelGraphRight.Font, myBrush, x, y, drawFormat);
+                drawFormat.Dispose();
             }
         }
 
@@ -169,7 +170,7 @@ namespace BLASTPlanSystem.Forms
                 {
                     int step = panelGraphRight.Width + 35 + 2;
 
-                    e.Graphics.DrawLine(Pens.Black, new Point(step, 0), new Point(step, (int)(e.Graphics.VisibleClipBounds.Height / 2.0)));
+                    e.Graphics.DrawLine(Pens.Black, new Point(step, 0), new Point(step, (int)(panelGraphBottom.ClientSize.Height / 2.0)));
 
                     Boolean flag2 = true;
                     long increment = (long)Math.Ceiling(controlInstantaneousChargePerDelayGraph1.MaxExplosiveMass);
@@ -187,14 +188,14 @@ namespace BLASTPlanSystem.Forms
                     // and an interval of 100, labels 0, 100 and 200 are drawn 200 pixels apart.
                     for (long i = 0; i < (long)Math.Ceiling(controlInstantaneousChargePerDelayGraph1.MaxExplosiveMass); i += pixelsBetweenMarkers)
                     {
-                        e.Graphics.DrawLine(Pens.Black, new Point(step, 0), new Point(step, (int)(e.Graphics.VisibleClipBounds.Height / 4)));
+                        e.Graphics.DrawLine(Pens.Black, new Point(step, 0), new Point(step, (int)(panelGraphBottom.ClientSize.Height / 4)));
 
                         string drawString = i.ToString();
 
                         SizeF stringSizeActual = e.Graphics.MeasureString(drawString, panelGraphBottom.Font);
 
                         float numX = step;
-                        float numY = (float)(e.Graphics.VisibleClipBounds.Height / 4 + 2);
+                        float numY = (float)(panelGraphBottom.ClientSize.Height / 4.0f + 2);
                         e.Graphics.DrawString(drawString, panelGraphBottom.Font, brush, numX, numY);
                         // The pixel step is truncated to an int each time it is added.
                         step = step + (int)(pixelsBetweenMarkers * scaleFactor);
