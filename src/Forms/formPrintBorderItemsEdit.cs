@@ -290,6 +290,10 @@ namespace BLASTPlanSystem.Forms
             {
                 Globals.GlobalSettingsManager.GlobalSettings.PrintBorderLogoFileName = mNewImageDefFileName;
             }
+            else if (mNewImageDef == null && mLogoImageDef == null)
+            {
+                Globals.GlobalSettingsManager.GlobalSettings.PrintBorderLogoFileName = string.Empty;
+            }
             Globals.GlobalSettingsManager.Save();
         }
 
@@ -471,6 +475,15 @@ namespace BLASTPlanSystem.Forms
                 catch
                 {
                 }
+            }
+        }
+
+        private void formPrintBorderItemsEdit_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (this.DialogResult != DialogResult.OK && mNewImageDef != null)
+            {
+                Globals.ActiveDocumentSettings.DocumentSettings.Document.Images.RemoveItem(mNewImageDef);
+                mNewImageDef = null;
             }
         }
 
@@ -1020,6 +1033,7 @@ namespace BLASTPlanSystem.Forms
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.Load += new System.EventHandler(this.formPrintDrawing_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.formPrintBorderItemsEdit_FormClosed);
             this.groupBoxBorderDetails.ResumeLayout(false);
             this.groupBoxBorderDetails.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogo)).EndInit();
