@@ -112,7 +112,9 @@ namespace BLASTPlanSystem.Forms
             // valid until the panel is empty.
             for (; ctrlCount >= 0; ctrlCount--)
             {
+                Control oldCtrl = this.flowLayoutPanelColourIndexes.Controls[ctrlCount];
                 this.flowLayoutPanelColourIndexes.Controls.RemoveAt(ctrlCount);
+                oldCtrl.Dispose();
             }
             // Unit suffix for the band limits: ms/m for metric documents, ms/ft for any other unit
             // setting.
