@@ -1594,6 +1594,7 @@ namespace BLASTPlanSystem.Forms
         }
 
         private void ultraTabPageControlDefaultInHoleProduct_SetupPage()  {
+            this.userControlSelectProductDefaultInHoleProduct.OnRowSelect -= ProductSelected;
             this.userControlSelectProductDefaultInHoleProduct.OnRowSelect += ProductSelected;
             this.userControlSelectProductDefaultInHoleProduct.bindingSourceProduct.DataSource = BLASTPlanSystem.Datasets.GlobalDataSets.ProductData;
             this.userControlSelectProductDefaultInHoleProduct.ProductSelectionFilterProducts(true, true);
