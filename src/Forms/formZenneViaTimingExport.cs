@@ -102,7 +102,7 @@ namespace BLASTPlanSystem.Forms
         private bool StartComms()
         {
             // Open Trace Text File for recording all transmits and receives towards the detonators
-            string tracefilename = System.IO.Path.GetFileNameWithoutExtension(mDoc.FileName) + "-" + DateTime.Now.ToString("yyyyMMddhhmmss") + "-";
+            string tracefilename = System.IO.Path.GetFileNameWithoutExtension(mDoc.FileName) + "-" + DateTime.Now.ToString("yyyyMMddHHmmss") + "-";
             if (String.IsNullOrEmpty(System.IO.Path.GetDirectoryName(mDoc.FileName)))
             {
                 tracefilename = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\" + tracefilename;
@@ -111,14 +111,14 @@ namespace BLASTPlanSystem.Forms
                 tracefilename = System.IO.Path.GetDirectoryName(mDoc.FileName) + "\\" + tracefilename;
 
             string clientFileName = tracefilename + ".log";
-            if (mTraceFile == null)
-            {
-                mTraceFile = new System.IO.StreamWriter(clientFileName, false);
-            }
             mCancelComms = false;
 
             try
             {
+                if (mTraceFile == null)
+                {
+                    mTraceFile = new System.IO.StreamWriter(clientFileName, false);
+                }
                 serialPortComms.Open();
             }
             catch (Exception e)
@@ -177,7 +177,7 @@ namespace BLASTPlanSystem.Forms
         {
             if (mTraceFile != null)
             {
-                mTraceFile.Write(DateTime.Now.ToString("yyyyMMddhhmmss") + ":" + newStatus + "\r\n");
+                mTraceFile.Write(DateTime.Now.ToString("yyyyMMddHHmmss") + ":" + newStatus + "\r\n");
             }
             textBoxCommsStatus.Text += newStatus + "\r\n";
             textBoxCommsStatus.SelectionStart = textBoxCommsStatus.Text.Length;
@@ -195,7 +195,7 @@ namespace BLASTPlanSystem.Forms
             pbProgress.Value = 0;
             if (mTraceFile != null)
             {
-                mTraceFile.WriteLine(DateTime.Now.ToString("yyyyMMddhhmmss") + "Comm Port Exception Error");
+                mTraceFile.WriteLine(DateTime.Now.ToString("yyyyMMddHHmmss") + "Comm Port Exception Error");
                 mTraceFile.WriteLine(ex.GetType().Name + ":" + ex.Message);
                 mTraceFile.WriteLine(ex.StackTrace);
             }
@@ -272,6 +272,11 @@ namespace BLASTPlanSystem.Forms
 
         private void serialPortComms_ErrorReceived(object sender, SerialErrorReceivedEventArgs e)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(() => serialPortComms_ErrorReceived(sender, e)));
+                return;
+            }
             StopComms();
             pbProgress.Value = 0;
             UpdateStatus(Properties.Resources.ExpCommunicationError + Properties.Resources.ExpCheckConnections);
