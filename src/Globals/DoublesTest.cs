@@ -95,7 +95,7 @@ namespace BLASTPlanSystem.Globals
         {
             double lDiff = d2 - d1;
 
-            if (Math.Abs(lDiff) < tol)
+            if (Math.Abs(lDiff) < tol || lDiff == mZero)
                 return DoublesTestResult.Equal;
             if (lDiff > mZero)
                 return DoublesTestResult.LessThan;
