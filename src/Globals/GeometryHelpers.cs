@@ -39,7 +39,8 @@ namespace BLASTPlanSystem.Globals
                 // circles intersect at one point, but one inside another, 
                 if (DoublesTest.Equal(dist, r1 + r2, epsilon) || DoublesTest.Equal(dist, max - min, epsilon))
                 {
-                    intPt1 = centre1 + new gPoint( new Vector(centre1, centre2) * r1);
+                    double scale = (r1 < r2 && !DoublesTest.Equal(dist, r1 + r2, epsilon)) ? -r1 : r1;
+                    intPt1 = centre1 + new gPoint( new Vector(centre1, centre2) * scale);
                     return 1;
                 }
 
