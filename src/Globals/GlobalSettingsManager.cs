@@ -47,7 +47,7 @@ namespace BLASTPlanSystem.Globals {
 				//Convert string to stream 
 				MemoryStream outStream = new MemoryStream();
 				SoapFormatter bf = new SoapFormatter();
-				ASCIIEncoding ae = new ASCIIEncoding();
+				UTF8Encoding ae = new UTF8Encoding();
 
 				// Turn string into stream and deserialise to settings
 				MemoryStream inStream = new MemoryStream(ae.GetBytes(Settings.Default.GlobalSettings));
@@ -91,12 +91,12 @@ namespace BLASTPlanSystem.Globals {
 
 		    try {
 		        //Conver settings to stream
-				ASCIIEncoding ae = new ASCIIEncoding();
+				UTF8Encoding ae = new UTF8Encoding();
 				MemoryStream stream = new MemoryStream();
 				SoapFormatter bf = new SoapFormatter();
 
 				bf.Serialize(stream,mGlobalSettings);
-				Byte[] info = stream.GetBuffer();
+				Byte[] info = stream.ToArray();
 
 				//Convert settings to string and store					
 				Settings.Default.GlobalSettings = ae.GetString(info);
