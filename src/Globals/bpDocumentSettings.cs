@@ -334,7 +334,7 @@ namespace BLASTPlanSystem.Globals
                     docSettingsObj.setDocumentDefaults();
 
                     // Add settings object to document
-                    doc.ActiveLayOut.Entities.AddItem(docSettingsObj);
+                    doc.Model.Entities.AddItem(docSettingsObj);
                     
                     // Set from forwarded settings from file
                     docSettingsObj.InitialiseNewDocumentSettings(newDocType);
@@ -2403,7 +2403,7 @@ namespace BLASTPlanSystem.Globals
                 else
                 {
                     classHelperFunctions.SetLayerFrozenState(Document, classLayers.eDefaultLayer.HoleTieSurfaceDelayText, true);
-                    classHelperFunctions.SetLayerFrozenState(Document, classLayers.eDefaultLayer.HookupText, !mHoleTiesVisible);
+                    classHelperFunctions.SetLayerFrozenState(Document, classLayers.eDefaultLayer.HookupText, !mShowAllHoleTieProductText);
                 }
 
                 // Base printing box objects visibility
@@ -2629,7 +2629,7 @@ namespace BLASTPlanSystem.Globals
             serializer.Serialize(mUsedProductsXML, "UsedProductsXML");
             
             // Serialise prod buttons        
-            ASCIIEncoding enc = new ASCIIEncoding();
+            UTF8Encoding enc = new UTF8Encoding();
             MemoryStream stream = new MemoryStream();
             SoapFormatter formatter = new SoapFormatter();
 
@@ -2783,7 +2783,7 @@ namespace BLASTPlanSystem.Globals
             {
                 MemoryStream msgDistType = new MemoryStream();
                 SoapFormatter fmtsDistType = new SoapFormatter();
-                ASCIIEncoding encDistType = new ASCIIEncoding();
+                UTF8Encoding encDistType = new UTF8Encoding();
 
                 // Fill up the memory stream with original serialized value
                 msgDistType = new MemoryStream(encDistType.GetBytes((string)value));
