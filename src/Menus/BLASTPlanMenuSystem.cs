@@ -232,7 +232,7 @@ namespace BLASTPlanSystem.Menus
             s.Flush();
 
             byte[] buffer = mem.ToArray();
-            GlobalSettingsManager.GlobalSettings.MainFormLayout = new ASCIIEncoding().GetString(buffer);
+            GlobalSettingsManager.GlobalSettings.MainFormLayout = new UTF8Encoding().GetString(buffer);
             s.Close();
         }
 
@@ -241,7 +241,7 @@ namespace BLASTPlanSystem.Menus
             // if empty don't try to set the layout
             if (GlobalSettingsManager.GlobalSettings.MainFormLayout != string.Empty)
             {
-                ASCIIEncoding Encoding1 = new ASCIIEncoding();
+                UTF8Encoding Encoding1 = new UTF8Encoding();
                 MemoryStream mem = new MemoryStream(Encoding1.GetBytes(GlobalSettingsManager.GlobalSettings.MainFormLayout));
                 mem.Seek(0, System.IO.SeekOrigin.Begin);
                 StreamReader s = new StreamReader(mem);
@@ -570,7 +570,7 @@ namespace BLASTPlanSystem.Menus
 
                 List<BLASTPlanSystem.Commands.CommandFunction.eCommandPermssion> permissionList;
                 string commandName = BLASTPlanSystemCommandManager.CommandSystem.GetCommandFunctionName(itemCommandTag, out permissionList);
-                tsb.Visible = !permissionList.Contains(BLASTPlanSystem.Commands.CommandFunction.eCommandPermssion.HideNoDocument);
+                tsb.Visible = permissionList == null || !permissionList.Contains(BLASTPlanSystem.Commands.CommandFunction.eCommandPermssion.HideNoDocument);
                 
 
                 baseToolStrip.Items.Add(tsb);
