@@ -333,6 +333,7 @@ namespace BLASTPlanSystem.Menus
 			// ==============
 			mObjectToolStrip.Name = Properties.Resources.ToolStripNameObject;
 			mToolStripList.Add(mObjectToolStrip);
+			mProcessedToolStrips.Add(false);
 			AddToolStripButton(mObjectToolStrip, ((Icon)BLASTPlanSystemResources.BLASTPlanSystemResourceManager.GetObject("DrawHole")).ToBitmap(), eCommand.CommandDrawHole);
 			AddToolStripButton(mObjectToolStrip, ((Icon)BLASTPlanSystemResources.BLASTPlanSystemResourceManager.GetObject("DrawHolePattern")).ToBitmap(), eCommand.CommandDrawHolePattern);
 			AddToolStripButton(mObjectToolStrip, ((Icon)BLASTPlanSystemResources.BLASTPlanSystemResourceManager.GetObject("DrawDummyHole")).ToBitmap(), eCommand.CommandDrawDummyHole);
