@@ -19,9 +19,9 @@ namespace BLASTPlanSystem.Misc
         {
             string PrintBorderFolderName = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\PrintBorders";
             DirectoryInfo TempDirInfo = new DirectoryInfo(PrintBorderFolderName);
-            if (TempDirInfo != null)
+            PrintBorders = new List<PrintBorder>();
+            if (TempDirInfo.Exists)
             {
-                PrintBorders = new List<PrintBorder>();
                 foreach (FileInfo TempFile in TempDirInfo.GetFiles("*.vdml"))
                 {
                     PrintBorder TempPrintBorder = new PrintBorder();

@@ -212,7 +212,7 @@ namespace BLASTPlanSystem.Printing
                     mDocSettings.Document.ClearEraseItems();
 
                     ActiveDocumentSettings.DocumentSettings.Printing.InMode = true;
-                    mBorderStyle = PrintBorder.PrintBorders[0].BorderStyle;
+                    mBorderStyle = PrintBorder.PrintBorders.Count > 0 ? PrintBorder.PrintBorders[0].BorderStyle : string.Empty;
 
                     mSavedLayers = new LayerSaver(mDocSettings.Document);
 
