@@ -588,6 +588,7 @@ namespace BLASTPlanSystem.Misc
         {
             if (baseSelection != null)
             {
+            Dictionary<vdFigure, Int32Array> figureGrips = new Dictionary<vdFigure, Int32Array>();
             foreach (vdFigure ent in baseSelection)
             {
                 bool keepEntity = false;
@@ -604,14 +605,19 @@ namespace BLASTPlanSystem.Misc
                         }
                         if (moveGripArray != null)
                         {
-                            Int32Array idx = new Int32Array();
+                            Int32Array idx;
+                            if (!figureGrips.TryGetValue(ent, out idx))
+                            {
+                                idx = new Int32Array();
+                                moveGripArray.AddItem(idx);
+                                figureGrips[ent] = idx;
+                            }
                             idx.AddItem(i);
-                            moveGripArray.AddItem(idx);
                         }
                         keepEntity = true;
                     }
                 }
-                if (keepEntity)
+                if (keepEntity && (moveSelection != null))
                 {
                     if (ent is bpHole)
                 {
@@ -667,6 +673,7 @@ namespace BLASTPlanSystem.Misc
                                                     Int32Array idx = new Int32Array();
                                                     idx.AddItem(i);
                                                     moveGripArray.AddItem(idx);
+                                                    figureGrips[tie] = idx;
                                                 }
                                             }
                                             else
@@ -676,11 +683,19 @@ namespace BLASTPlanSystem.Misc
                                                 if ((moveGripArray != null)
                                                     && (HoleTieSelection))
                                                 {
-                                                    for (int movSelIdx = 0; movSelIdx < moveSelection.Count;movSelIdx++)
+                                                    Int32Array tieGrips;
+                                                    if (figureGrips.TryGetValue(tie, out tieGrips))
                                                     {
-                                                        if (moveSelection[movSelIdx] == tie)
+                                                        tieGrips.AddItem(i);
+                                                    }
+                                                    else
+                                                    {
+                                                        for (int movSelIdx = 0; movSelIdx < moveSelection.Count;movSelIdx++)
                                                         {
-                                                            moveGripArray[movSelIdx].AddItem(i);
+                                                            if (moveSelection[movSelIdx] == tie)
+                                                            {
+                                                                moveGripArray[movSelIdx].AddItem(i);
+                                                            }
                                                         }
                                                     }
                                                 }                                                
