@@ -136,15 +136,22 @@ namespace BLASTPlanSystem.Misc
                         classXYZZoneUsage zoneCheck = returnList[i];
 
                         bool xyCheck = false;
+                        List<int> zZonesUsed = new List<int>();
+                        foreach (int zz in timingObject.ZTimingZonesUsedOn)
+                        {
+                            zZonesUsed.Add(zz);
+                        }
+                        int pairIndex = 0;
                         foreach (int xyz in timingObject.XYZonesUsedOn)
                         {
-                            if (zoneCheck.XYZone.ZoneId == xyz)
+                            if (zoneCheck.XYZone.ZoneId == xyz && pairIndex < zZonesUsed.Count && zZonesUsed[pairIndex] == zoneCheck.ZZone)
                             {
                                 xyCheck = true;
                             }
+                            pairIndex++;
                         }
 
-                        if (xyCheck && timingObject.ZTimingZonesUsedOn.Contains(zoneCheck.ZZone))
+                        if (xyCheck)
                         {
                             zoneCheck.TimingObjectAssignedTo = timingObject;
                         }
