@@ -308,7 +308,7 @@ namespace BLASTPlanSystem.Printing
                         break;
                     }
                 }
-                if (logoImageDef != null)
+                if ((logoImageDef != null) && (mRectLogoArea != null))
                 {
                     mLogoImage = new vdImage();
                     mLogoImage.InitializeProperties();
