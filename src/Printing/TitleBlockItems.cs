@@ -308,6 +308,7 @@ namespace BLASTPlanSystem.Printing
 				using(FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 				{
 					SoapFormatter formatter2 = new SoapFormatter();
+					formatter2.Binder = new TitleBlockBinder();
 					specs = (TitleBlockItems) formatter2.Deserialize(fs);
 				}
 
@@ -319,6 +320,17 @@ namespace BLASTPlanSystem.Printing
 			}
 
 			return specs;
+		}
+
+		private sealed class TitleBlockBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				if (typeName == typeof(TitleBlockItems).FullName) return typeof(TitleBlockItems);
+				if (typeName == typeof(string).FullName) return typeof(string);
+				if (typeName == typeof(bool).FullName) return typeof(bool);
+				throw new SerializationException(typeName);
+			}
 		}
 
 		void InitialiseDefaults()
