@@ -178,6 +178,12 @@ namespace BLASTPlanSystem.Reports
 
                 dvUnHookedHoles = new DataView(dsReportHookups.HolesNotHookedup, "", "HoleId", DataViewRowState.Added);
             }
+            else
+            {
+                dvHookups = new DataView(dsReportHookups.Hookups, "", "HookupNumber", DataViewRowState.Added);
+                dvSequences = new DataView(dsReportHookups.Sequence, "", "HookupNumber, SequenceNumber", DataViewRowState.Added);
+                dvUnHookedHoles = new DataView(dsReportHookups.HolesNotHookedup, "", "HoleId", DataViewRowState.Added);
+            }
         }
 
         private void AddHoleToReport(bpHole hole, DSReportHookups.HookupsRow hRow, double tieLength, ref double totDownlineLength, ref int SeqNumber)
