@@ -491,9 +491,9 @@ namespace BLASTPlanSystem.Reports
 
                 foreach (DataRowView dataRow in this.dvItemsUsedNormal)
                 {
-                    string s = dataRow["RangeName"] + "," +
-                               dataRow["TypeName"] + "," +
-                               dataRow["ProductName"] + "," +
+                    string s = CsvField(dataRow["RangeName"]) + "," +
+                               CsvField(dataRow["TypeName"]) + "," +
+                               CsvField(dataRow["ProductName"]) + "," +
                                "1,0,0,0," +
                                dataRow["Length"].ToString() + "," +
                                dataRow["Quantity"].ToString();
@@ -502,9 +502,9 @@ namespace BLASTPlanSystem.Reports
 
                 foreach (DataRowView dataRow in this.dvItemsUsedNormalLengthAndQuantity)
                 {
-                    string s = dataRow["RangeName"] + "," +
-                               dataRow["TypeName"] + "," +
-                               dataRow["ProductName"] + "," +
+                    string s = CsvField(dataRow["RangeName"]) + "," +
+                               CsvField(dataRow["TypeName"]) + "," +
+                               CsvField(dataRow["ProductName"]) + "," +
                                "0,0,0,1," +
                                dataRow["Length"].ToString() + "," +
                                dataRow["Quantity"].ToString();
@@ -513,9 +513,9 @@ namespace BLASTPlanSystem.Reports
 
                 foreach (DataRowView dataRow in this.dvItemsUsedLength)
                 {
-                    string s = dataRow["RangeName"] + "," +
-                               dataRow["TypeName"] + "," +
-                               dataRow["ProductName"] + "," +
+                    string s = CsvField(dataRow["RangeName"]) + "," +
+                               CsvField(dataRow["TypeName"]) + "," +
+                               CsvField(dataRow["ProductName"]) + "," +
                                "0,1,0,0," +
                                dataRow["Length"].ToString() + "," +
                                "1";
@@ -525,9 +525,9 @@ namespace BLASTPlanSystem.Reports
 
                 foreach (DataRowView dataRow in this.dvItemsUsedBad)
                 {
-                    string s = dataRow["RangeName"] + "," +
-                               dataRow["TypeName"] + "," +
-                               dataRow["ProductName"] + "," +
+                    string s = CsvField(dataRow["RangeName"]) + "," +
+                               CsvField(dataRow["TypeName"]) + "," +
+                               CsvField(dataRow["ProductName"]) + "," +
                                "0,0,1,0," +
                                dataRow["Length"].ToString() + "," +
                                dataRow["Quantity"].ToString();
@@ -536,6 +536,16 @@ namespace BLASTPlanSystem.Reports
 
                 tW.Close();
             }
+        }
+
+        internal static string CsvField(object value)
+        {
+            string s = Convert.ToString(value);
+            if (s.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+            {
+                s = "\"" + s.Replace("\"", "\"\"") + "\"";
+            }
+            return s;
         }
 
         #endregion
