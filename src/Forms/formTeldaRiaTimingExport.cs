@@ -446,7 +446,7 @@ namespace BLASTPlanSystem.Forms
 
             if (mTraceFile != null)
             {
-                mTraceFile.WriteLine(DateTime.Now.ToString("yyyyMMddhhmmss") + "Comm Port Exception Error");
+                mTraceFile.WriteLine(DateTime.Now.ToString("yyyyMMddHHmmss") + "Comm Port Exception Error");
                 mTraceFile.WriteLine(ex.GetType().Name + ":" + ex.Message);
                 mTraceFile.WriteLine(ex.StackTrace);
             }
@@ -1281,7 +1281,7 @@ namespace BLASTPlanSystem.Forms
         {
             if (mTraceFile != null)
             {
-                mTraceFile.Write(DateTime.Now.ToString("yyyyMMddhhmmss") + ":" + newStatus + "\r\n");
+                mTraceFile.Write(DateTime.Now.ToString("yyyyMMddHHmmss") + ":" + newStatus + "\r\n");
             }
             textBoxCommsStatus.Text += newStatus + "\r\n";
             textBoxCommsStatus.SelectionStart = textBoxCommsStatus.Text.Length;
@@ -1295,11 +1295,11 @@ namespace BLASTPlanSystem.Forms
             {
                 if (isWrite)
                 {
-                    mTraceFile.Write(DateTime.Now.ToString("yyyyMMddhhmmss") + ":" + "Write:");
+                    mTraceFile.Write(DateTime.Now.ToString("yyyyMMddHHmmss") + ":" + "Write:");
                 }
                 else
                 {
-                    mTraceFile.Write(DateTime.Now.ToString("yyyyMMddhhmmss") + ":" + "Read:");
+                    mTraceFile.Write(DateTime.Now.ToString("yyyyMMddHHmmss") + ":" + "Read:");
                 }
                 foreach (byte D in RawData)
                 {
@@ -1334,7 +1334,7 @@ namespace BLASTPlanSystem.Forms
                 mProgress = eCurrentCommandType.None;
 
                 string traceFilename = Path.GetFileNameWithoutExtension(mDoc.FileName) 
-                    + "-" + DateTime.Now.ToString("yyyyMMddhhmmss");
+                    + "-" + DateTime.Now.ToString("yyyyMMddHHmmss");
                 //if we dont already have a filename since we been "launched from in here"
                 //create a temp file to record comms with
                 if (string.IsNullOrEmpty(Path.GetDirectoryName(mDoc.FileName)))
@@ -1348,13 +1348,13 @@ namespace BLASTPlanSystem.Forms
     
                 string baseFilename = traceFilename;
                 traceFilename = baseFilename + ".log";
-                if (mTraceFile == null)
-                {
-                    mTraceFile = new StreamWriter(traceFilename, false);
-                }
 
                 try
                 {
+                    if (mTraceFile == null)
+                    {
+                        mTraceFile = new StreamWriter(traceFilename, false);
+                    }
                     serialPortComms.Open();
                 }
                 catch (Exception exp)
