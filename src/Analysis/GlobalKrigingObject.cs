@@ -17,7 +17,7 @@ namespace BLASTPlanSystem.Analysis
                 if (nReturnCode != Kriging.KRIGING_RC_OK)
                 {
                     if (nReturnCode == Kriging.KRIGING_RC_EXIST) MessageBox.Show("Object Kriging exist");
-                    if (nReturnCode == Kriging.KRIGING_RC_ERROR)
+                    else
                     {
                         MessageBox.Show("Can't create object Kriging");
                         return;
