@@ -106,7 +106,7 @@ namespace BLASTPlanSystem.Analysis
                     //Object exist
                     if (rc == Triangulate.TRIANGULATION_RC_EXIST) MessageBox.Show("Object Triangulation exist");
                     //Error is occured - can't create objec 
-                    if (rc == Triangulate.TRIANGULATION_RC_ERROR)
+                    else
                     {
                         MessageBox.Show("Can't create object Triangulation");
                         return;
