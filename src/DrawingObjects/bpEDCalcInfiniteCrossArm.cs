@@ -82,6 +82,8 @@ namespace BLASTPlanSystem.DrawingObjects
                 mReliefValue = (double)value;
             else if (fieldname == "ArmOrientation")
                 mArmOrientation = (eCrossArmOrientation)value;
+            else
+                return false;
 
             return true;
         }
