@@ -125,6 +125,8 @@ namespace BLASTPlanSystem.DrawingObjects
                     mBasePLine.VertexList = (Vertexes)value;
                 else if (fieldname == "MasterContourLineHandle")
                     mMasterContourLineHandle = (vdHandle)value;
+                else
+                    return false;
                 return true;
             }
         }
