@@ -625,7 +625,7 @@ namespace BLASTPlanSystem.Reports
 
                     // HoleId is repeated on every deck line, while HoleLengthDesign is blank after
                     // a hole's first deck, as ProcessReportDetails stored it.
-                    sLine = row.HoleId + "," + row.HoleLengthDesign + "," + row.DeckNumber.ToString() + "," + row.DeckProductName + "," + row.DeckLength + "," + row.DeckMass + "," + row.DeckTopOfCharge;
+                    sLine = row.HoleId + "," + row.HoleLengthDesign + "," + row.DeckNumber.ToString() + "," + ReportItemsUsed.CsvField(row.DeckProductName) + "," + row.DeckLength + "," + row.DeckMass + "," + row.DeckTopOfCharge;
 
                     tw.WriteLine(sLine);
 
