@@ -133,11 +133,11 @@ namespace BLASTPlanSystem.Tests
                 });
                 App.Click(form, "buttonSavePattern");
                 formSavePatternGetName name = App.Dialog<formSavePatternGetName>();
-                App.Do(() => name.textBoxHolePatternName.Text = "Bench 4");
+                App.Do(() => name.textBoxHolePatternName.Text = "Bänk 4");
                 App.Ok(name);
                 App.WaitUntil(() => name.IsDisposed, "the pattern saved");
-                Assert.NotNull(App.Do(() => GlobalDataSets.DataSetHolePattern.SavedHolePattern.Rows.Find("Bench 4")));
-                Assert.Contains("Bench 4", gs.SavedHolePatterns);
+                Assert.NotNull(App.Do(() => GlobalDataSets.DataSetHolePattern.SavedHolePattern.Rows.Find("Bänk 4")));
+                Assert.Contains("Bänk 4", gs.SavedHolePatterns);
 
                 App.Do(() =>
                 {
@@ -147,7 +147,7 @@ namespace BLASTPlanSystem.Tests
                 App.Click(form, "buttonLoadPattern");
                 formSavedHolePatterns list = App.Dialog<formSavedHolePatterns>();
                 BindingSource patterns = App.Field<BindingSource>(list, "bindingSourceHolePattern");
-                App.Do(() => patterns.Position = patterns.Find("PatternName", "Bench 4"));
+                App.Do(() => patterns.Position = patterns.Find("PatternName", "Bänk 4"));
                 App.Click(list, "buttonSelect");
                 App.WaitUntil(() => list.IsDisposed, "the pattern taken over");    // Mono hides the dialog before it returns
                 Assert.Equal(3.5, App.Do(() => (double)App.Ctl<UltraNumericEditor>(form, "ultraNumericEditorBurden").Value), 6);
@@ -163,7 +163,7 @@ namespace BLASTPlanSystem.Tests
                 App.Do(() =>
                 {
                     GlobalSettingsManager.GlobalSettings = before;
-                    System.Data.DataRow row = GlobalDataSets.DataSetHolePattern.SavedHolePattern.Rows.Find("Bench 4");
+                    System.Data.DataRow row = GlobalDataSets.DataSetHolePattern.SavedHolePattern.Rows.Find("Bänk 4");
                     if (row != null) row.Delete();
                     GlobalDataSets.SaveHolePatternData();
                 });

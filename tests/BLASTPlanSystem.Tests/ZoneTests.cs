@@ -128,6 +128,9 @@ namespace BLASTPlanSystem.Tests
             Assert.True(arrivals[1] - arrivals[0] >= w && arrivals[2] - arrivals[1] >= w);
             Assert.Equal(App.Do(() => mp.MonitorPointK50) * Math.Pow(Dist(h[2], 100) / Math.Sqrt(q), a), App.Do(() => mp.MonitorPointPPV_K50), 6);
             Assert.Equal(App.Do(() => mp.MonitorPointK95) * Math.Pow(Dist(h[2], 100) / Math.Sqrt(q), a), App.Do(() => mp.MonitorPointPPV_K95), 6);
+            double k50 = App.Do(() => mp.MonitorPointK50), ppv = App.Do(() => mp.MonitorPointPPV_K50);
+            App.Do(() => mp.MonitorPointK50 = 2 * k50);                      // an edited factor gives the point's peak again
+            Assert.Equal(2 * ppv, App.Do(() => mp.MonitorPointPPV_K50), 6);
 
             // a second point may not take the same name
             App.Type(eCommand.CommandDrawVibrationMonitorPoint);
