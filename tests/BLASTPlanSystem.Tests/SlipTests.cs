@@ -1,4 +1,4 @@
-// The slips mended for issues 15 and 17: each test shows the wrong result (or the unreachable job) the first commit
+// Slips in the program's code: each test shows the wrong result (or the unreachable job) that the unmended code
 // gave, through the program's commands, windows and classes as the program joins them.
 using System;
 using System.Collections.Generic;
