@@ -1283,14 +1283,24 @@ namespace BLASTPlanSystem.Forms
 				
 				// delete file if it exists
 				
+				string backupFile = null;
 				if (System.IO.File.Exists(this.saveFileDialogBMICS.FileName)) {
+					backupFile = System.IO.Path.GetTempFileName();
+					System.IO.File.Copy(this.saveFileDialogBMICS.FileName, backupFile, true);
 					System.IO.File.Delete(this.saveFileDialogBMICS.FileName);
 				}
 				
 				
 				if (!(BLASTPlanSystem.ChargeStandard.ChargeStandardGlobals.SaveChargeStandardDataSetToFile(mChargeStandardDataSet, this.saveFileDialogBMICS.FileName))) {
 					
+					if (backupFile != null) {
+						System.IO.File.Copy(backupFile, this.saveFileDialogBMICS.FileName, true);
+					}
 					MessageBox.Show(BLASTPlanSystem.Properties.Resources.frmCSMChargeStandardFileSaveErr);
+				}
+				
+				if (backupFile != null) {
+					System.IO.File.Delete(backupFile);
 				}
 				
 			}
@@ -1349,8 +1359,6 @@ namespace BLASTPlanSystem.Forms
 									newDecRw.FillLengthPercentage = csDecRw.FillLengthPercentage;
 									
 									newDecRw.ExplosiveDensity = csDecRw.ExplosiveDensity;
-									
-									newDecRw["PackagedExplosiveDiameter"] = csDecRw["PackagedExplosiveDiameter"];
 									
 									newDecRw.ZTimingZoneID = csDecRw.ZTimingZoneID;
 									newDecRw["PackagedExplosiveDiameter"] = csDecRw["PackagedExplosiveDiameter"];
