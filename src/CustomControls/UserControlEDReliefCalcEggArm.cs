@@ -28,7 +28,7 @@ namespace BLASTPlanSystem.CustomControls
                     }
                     else
                     {
-                        ultraNumericEditorReliefValue.Value = Math.Max((double)(int)ultraNumericEditorReliefValue.MinValue, Math.Min((double)(int)ultraNumericEditorReliefValue.MaxValue, val));
+                        ultraNumericEditorReliefValue.Value = Math.Max((int)ultraNumericEditorReliefValue.MinValue, Math.Min((int)ultraNumericEditorReliefValue.MaxValue, val));
                     }
                 }
                 catch

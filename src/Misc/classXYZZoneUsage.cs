@@ -136,15 +136,10 @@ namespace BLASTPlanSystem.Misc
                         classXYZZoneUsage zoneCheck = returnList[i];
 
                         bool xyCheck = false;
-                        List<int> zZonesUsed = new List<int>();
-                        foreach (int zz in timingObject.ZTimingZonesUsedOn)
-                        {
-                            zZonesUsed.Add(zz);
-                        }
                         int pairIndex = 0;
                         foreach (int xyz in timingObject.XYZonesUsedOn)
                         {
-                            if (zoneCheck.XYZone.ZoneId == xyz && pairIndex < zZonesUsed.Count && zZonesUsed[pairIndex] == zoneCheck.ZZone)
+                            if (zoneCheck.XYZone.ZoneId == xyz && pairIndex < timingObject.ZTimingZonesUsedOn.Count && timingObject.ZTimingZonesUsedOn[pairIndex] == zoneCheck.ZZone)
                             {
                                 xyCheck = true;
                             }
