@@ -851,6 +851,27 @@ namespace BLASTPlanSystem.Commands
                                         todelete.AddItem(ent);
                                     }
                                 }
+                                else if ((ent is bpInitiationPoint) || (ent is bpWireupStart))
+                                {
+                                    // nor an initiation point or wireup start without its hole, as the paste has no hole to hang it on
+                                    vdHandle holeHandle;
+                                    bool foundhole;
+
+                                    holeHandle = (ent is bpInitiationPoint) ? (ent as bpInitiationPoint).HoleHandle : (ent as bpWireupStart).HoleHandle;
+                                    foundhole = false;
+                                    foreach (vdFigure entts in editSelection)
+                                    {
+                                        if (entts.Handle == holeHandle)
+                                        {
+                                            foundhole = true;
+                                        }
+                                    }
+
+                                    if (!foundhole)
+                                    {
+                                        todelete.AddItem(ent);
+                                    }
+                                }
                             }
                             foreach (vdFigure ent in todelete)
                             {

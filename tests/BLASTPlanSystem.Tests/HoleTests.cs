@@ -180,6 +180,12 @@ namespace BLASTPlanSystem.Tests
             List<bpHoleTie> ties = App.All<bpHoleTie>();
             Assert.Equal(3, ties.Count);
             Assert.Contains(ties, t => App.Do(() => copies.Contains(t.HoleStart) && copies.Contains(t.HoleEnd)));
+
+            App.Select(holes[1], App.All<bpInitiationPoint>().Single());
+            App.Type(eCommand.CommandEditCopy);
+            App.Answer("0,0", "0,40");
+            Assert.Equal(6, App.Holes().Count);
+            Assert.Single(App.All<bpInitiationPoint>());
         }
 
         [Fact]
