@@ -217,7 +217,7 @@ namespace BLASTPlanSystem.CustomControls
                     return;
                 }
 
-                this.mZoomedListCount = (Int32)(((mDecksPerDelay.TimingData.TimingList.Count / (double)100) * mDecksPerDelay.ZoomLevel));
+                this.mZoomedListCount = Math.Max(1, (Int32)(((mDecksPerDelay.TimingData.TimingList.Count / (double)100) * mDecksPerDelay.ZoomLevel)));
 
                 this.SuspendLayout();
                 // no repaint per added item: Mono paints the list as each item is added, before its display data is set
@@ -248,7 +248,7 @@ namespace BLASTPlanSystem.CustomControls
                             mHPDItems[i].TimeSpanPeriod = multiple;
                         }
 
-                        mHPDItems[i].DecksCount = GetDeckCountMaxAtPeriod(mHPDItems[i].TimeStart - mDecksPerDelay.StartingTime);
+                        mHPDItems[i].DecksCount = GetDeckCountMaxAtPeriod(mHPDItems[i].TimeStart - mDecksPerDelay.StartingTime, mHPDItems[i].TimeEnd - mDecksPerDelay.StartingTime);
 
                         if (mHPDItems[i].DecksCount > mMaxDecksCount)
                             mMaxDecksCount = mHPDItems[i].DecksCount;
@@ -271,12 +271,13 @@ namespace BLASTPlanSystem.CustomControls
             }
         }
 
-        private int GetDeckCountMaxAtPeriod(int time)
+        private int GetDeckCountMaxAtPeriod(int timeStart, int timeEnd)
         {
             int decksCount = 0;
 
-            if (mDecksPerDelay.TimingData.TimingList[time].DecksFiringList.Count > decksCount)
-                decksCount = mDecksPerDelay.TimingData.TimingList[time].DecksFiringList.Count;
+            for (int time = timeStart; time <= timeEnd; time++)
+                if (mDecksPerDelay.TimingData.TimingList[time].DecksFiringList.Count > decksCount)
+                    decksCount = mDecksPerDelay.TimingData.TimingList[time].DecksFiringList.Count;
 
             return decksCount;
         }

@@ -280,7 +280,7 @@ namespace BLASTPlanSystem.CustomControls
                 else
                 {
                     // Set the display list count by multiplying its zoom level by the total count
-                    mZoomedListCount = (int)(mInstantaneousChargePerDelay.TimingData.TimingList.Count / 100d * mInstantaneousChargePerDelay.ZoomLevel);
+                    mZoomedListCount = Math.Max(1, (int)(mInstantaneousChargePerDelay.TimingData.TimingList.Count / 100d * mInstantaneousChargePerDelay.ZoomLevel));
 
                     this.SuspendLayout();
                     // no repaint per added item: Mono paints the list as each item is added, before its display data is set
@@ -310,8 +310,8 @@ namespace BLASTPlanSystem.CustomControls
                                 mHPDItems[i].TimeSpanPeriod = mod;
                             }
                             // Set the decks count
-                            mHPDItems[i].DecksCount = GetDeckCountMaxAtPeriod(mHPDItems[i].TimeStart - mInstantaneousChargePerDelay.StartingTime);
-                            mHPDItems[i].InstantaneousChargeTotal = GetExplosiveMassMaxAtPeriod(mHPDItems[i].TimeStart - mInstantaneousChargePerDelay.StartingTime);
+                            mHPDItems[i].DecksCount = GetDeckCountMaxAtPeriod(mHPDItems[i].TimeStart - mInstantaneousChargePerDelay.StartingTime, mHPDItems[i].TimeEnd - mInstantaneousChargePerDelay.StartingTime);
+                            mHPDItems[i].InstantaneousChargeTotal = GetExplosiveMassMaxAtPeriod(mHPDItems[i].TimeStart - mInstantaneousChargePerDelay.StartingTime, mHPDItems[i].TimeEnd - mInstantaneousChargePerDelay.StartingTime);
 
                             if (mHPDItems[i].DecksCount > mMaxDecksCount)
                             {
@@ -341,29 +341,37 @@ namespace BLASTPlanSystem.CustomControls
             }
         }
 
-        private int GetDeckCountMaxAtPeriod(int time)
+        private int GetDeckCountMaxAtPeriod(int timeStart, int timeEnd)
         {
             int decksCount = 0;
-            if (mInstantaneousChargePerDelay.TimingData.TimingList[time].DecksFiringList.Count > decksCount)
+            for (int time = timeStart; time <= timeEnd; time++)
             {
-                decksCount = mInstantaneousChargePerDelay.TimingData.TimingList[time].DecksFiringList.Count;
+                if (mInstantaneousChargePerDelay.TimingData.TimingList[time].DecksFiringList.Count > decksCount)
+                {
+                    decksCount = mInstantaneousChargePerDelay.TimingData.TimingList[time].DecksFiringList.Count;
+                }
             }
 
             return decksCount;
         }
 
-        private double GetExplosiveMassMaxAtPeriod(int time)
+        private double GetExplosiveMassMaxAtPeriod(int timeStart, int timeEnd)
         {
-            double instExMass = 0;
-            if (mInstantaneousChargePerDelay.TimingData.TimingList[time].DecksFiringList.Count > 0)
+            double maxExMass = 0;
+            for (int time = timeStart; time <= timeEnd; time++)
             {
-                for (int k = 0; k < mInstantaneousChargePerDelay.TimingData.TimingList[time].DecksFiringList.Count; k++)
+                double instExMass = 0;
+                if (mInstantaneousChargePerDelay.TimingData.TimingList[time].DecksFiringList.Count > 0)
                 {
-                    instExMass += mInstantaneousChargePerDelay.TimingData.TimingList[time].DecksFiringList[k].DeckExplosiveMass;
+                    for (int k = 0; k < mInstantaneousChargePerDelay.TimingData.TimingList[time].DecksFiringList.Count; k++)
+                    {
+                        instExMass += mInstantaneousChargePerDelay.TimingData.TimingList[time].DecksFiringList[k].DeckExplosiveMass;
+                    }
                 }
+                maxExMass = Math.Max(maxExMass, instExMass);
             }
 
-            return instExMass;
+            return maxExMass;
         }
         #endregion
         #region Event Methods

@@ -64,10 +64,18 @@ namespace BLASTPlanSystem.Tests
             Assert.Equal(50.0, App.Do(() => dpd.ZoomLevel));
             Assert.Equal((559 + 20 - 500) / 2, App.Do(() => graph.Items.Count));
             Assert.Equal(560, App.Do(() => dpd.SelectedTime));
+            Assert.Equal(2, App.Do(() => graph.HPDItems[8].DecksCount));  // the row 516..517 holds 517's count
 
             App.Click(w, "buttonClose");
             Assert.False(App.Do(() => dpd.InMode));
             Assert.All(States(h), s => Assert.Equal(eHoleTimingState.Normal, s));
+
+            // a 1 ms window gives fewer times than the farthest zoom out has rows: one row holds them all
+            PerDelay(eCommand.CommandCalculateDecksPerDelay, 1);
+            for (int i = 0; i < 6; i++) App.Click(w, "buttonZoomOut");
+            Assert.Equal(1, App.Do(() => graph.Items.Count));
+            Assert.Equal(1, App.Do(() => graph.MaxHolesCount));
+            App.Click(w, "buttonClose");
         }
 
         [Fact]
@@ -103,8 +111,16 @@ namespace BLASTPlanSystem.Tests
                 string expected = "517 ms     " + System.Math.Ceiling(2 * mass).ToString("0") + " kg 2 " + App.Text("HolePerDelayHolesFiring");
                 Assert.Equal(expected, App.Do(() => App.Ctl<Label>(w, "labelItemStatus").Text));
                 Assert.Equal(new[] { eHoleTimingState.Hole, eHoleTimingState.Hole, eHoleTimingState.Normal }, States(h));
+                App.Click(w, "buttonZoomOut");
+                Assert.Equal(2 * mass, App.Do(() => graph.HPDItems[8].InstantaneousChargeTotal), 6);  // the row 516..517
                 App.Click(w, "buttonClose");
                 Assert.False(App.Do(() => icpd.InMode));
+
+                PerDelay(eCommand.CommandCalculateInstantaneousChargePerDelay, 1);
+                for (int i = 0; i < 6; i++) App.Click(w, "buttonZoomOut");
+                Assert.Equal(1, App.Do(() => graph.Items.Count));
+                Assert.Equal(mass, App.Do(() => graph.MaxExplosiveMass), 6);
+                App.Click(w, "buttonClose");
             }
             finally
             {
