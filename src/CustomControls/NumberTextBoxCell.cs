@@ -1,8 +1,8 @@
 /*
  * Links the numeric column to its editor. EditType makes the grid host a
- * NumberTextBoxEditingControl, and InitializeEditingControl then copies the owning column's four
- * numeric options onto that control. The casts require the cell to sit in a
- * DataGridViewNumberTextBoxColumn.
+ * NumberTextBoxEditingControl, and InitializeEditingControl copies the owning column's four
+ * numeric options onto that control before the cell's text reaches it. The casts require the
+ * cell to sit in a DataGridViewNumberTextBoxColumn.
  */
 using System;
 using System.Windows.Forms;
@@ -13,8 +13,6 @@ namespace BLASTPlanSystem.CustomControls
     {
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
-
             NumberTextBoxEditingControl ctl = (NumberTextBoxEditingControl)DataGridView.EditingControl;
             DataGridViewNumberTextBoxColumn column = (DataGridViewNumberTextBoxColumn)OwningColumn;
 
@@ -24,6 +22,9 @@ namespace BLASTPlanSystem.CustomControls
             ctl.ThousandsSeperator = column.ThousandsSeperator;
             ctl.DecimalPlaces = column.DecimalPlaces;
             ctl.AllowNegative = column.AllowNegative;
+
+            // the options are in place before the cell's text is parsed by the editor
+            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
         }
 
         public override Type EditType
