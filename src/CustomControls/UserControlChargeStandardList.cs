@@ -529,8 +529,9 @@ namespace BLASTPlanSystem.CustomControls
         private void ultraGridChargeStandardLengths_InitializeRow(object sender, InitializeRowEventArgs e)
         {
             // The code treats the row at Rows.Count - 2 as the last existing length, with the add
-            // row itself last in the collection.
-            if (ultraGridChargeStandardLengths.Rows.Count>1 && e.Row.IsAddRow == true)
+            // row itself last in the collection. Like the first length, it is seeded only on first
+            // initialisation, so reinitialising the add row keeps the end the user typed.
+            if (e.ReInitialize == false && ultraGridChargeStandardLengths.Rows.Count>1 && e.Row.IsAddRow == true)
             {
                 // Start the new length at the end of the previous length rather than at the default
                 // length start, as lengths may not update with the default when multiple new segments are added
