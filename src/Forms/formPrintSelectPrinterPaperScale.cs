@@ -169,15 +169,15 @@ namespace BLASTPlanSystem.Forms
                 this.buttonPrint.Enabled = false;
             }
 
-            // Each rebuild forces landscape and turns black-and-white off on the first page's
-            // printer, so both reset whenever the output type or printer changes.
+            // Each rebuild forces landscape and sets black-and-white from its box (off in PDF mode)
+            // on the first page's printer whenever the output type or printer changes.
             Globals.ActiveDocumentSettings.DocumentSettings.Printing.PrintPageList[0].PrintLayout.Printer.LandScape = true;
 
             // The stored scale is cast to int for the editor, whose MinValue is 1; edits in the
             // editor only take effect through buttonApplyScale_Click.
             this.ultraNumericEditorScale.Value = (int)Globals.ActiveDocumentSettings.DocumentSettings.PrintScale;
 
-            Globals.ActiveDocumentSettings.DocumentSettings.Printing.PrintPageList[0].PrintLayout.Printer.OutInBlackWhite = false;
+            Globals.ActiveDocumentSettings.DocumentSettings.Printing.PrintPageList[0].PrintLayout.Printer.OutInBlackWhite = this.checkBoxPrintInBlackAndWhite.Checked;
 
             // Runs after all the first-page printer changes above, so it sees their final values.
             Globals.ActiveDocumentSettings.DocumentSettings.Printing.SyncPrintPageSettings();
