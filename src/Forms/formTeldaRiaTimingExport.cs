@@ -1259,11 +1259,11 @@ namespace BLASTPlanSystem.Forms
         private void ClearCommsStatus()
         {
             textBoxCommsStatus.Clear();
-            //initial 2 for plan TIR and final "detonators complete + holes complete"
+            //3 for plan TIR and final "detonators complete" + "holes complete"
             pbProgress.Maximum = 
                 (int)Math.Ceiling(mSequences.DetonatorCount / 20d) 
                 + (int)Math.Ceiling(mSequences.DetonatorCount / 20d) 
-                + 2;
+                + 3;
             pbProgress.Value = 0;
         }
 

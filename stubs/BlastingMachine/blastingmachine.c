@@ -119,8 +119,7 @@ static void teldaria(void)
                 txByte(0x15);
                 continue;
             }
-            if (pkt[1] != 'a' || len > 4)  /* the empty packet ending the hole descriptors ends the load unanswered */
-                txByte(0x06);
+            txByte(0x06);
             if (pkt[1] != answer[r])
                 continue;
             if (pkt[1] == 'T')

@@ -231,7 +231,7 @@ namespace BLASTPlanSystem.Tests
         /// Downloads to the blasting-machine stand-in through the command's window (choose sets what goes) and returns
         /// the machine's record of what it was sent.
         /// </summary>
-        string Download<T>(string kind, int portBase, eCommand command, Action<T> choose) where T : Form
+        string Download<T>(string kind, int portBase, eCommand command, Action<T> choose, bool startMessage = true) where T : Form
         {
             string port = "/dev/ttyUSB" + (portBase + Process.GetCurrentProcess().Id % 50);
             string record = App.File(kind + ".json");
@@ -246,7 +246,7 @@ namespace BLASTPlanSystem.Tests
                     App.Do(() => App.Ctl<ComboBox>(form, "comboBoxCommsPort").SelectedItem = port);
                     App.Do(() => choose(form));
                     App.Click(form, "buttonStartComms");
-                    App.Message(DialogResult.OK);
+                    if (startMessage) App.Message(DialogResult.OK);
                     App.WaitUntil(() => App.Ctl<Button>(form, "buttonStartComms").Enabled, "the download's end");
                     Assert.Equal(App.Text("ExpDownloadComplete"), App.Do(() => App.Ctl<Label>(form, "lblStatus").Text));
                     App.Click(form, "buttonClose");
@@ -258,6 +258,17 @@ namespace BLASTPlanSystem.Tests
                 }
             }
             return File.ReadAllText(record);
+        }
+
+        [Fact]
+        public void TeldaRiaDownload_SendsThePlanEveryDelayAndEveryHoleToTheMachine()
+        {
+            WiredPlan(GlobalDefines.eElectronicDetonatorType.TeldaRia);
+            string json = Download<formTeldaRiaTimingExport>("teldaria", 10, eCommand.CommandTeldaRiaTimingExport, form => { }, false);
+            Assert.Contains("\"complete\": true", json);
+            Assert.Contains("\"detonatorCount\": 5", json);
+            foreach (DetonatorInfo d in Detonators())
+                Assert.Contains(App.Do(() => string.Format("{{\"sequence\": {0}, \"delay\": {1}, \"hole\": \"{2}\"}}", d.Sequence.Number, d.Delay, d.Hole.HoleId.PadLeft(5))), json);
         }
 
         [Fact]
