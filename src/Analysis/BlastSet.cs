@@ -128,7 +128,7 @@ namespace BLASTPlanSystem.Analysis
                                             tie.ProductData.Update();
                                         }
 
-                                        if (tie.ProductData.ProductTypeRow != null)
+                                        if (tie.ProductData.IsProductValid)
                                         {
                                             if (tie.ProductData.ProductTypeRow.IsUniDirectional)
                                             {

@@ -125,7 +125,15 @@ namespace BLASTPlanSystem.Tests
                 Assert.True(App.Do(() => d.SurfaceFiringTime) < 0);
                 Assert.Same(d, App.Do(() => back.HoleStart));
 
+                // a tie whose product is gone from the list carries no timing: it is not turned, and the calculation ends
                 App.Do(() => gs.AllowAutoTieDirectionChange = true);
+                string product = App.Do(() => back.ProductData.ProductId);
+                App.Do(() => back.ProductData.ProductId = "gone");
+                App.Do(() => App.Settings.BlastSets.GetOkToCalc(App.Doc, true));
+                Assert.True(App.Do(() => d.SurfaceFiringTime) < 0);
+                Assert.Same(d, App.Do(() => back.HoleStart));
+                App.Do(() => back.ProductData.ProductId = product);
+
                 App.Do(() => App.Settings.BlastSets.GetOkToCalc(App.Doc, true));
                 Assert.Equal(76, App.Do(() => d.SurfaceFiringTime));
                 Assert.Same(h[2], App.Do(() => back.HoleStart));
